@@ -1,0 +1,43 @@
+using System;
+using UnityEngine;
+using UnityEngine.Playables;
+
+/// <summary>
+/// Base class for pooled objects: free() returns an object to its container and deactivates it
+/// rather than destroying it.
+/// </summary>
+[System.Serializable]
+public class BaseObstacle : MonoBehaviour
+{
+	protected GameObject hierarchyContainer;
+
+	public bool overrideDestroy;
+
+	public bool template;
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual void free()
+	{
+		// With no container set, freed objects end up at the scene root.
+		if ((bool)hierarchyContainer)
+		{
+			((Component)this).transform.parent = hierarchyContainer.transform;
+		}
+		else
+		{
+			((Component)this).transform.parent = null;
+		}
+		((Component)this).gameObject.SetActive(false);
+		// overrideDestroy is cleared on every return to the pool, so each reuse starts with it
+		// false.
+		overrideDestroy = false;
+	}
+
+	public virtual void setContainer(GameObject container)
+	{
+		hierarchyContainer = container;
+	}
+}

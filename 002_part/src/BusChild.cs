@@ -1,0 +1,30 @@
+using System;
+using UnityEngine;
+using UnityEngine.Playables;
+
+[System.Serializable]
+public class BusChild : MonoBehaviour
+{
+	/// <summary>
+	/// Forwards trigger hits to the parent's WorkerDrone; any exception, including a missing parent
+	/// component, is swallowed.
+	/// </summary>
+	public virtual void OnTriggerEnter(Collider oth)
+	{
+		try
+		{
+			((WorkerDrone)((Component)((Component)transform).transform.parent).gameObject.GetComponent(typeof(WorkerDrone))).TriggerEnter(oth);
+		}
+		catch (Exception)
+		{
+		}
+	}
+
+	/// <summary>
+	/// Turns the collider back on each time the pooled object is reused.
+	/// </summary>
+	public virtual void OnEnable()
+	{
+		((Component)this).GetComponent<Collider>().enabled = true;
+	}
+}

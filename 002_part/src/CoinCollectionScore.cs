@@ -1,0 +1,16 @@
+using System;
+using UnityEngine;
+using UnityEngine.Playables;
+
+[System.Serializable]
+public class CoinCollectionScore : MonoBehaviour
+{
+	/// <summary>
+	/// Clears the flag that ArkTwoD sets, so the counter animation can play again for the next
+	/// cell.
+	/// </summary>
+	public virtual void EndCoinAdded()
+	{
+		((Animator)((Component)this).gameObject.GetComponent(typeof(Animator))).SetBool("coinAdded", false);
+	}
+}

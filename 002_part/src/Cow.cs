@@ -1,0 +1,50 @@
+using System;
+using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.Playables;
+
+/// <summary>
+/// Pooled cow with a random animation state, freed once it passes the despawn z.
+/// </summary>
+[System.Serializable]
+public class Cow : BaseObstacle
+{
+	private SoundController soundController;
+
+	public Animator anim;
+
+	private bool isPillar;
+
+	public int length;
+
+	public int distanceForDestroy;
+
+	public virtual void OnEnable()
+	{
+		soundController = (SoundController)GameObject.Find("UIManager").GetComponent(typeof(SoundController));
+		int num;
+		// The integer Range excludes its upper bound, so CowState is 1 or 2.
+		num = UnityEngine.Random.Range(1, 3);
+		anim.SetInteger("CowState", num);
+	}
+
+	public virtual void Update()
+	{
+		Cow cow = this;
+		if (((Component)this).transform.position.z < distanceForDestroy)
+		{
+			cow.DestroyObject();
+		}
+	}
+
+	private void DestroyObject()
+	{
+		free();
+	}
+
+	public virtual void destroy()
+	{
+		Cow cow = this;
+		cow.DestroyObject();
+	}
+}

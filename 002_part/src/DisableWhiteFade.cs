@@ -1,0 +1,31 @@
+using System;
+using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.Playables;
+using UnityEngine.UI;
+
+/// <summary>
+/// White fade overlay; each enable restores full opacity so the fade starts from opaque again.
+/// </summary>
+[System.Serializable]
+public class DisableWhiteFade : MonoBehaviour
+{
+	public float time;
+
+	public virtual void OnEnable()
+	{
+		int a = 1;
+		Color color = ((Graphic)(Image)((Component)this).gameObject.GetComponent(typeof(Image))).color;
+		color.a = a;
+		((Graphic)(Image)((Component)this).gameObject.GetComponent(typeof(Image))).color = color;
+		time = 1;
+	}
+
+	/// <summary>
+	/// Meant to be called externally, for example from an animation event, once the fade is done.
+	/// </summary>
+	public virtual void disable()
+	{
+		((Component)this).gameObject.SetActive(false);
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class tree : BaseObstacle {
+    SoundController soundController;
+    Transform treelocation;
+    public bool isPillar;
+
+    public override void OnEnable() {
+    }
+
+    /// <summary>
+    /// Hands the tree back through the base free() rather than destroying it.
+    /// </summary>
+    public override void DestroyObject() => base.free();
+}
