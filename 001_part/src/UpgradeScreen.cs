@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GoogleMobileAds.Api;
 
 /// <summary>
 /// Upgrade screen: shows each power-up's level pips and next cost or "FULL", keeps coin and heart

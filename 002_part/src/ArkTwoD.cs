@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.Playables;
 
 /// <summary>
 /// Fly-to-counter effect: the icon starts at 100x100 and drifts into the coin counter's text, then

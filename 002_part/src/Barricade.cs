@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.AI;
-using UnityEngine.Playables;
 
 /// <summary>
 /// Pooled barricade that returns itself to the pool once it passes the despawn z.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.Playables;
 
 /// <summary>
 /// Base class for pooled objects: free() returns an object to its container and deactivates it

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using UnityEngine.AI;
-using UnityEngine.Playables;
 
 /// <summary>
 /// Pooled building; it frees the trees under its TreeLocation children before freeing itself.

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.AI;
-using UnityEngine.Playables;
 
 /// <summary>
 /// Pooled cow with a random animation state, freed once it passes the despawn z.

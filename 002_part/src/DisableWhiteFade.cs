@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.AI;
-using UnityEngine.Playables;
 using UnityEngine.UI;
 
 /// <summary>

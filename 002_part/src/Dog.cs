@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.AI;
-using UnityEngine.Playables;
 
 /// <summary>
 /// Pooled dog; unlike Cow it has no z check of its own, so it is only freed through destroy().

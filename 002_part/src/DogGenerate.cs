@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.AI;
-using UnityEngine.Playables;
 
 /// <summary>
 /// Spawn point that pulls a free dog from the pool and attaches it here.

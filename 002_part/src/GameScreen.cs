@@ -5,8 +5,6 @@ using Core;
 using Core.Missions;
 using GameAnalyticsSDK;
 using UnityEngine;
-using UnityEngine.AI;
-using UnityEngine.Playables;
 using UnityEngine.UI;
 using UnityScript.Lang;
 

@@ -1,8 +1,6 @@
 using System;
 using GameAnalyticsSDK;
 using UnityEngine;
-using UnityEngine.AI;
-using UnityEngine.Playables;
 
 [System.Serializable]
 public class HighScoreScreen : MonoBehaviour

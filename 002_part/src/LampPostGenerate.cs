@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.Playables;
 
 /// <summary>
 /// Roadside slot that fills itself with a lamp post or a transformer from the pool.

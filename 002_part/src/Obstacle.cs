@@ -18,7 +18,7 @@ public class Obstacle : BaseObstacle
 
     public Obstacle() => countTheDodge = true;
 
-    public override void OnEnable()
+    public virtual void OnEnable()
     {
         // Pooled objects are re-enabled rather than constructed, so the dodge flag and distance
         // must be reset here.
@@ -33,7 +33,7 @@ public class Obstacle : BaseObstacle
     public override void Start() => this.obstaclesManager = GameObject.Find("ObstaclesManager");
 
     // Update is called once per frame
-    public override void Update()
+    public virtual void Update()
     {
         // A boost active when the obstacle crosses z = -1 cancels the dodge for good, since the
         // flag is never reset until the next OnEnable.
@@ -63,5 +63,5 @@ public class Obstacle : BaseObstacle
             this.Anim.SetBool("PlayAnimation", true);
     }
 
-    public override void destroy() => this.free();
+    public virtual void destroy() => this.free();
 }

@@ -187,12 +187,12 @@ public class ObstacleContainer : BaseObstacle
 		prevEnemyDroneColumn = -1;
 		prevTwoDroneColumn = -1;
 		// 3x3 grid that matches MAX_GRID_ROWS and MAX_GRID_COLS.
-		fill = (int[,])Array.CreateInstance(typeof(int), new int[2]
+		fill = (int[,])System.Array.CreateInstance(typeof(int), new int[2]
 		{
 			3,
 			3
 		});
-		positions = (Vector2[,])Array.CreateInstance(typeof(Vector2), new int[2]
+		positions = (Vector2[,])System.Array.CreateInstance(typeof(Vector2), new int[2]
 		{
 			3,
 			3
@@ -1644,7 +1644,7 @@ public class ObstacleContainer : BaseObstacle
 		}
 	}
 
-	public override void Awake()
+	public virtual void Awake()
 	{
 		// The rows of positions are heights (1, 7, 12.7) and the columns are lanes (-18, 0, 18).
 		// Lane x values are read only from row 1.
@@ -1703,7 +1703,7 @@ public class ObstacleContainer : BaseObstacle
 		buildings1800[0] = new List<int>(new int[6] { 1, 2, 3, 5, 1, 8 });
 	}
 
-	public override void OnEnable()
+	public virtual void OnEnable()
 	{
 		stopObstacleGeneration = false;
 		roadMgr = (roadManager)GameObject.Find("RoadManager").GetComponent(typeof(roadManager));
@@ -1733,7 +1733,7 @@ public class ObstacleContainer : BaseObstacle
 		droneScpt.isCrashed = false;
 	}
 
-	public override void Update()
+	public virtual void Update()
 	{
 		if (inGameUI.gamePaused || stopObstacleGeneration)
 		{
@@ -1797,7 +1797,7 @@ public class ObstacleContainer : BaseObstacle
 	/// Clears and returns every pooled child except the five markers, then frees the container a
 	/// frame later.
 	/// </summary>
-	public override IEnumerator destroy(bool notifyManager)
+	public virtual IEnumerator destroy(bool notifyManager)
 	{
 		stopObstacleGeneration = true;
 		if (notifyManager)
@@ -1861,7 +1861,7 @@ public class ObstacleContainer : BaseObstacle
 	/// Prepares a level. A full level uses the configured counts. A partial one, resumed mid-run,
 	/// subtracts what PowerUpManager has already placed and the distance already covered.
 	/// </summary>
-	public override void setLevel(int lvl, bool fullLevel)
+	public virtual void setLevel(int lvl, bool fullLevel)
 	{
 		level = lvl;
 		instantiateSkyDrive = false;
@@ -1940,7 +1940,7 @@ public class ObstacleContainer : BaseObstacle
 		}
 	}
 
-	public override float getLevelLength()
+	public virtual float getLevelLength()
 	{
 		return levelLength;
 	}
@@ -2168,6 +2168,20 @@ public class ObstacleContainer : BaseObstacle
 		}
 	}
 
+	private void instantiateArkCell(float x, float y, float z, float angle)
+	{
+		GameObject gameObject = obstaclePool.getFreeArkCell();
+		if ((bool)gameObject)
+		{
+			gameObject.transform.parent = transform;
+			gameObject.transform.localPosition = new Vector3(x, y, z);
+			Vector3 localEulerAngles = gameObject.transform.localEulerAngles;
+			localEulerAngles.y = angle;
+			gameObject.transform.localEulerAngles = localEulerAngles;
+			gameObject.SetActive(true);
+		}
+	}
+
 	/// <summary>
 	/// The config reads "x:length" first, then "name:lane:distance" entries, all separated by "/".
 	/// The first entry's second field is the combo length.
@@ -2202,7 +2216,7 @@ public class ObstacleContainer : BaseObstacle
 		return a.distance.CompareTo(b.distance);
 	}
 
-	public override string[] getStringArray(string name)
+	public virtual string[] getStringArray(string name)
 	{
 		if (!name.Equals(string.Empty))
 		{
@@ -2214,7 +2228,7 @@ public class ObstacleContainer : BaseObstacle
 		return null;
 	}
 
-	public override string[] getSplitValue(string name)
+	public virtual string[] getSplitValue(string name)
 	{
 		if (!name.Equals(string.Empty))
 		{

@@ -61,7 +61,7 @@ public class OldLady : BaseObstacle
 		free();
 	}
 
-	public override void SetIdleAnimation(int x)
+	public virtual void SetIdleAnimation(int x)
 	{
 		((Animator)transform.Find("OldLadyAnimation").GetComponent(typeof(Animator))).SetInteger("idle", x);
 	}

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.AI;
-using UnityEngine.Playables;
 
 /// <summary>
 /// Hides the score panel when the object is clicked; this needs a collider for OnMouseDown to fire.

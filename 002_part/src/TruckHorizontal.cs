@@ -19,7 +19,7 @@ public class TruckHorizontal : BaseObstacle {
 	public int idle;
 	bool ran = false;
 
-	public override void OnEnable()
+	public virtual void OnEnable()
 	{
 		countTheDodge = true;
 		ran = false;
@@ -35,7 +35,7 @@ public class TruckHorizontal : BaseObstacle {
 	}
 	
 	// Update is called once per frame
-	public override void Update () {
+	public virtual void Update () {
 		
 		// Frees the obstacle once it is 100 units behind the origin.
 		if(this.transform.position.z <= -100)
@@ -52,20 +52,20 @@ public class TruckHorizontal : BaseObstacle {
 		}
 	}
 	
-	public override void destroy() {
+	public virtual void destroy() {
 		
 		base.free();
 		
 	}
 
 
-	public override void EnableTrailer(bool trail)
+	public virtual void EnableTrailer(bool trail)
 	{
 		trailer.SetActive (trailer!=null);
 
 	}
 
-	public override void EnableGoods(bool good)
+	public virtual void EnableGoods(bool good)
 	{
 		// Goods are only changed while the trailer is active in the hierarchy.
 		if(trailer.activeInHierarchy)

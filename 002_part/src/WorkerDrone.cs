@@ -1,7 +1,6 @@
 using UnityEngine;
 //custom
 using Core;
-using LionStudios.EndlessRunner.MissionSystem;
 
 [System.Serializable]
 public class WorkerDrone : BaseObstacle {
@@ -54,7 +53,7 @@ public class WorkerDrone : BaseObstacle {
 	/// <summary>
 	/// Runs on every reuse from the pool, so all per-run state is reset here rather than in Start.
 	/// </summary>
-	public override void OnEnable(){
+	public virtual void OnEnable(){
 		uiMan = (UiManager)GameObject.Find("UIManager").GetComponent(typeof(UiManager));
 		drone = uiMan.drone.transform.Find("Scooter_Mesh");
 		droneScr = (droneScript)uiMan.drone.transform.root.GetComponent(typeof(droneScript));
@@ -69,14 +68,14 @@ public class WorkerDrone : BaseObstacle {
 		speed = LevelManager.Instance.Speed[LevelManager.Instance.CurrentLevelIndex];
 	}
 
-	public override void TriggerEnter(Collider oth){
+	public virtual void TriggerEnter(Collider oth){
 		if ((oth.gameObject.tag == "bullet")) {
 			destroy();
 			sC.onMagic();
 		}
 	}
 
-	public override void Update(){
+	public virtual void Update(){
 
 		// Time only accumulates at normal speed, so slow motion or pause stops it.
 		if (1 == Time.timeScale) time += Time.deltaTime;
@@ -103,12 +102,12 @@ public class WorkerDrone : BaseObstacle {
 
 	}
 
-	public override void destroy(){
+	public virtual void destroy(){
 		base.free();
 	}
 
 
-	public override void ChangeLane(int changeState){
+	public virtual void ChangeLane(int changeState){
 		// Animation plays at half the level speed so the lane change keeps pace with the road.
 		anim.speed = LevelManager.Instance.Speed[LevelManager.Instance.CurrentLevelIndex] / 2;
 		// SAME (0) sets nothing, leaving the Move parameter as it was.

@@ -2,7 +2,6 @@ using UnityEngine;
 
 //custom
 using Core;
-using LionStudios.EndlessRunner.MissionSystem;
 
 [System.Serializable]
 public class collision : MonoBehaviour{

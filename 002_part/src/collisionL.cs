@@ -1,7 +1,6 @@
 using UnityEngine;
 //custom
 using Core;
-using LionStudios.EndlessRunner.MissionSystem;
 
 [System.Serializable]
 public class collisionL : MonoBehaviour{

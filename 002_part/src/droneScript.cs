@@ -129,6 +129,7 @@ public class droneScript : MonoBehaviour
 	public Animation anim1;
 	public Animation anim2;
 	public bool ducking;
+	public bool isinVehicle;
 	public GameObject feedbackText;
 	public GameObject FX;
 	public GameObject exust;

@@ -87,7 +87,7 @@ public class magnetScript : BaseObstacle {
 		}
 	}
 	
-	public override void destroy()
+	public virtual void destroy()
 	{
 		// Returns the object to its pool rather than destroying it.
 		free();

@@ -43,7 +43,7 @@ public class multiplier : MonoBehaviour {
 		collide = false;
 	}
 	
-	public virtual void Update1()
+	public virtual void Update()
 	{
 		if(Time.timeScale == 1)
 		{

@@ -57,6 +57,7 @@ public class roadManager : MonoBehaviour
 	public float arkCellProbabilityBetweenObstacles;
 	public float varx;
 	public bool collide;
+	public GameObject enter;
 	
 	public virtual void Start()
 	{

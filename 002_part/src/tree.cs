@@ -7,11 +7,11 @@ public class tree : BaseObstacle {
     Transform treelocation;
     public bool isPillar;
 
-    public override void OnEnable() {
+    public virtual void OnEnable() {
     }
 
     /// <summary>
     /// Hands the tree back through the base free() rather than destroying it.
     /// </summary>
-    public override void DestroyObject() => base.free();
+    public virtual void DestroyObject() => base.free();
 }
