@@ -256,8 +256,9 @@ namespace Host
 				.Append("  coins ").Append(Core.Singleton<Metrics>.Instance.OneTimeCoinsCollected)
 				.Append("  score ").Append(ui.finalto)
 				.Append("  lane ").Append(player ? ((int)player.strap).ToString(CultureInfo.InvariantCulture) : "?");
-			if (!running) sb.Append("  (").Append(Time.timeScale == 0f ? "paused" : "stopped").Append(')');
-			else if (Time.timeScale != 1f) sb.Append("  (paused for the tutorial)");
+			if (!running) sb.Append("  (not running)");
+			if (Time.timeScale == 0f) sb.Append("  (time stopped)");
+			else if (Time.timeScale < 1f) sb.Append("  (time slowed)");
 			sb.Append('\n');
 		}
 	}

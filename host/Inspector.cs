@@ -72,7 +72,8 @@ namespace Host
 		{
 			// Length of each piece, from the farthest object its Tutorial*_populate places
 			// (e.g. 368.6 on the first) plus room, so the next piece joins behind it.
-			public static readonly float[] Lengths = { 400f, 350f, 250f, 250f, 200f, 250f, 300f, 200f, 300f };
+			// The seventh is as long as the head start's flight (5 s) from its pickup at 40.
+			public static readonly float[] Lengths = { 400f, 350f, 250f, 250f, 200f, 250f, 400f, 200f, 300f };
 			public const float LastPieceLength = 200f; // dummyRoadTutorial ("Straight_Road_Tutorial_00")
 
 			// TapForNextText.dialogs (placeholder lines; the dialog art is not in the project).
@@ -88,13 +89,15 @@ namespace Host
 		/// <summary>droneScript (the player).</summary>
 		public static class Drone
 		{
-			// The player's root (droneScript's object) sits 100 behind the scooter: the road
+			// The player's root (droneScript's object) sits 30 behind the scooter: the road
 			// scripts measure from the root, and mainRoadScript lays its follower only while its
-			// pivot (put at -620.14, moving back) is within 600 of the root, so the root must be
-			// behind z -20; the scooter itself (droneDummy and below) stays at z 0, ahead of the
-			// z where passed objects are retired (-90 to -170) and on the piece a save-me puts at
-			// -107 (UiManager.destroyallRe).
-			public const float RootZ = -100f;
+			// pivot (put at -620.14, moving back from its first moving frame at about -623) is
+			// within 600 of the root, so the root must be behind z -23; 30 is the nearest round
+			// offset. Everything that measures from the root (ObstacleContainer's 450 to its
+			// marker, the road pieces' 400) is that much later than from the scooter, which stays
+			// at z 0 (droneDummy and below), ahead of where passed objects are retired (-90 to
+			// -170) and on the piece a save-me puts at -107 (UiManager.destroyallRe).
+			public const float RootZ = -30f;
 
 			// droneScript.speed: ApplySteering adds speed * 4 to dist each second. At 2 (the
 			// level-1 road speed) dist counts the road's units / 10 at that speed.
@@ -176,10 +179,12 @@ namespace Host
 		/// <summary>UpgradeScreen.</summary>
 		public static class Upgrades
 		{
-			// maxMagnetUpLvl, maxHelmetUpLvl, maxSkydriveUpLvl: UiManager.getpercentage has 7
-			// levels (100% at 7) and PowerUp holds 7 durations for each, so the top is 7 and each
-			// pip array has 7 entries.
-			public const int MaxLevel = 7;
+			// maxMagnetUpLvl, maxHelmetUpLvl, maxSkydriveUpLvl: PowerUp holds 7 durations for each
+			// (levels 0-6; the sky drive's 4-10 s are the seven building rows 840-1800 that
+			// ObstacleContainer has) and 6 upgrade costs, so the top is 6 and each pip array has 6
+			// entries. (UiManager.getpercentage's 7 steps serve handleUpgradePercentDisplay, which
+			// nothing calls.)
+			public const int MaxLevel = 6;
 		}
 
 		/// <summary>SoundController.</summary>
@@ -212,6 +217,9 @@ namespace Host
 
 			// UiManager.descFull: the vehicle descriptions of the pop-up book (bookOpen), by vehicle.
 			public static readonly string[] VehicleDescriptions = { "Bing", "Bandit", "Minotaur", "Himalayan Dragon", "Star Light" };
+
+			// The store's item ids (BuyCoinsMenu's buttons; placeholders, as no billing is here).
+			public static readonly string[] StoreItems = { "Item1", "Item2", "Item3" };
 
 			// The dialogs' own texts (GenericAlertScreen header/description set in the scene).
 			public const string QuitHeader = "QUIT";

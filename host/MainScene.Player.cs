@@ -23,9 +23,10 @@ namespace Host
 
 		static string VehiclePath(int i) => VehiclesPath + "/" + VehicleNames[i];
 		static string MeshPath(int i) => VehiclePath(i) + "/Scooter_Mesh";
-		// Riders start on the first vehicle; UiManager moves the selected one onto the selected
-		// vehicle's mesh.
-		static string RiderPath(int i) => MeshPath(0) + "/" + RiderNames[i];
+		// droneScript.banko is the vehicles' parent (one inspector value, whichever vehicle is
+		// selected): its animator moves them all, and UiManager seats the selected rider on its
+		// "Scooter_Mesh", so the rider shows on every vehicle. The riders start there.
+		static string RiderPath(int i) => VehiclesPath + "/Scooter_Mesh/" + RiderNames[i];
 
 		void Player()
 		{
@@ -33,6 +34,8 @@ namespace Host
 			Drone = B.Add<droneScript>(PlayerPath);
 			B.Obj(DummyPath, 0f, Inspector.Drone.HoverY, -Inspector.Drone.RootZ);
 			B.Obj(VehiclesPath, 0f, Inspector.Drone.VehiclesY, 0f);
+			B.Add<Animator>(VehiclesPath);
+			B.Obj(VehiclesPath + "/Scooter_Mesh", 0f, Inspector.Drone.MeshY, 0f);
 			for (int i = 0; i < VehicleNames.Length; i++)
 			{
 				GameObject v = B.Obj(VehiclePath(i));
@@ -76,7 +79,7 @@ namespace Host
 			d.speed = Inspector.Drone.Speed;
 			d.mask = Inspector.World.RoadMask;
 			d.droneDum = B.At(DummyPath).transform;
-			d.banko = B.At(VehiclePath(0)).transform;
+			d.banko = B.At(VehiclesPath).transform;
 			d.joint = B.At(DummyPath + "/Joint").transform;
 			d.character = B.At(RiderPath(0) + "/Animator").transform;
 			d.camTarget = B.At(PlayerPath + "/Cam_Target").transform;
@@ -102,6 +105,7 @@ namespace Host
 			d.skipIntro = B.At("GameScreen/Panel/SkipIntro");
 			d.daubleTap = B.At("GameScreen/Panel/DoubleTap");
 			d.feedbackText = B.At("GameScreen/Panel/FeedbackText");
+			Containers.feedbackText = d.feedbackText;
 			d.cubeTapForNextText = B.At(MarkerPath(0, "CubeTapForNextText")).GetComponent<TapForNextText>();
 			d.cubeTapForNextTextTuEight = B.At(MarkerPath(7, "CubeTapForNextText")).GetComponent<TapForNextText>();
 			d.cubeTapForNextTextTuOO = B.At(EndMarkerPath("CubeTapForNextText")).GetComponent<TapForNextText>();

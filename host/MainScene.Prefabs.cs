@@ -134,7 +134,11 @@ namespace Host
 			p.skyDriveRoadPatch = SkyPatch("SkyDriveRoadPatch", "road");
 			p.skyDriveCurvedRoadPatch = SkyPatch("SkyDriveCurvedRoadPatch", "skydriveRamp");
 			p.skyDriveCurvedRoadPatchEnd = SkyPatch("SkyDriveCurvedRoadPatchEnd", "skydriveRamp");
-			p.skyDrivePillar = Plain<BaseObstacle>("SkyDrivePillar");
+			// Patches and pillars carry Building, the scenery script that frees itself once passed
+			// and on the container's "destroy" (a plain BaseObstacle has no receiver, so they would
+			// stay under the container and come back with it when it is reused).
+			p.skyDrivePillar = Plain<Building>("SkyDrivePillar");
+			p.skyDrivePillar.GetComponent<Building>().distanceForDestroy = Inspector.Obstacles.BuildingDestroyZ;
 
 			// Debris of obstacles broken in a breakable time freeze (collision).
 			B.Obj(Prefab("TopHurdleDestroyed"));
@@ -219,7 +223,7 @@ namespace Host
 		GameObject SkyPatch(string name, string tag)
 		{
 			string path = Prefab(name);
-			B.Add<BaseObstacle>(path);
+			B.Add<Building>(path).distanceForDestroy = Inspector.Obstacles.BuildingDestroyZ;
 			float length = Inspector.Obstacles.SkyPatchLength;
 			B.Box(path + "/Surface", new Vector3(0f, -0.5f, length / 2f), new Vector3(2 * Inspector.World.LaneWidth + 10f, 1f, length), tag, Inspector.World.RoadLayer);
 			return B.At(path);

@@ -125,6 +125,11 @@ namespace Host
 			B.Add<Tutorial7_Populate>(TutorialPiece(6));
 			B.Add<Tutorial8_Populate>(TutorialPiece(7));
 			B.Add<Tutorial9_Populate>(TutorialPiece(8));
+			// The fifth piece (left, then jump) has no populate: Tutorial_EnemyDronegenerate puts one
+			// drone in the left lane, here passed before the left turn (the stand-in never lifts the
+			// rider in a jump). Its obstacleManager is set here, as in the inspector (never looked up).
+			B.Obj(TutorialPiece(4) + "/EnemyDroneSpot", 0f, 0f, 0f);
+			B.Add<Tutorial_EnemyDronegenerate>(TutorialPiece(4) + "/EnemyDroneSpot").oM = Pools;
 
 			// The piece after the save-me of the tutorial (UiManager.dummyRoadTutorial); its last
 			// dialogs end the tutorial, and it goes on into the road pool.
@@ -138,11 +143,17 @@ namespace Host
 			intro.dialogs = Inspector.Tutorial.IntroDialogs;
 			Marker<takeleft>(MarkerPath(0, "CubeLeft"), 120f);
 			Marker<takeright>(MarkerPath(0, "CubeRight"), 290f);
+			// Left again past the left lane's last drone: the next piece's right turn is taken from
+			// lane -1 only (droneScript.GetInput).
+			Marker<takeleft>(MarkerPath(0, "CubeLeft2"), 385f);
 
-			Marker<takeTap>(MarkerPath(1, "CubeEMP"), 10f);
+			// The taps of CubeEMP and CubeAmmo are taken only with the rider over their own piece
+			// (obname), so they stand 20 or more into it: the front box meets a marker 1-9 ahead of
+			// the rider.
+			Marker<takeTap>(MarkerPath(1, "CubeEMP"), 20f);
 			Marker<takeright>(MarkerPath(1, "CubeRight"), 100f);
 
-			Marker<takeTapFTUEProfileScreen>(MarkerPath(2, "CubeAmmo"), 15f);
+			Marker<takeTapFTUEProfileScreen>(MarkerPath(2, "CubeAmmo"), 25f);
 			takePower power = Marker<takePower>(MarkerPath(2, "CubePower"), 35f);
 			power.daubleTap = B.At("GameScreen/Panel/DoubleTap");
 
@@ -156,11 +167,19 @@ namespace Host
 
 			TapForNextText powerUps = Marker<TapForNextText>(MarkerPath(6, "CubeTapForNextText"), 20f);
 			powerUps.dialogs = Inspector.Tutorial.PowerUpDialogs;
+			// The power-up to take after those dialogs: a head start (boostScriptTutorial) in the middle
+			// lane that flies the rider over this piece's traffic; its target is the scooter, as in the
+			// inspector (the script never looks it up).
+			B.Obj(TutorialPiece(6) + "/BoostTutorial", 0f, Inspector.Drone.HoverY - Inspector.World.RoadSurfaceY, 40f);
+			boostScriptTutorial boost = B.Add<boostScriptTutorial>(TutorialPiece(6) + "/BoostTutorial");
+			boost.target = B.At(MeshPath(0));
+			boost.sC = Sound;
 
 			TapForNextText hearts = Marker<TapForNextText>(MarkerPath(7, "CubeTapForNextText"), 100f);
 			hearts.dialogs = Inspector.Tutorial.HeartDialogs;
 
-			TapForNextText end = Marker<TapForNextText>(EndMarkerPath("CubeTapForNextText"), 50f);
+			// The save-me puts this piece at z -107, the rider 107 along it (UiManager.destroyallRe).
+			TapForNextText end = Marker<TapForNextText>(EndMarkerPath("CubeTapForNextText"), 150f);
 			end.dialogs = Inspector.Tutorial.EndDialogs;
 		}
 

@@ -87,6 +87,8 @@ namespace Host
 			B.Text("ScoreBoardScreen/DetailedScoreInfo/BonusMultiplier/ResultScore", "0");
 			B.Text("ScoreBoardScreen/CoinInfo/Text", "0");
 			B.Obj("ScoreBoardScreen/HealthInfo");
+			// The button to the store's offer, hidden once something is bought (hideButton).
+			B.Add<ScoreBoardBuyButton>("ScoreBoardScreen").buyButton = B.Obj("ScoreBoardScreen/BuyButton");
 			B.Add<Animator>("ScoreBoardScreen/ScoreInfoButton");
 			B.Add<ScoreInfoButton>("ScoreBoardScreen/ScoreInfoButton");
 			B.Add<ShowDetailedScoreInfo>("ScoreBoardScreen/ScoreInfoButton");
@@ -116,7 +118,18 @@ namespace Host
 			B.Off("TutorialProfileScreenCamera");
 			B.Off("TutorialProfileScreenCharacter");
 
-			foreach (string name in new[] { "StoreScreen", "BuyCoinsMenu", "QuestScreen", "SettingsScreen", "QuickBuyScreen",
+			// The store (UiManager.buycoinsMenu and storeScreen, the one screen that showScreen opens
+			// and Escape closes): one button per item, named after its store id.
+			B.Screen(B.Off("BuyCoinsMenu"));
+			BuyCoinsMenu store = B.Add<BuyCoinsMenu>("BuyCoinsMenu");
+			store.itemButtons = new GameObject[Inspector.Ui.StoreItems.Length];
+			for (int i = 0; i < store.itemButtons.Length; i++) store.itemButtons[i] = B.Obj("BuyCoinsMenu/Items/" + Inspector.Ui.StoreItems[i]);
+			// Settings: the sound and music switches (toggleSound, toggleMusic) with their ON/OFF texts.
+			B.Screen(B.Off("SettingsScreen"));
+			SettingsScreen settings = B.Add<SettingsScreen>("SettingsScreen");
+			settings.soundText = B.Text("SettingsScreen/Sound/Text", "");
+			settings.musicText = B.Text("SettingsScreen/Music/Text", "");
+			foreach (string name in new[] { "QuestScreen", "QuickBuyScreen",
 				"HonorsScreen", "SocialScreen", "ContestScreen", "MissionScreen", "MysteryBoxPopupScreen", "ForcedUpdateScreen", "NotEnoughCoins" })
 				B.Screen(B.Off(name));
 			B.Screen(B.Off("NotEnoughResourcesScreen"));
@@ -217,6 +230,7 @@ namespace Host
 			g.HelmetTab = B.At("ProfileScreen/HelmetTab");
 			g.HelmetTab.GetComponent<HelmetScreen>().helmetModels = UiManager.selHelmet;
 
+			B.At("SettingsScreen").GetComponent<SettingsScreen>().soundController = Sound;
 			B.At("CountDown/Counter").GetComponent<CountDown>().ingameUI = InGameUI;
 			B.At("ScoreBoardScreen/ScoreInfoButton").GetComponent<ScoreInfoButton>().scorePanelAnim = B.At("ScoreBoardScreen/ScoreInfoButton").GetComponent<Animator>();
 			ShowDetailedScoreInfo info = B.At("ScoreBoardScreen/ScoreInfoButton").GetComponent<ShowDetailedScoreInfo>();

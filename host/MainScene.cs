@@ -62,7 +62,10 @@ namespace Host
 
 		void Managers()
 		{
-			RoadManager = B.Add<roadManager>("RoadManager");
+			// Under the player's root: the save-me offer switches that root off and the revive
+			// on again, and only roadManager.OnEnable gives the stopped road its speed back
+			// (resume then sets curve, which OnEnable clears).
+			RoadManager = B.Add<roadManager>("Player/RoadManager");
 			Pools = B.Add<obstacleManager>("ObstaclesManager");
 			Pools.MiniumObstacleDis = Inspector.Pools.MinimumObstacleDistance;
 			Containers = B.Add<ObstacleContainerManager>("Managers/ObstacleContainerManager");
@@ -168,7 +171,7 @@ namespace Host
 			u.profileScreen = B.At("ProfileScreen");
 			u.profileSelectionCamera = B.At("ProfileSelectionCamera");
 			u.gameScreen = B.At("GameScreen");
-			u.storeScreen = B.At("StoreScreen");
+			u.storeScreen = B.At("BuyCoinsMenu");
 			u.questScreen = B.At("QuestScreen");
 			u.notEnoughResourcesScreen = B.At("NotEnoughResourcesScreen");
 			u.gameScreenPanel = B.At("GameScreen/Panel");

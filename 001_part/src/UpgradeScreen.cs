@@ -131,9 +131,8 @@ public class UpgradeScreen : MonoBehaviour {
 
 	public void onUpgradeMagnetButtonClicked() {
 				int lvl = PowerUpManager.Instance [PowerUpManager.Instance.Magnet].CurrentUpgradeLevel;
-				// Strictly greater: holding exactly the cost counts as not enough and logs the
-				// _NER event.
-				if (Wallet.Instance.CoinCount > PowerUpManager.Instance [PowerUpManager.Instance.Magnet].NextUpgradeCost ()) {
+				// Holding exactly the cost is enough; fewer coins log the _NER event.
+				if (Wallet.Instance.CoinCount >= PowerUpManager.Instance [PowerUpManager.Instance.Magnet].NextUpgradeCost ()) {
 						// The event name carries the from and to levels, e.g. level 2 logs
 						// Upgrade_Magnet_2_3.
 						GameAnalyticsSDK.GameAnalytics.NewDesignEvent ("Events:UI Flows:Upgrades:Events:Upgrade_Magnet_" + lvl + "_" + (lvl + 1), 1);
@@ -149,7 +148,7 @@ public class UpgradeScreen : MonoBehaviour {
 
 	public void onUpgradeHelmetButtonClicked() {
 				int lvl = PowerUpManager.Instance [PowerUpManager.Instance.Shield].CurrentUpgradeLevel;
-				if (Wallet.Instance.CoinCount > PowerUpManager.Instance [PowerUpManager.Instance.Shield].NextUpgradeCost ()) {
+				if (Wallet.Instance.CoinCount >= PowerUpManager.Instance [PowerUpManager.Instance.Shield].NextUpgradeCost ()) {
 					
 						GameAnalyticsSDK.GameAnalytics.NewDesignEvent ("Events:UI Flows:Upgrades:Events:Upgrade_Helmet_" + lvl + "_" + (lvl + 1), 1);
 						PowerUpManager.Instance [PowerUpManager.Instance.Shield].UpgradeToNextLevel ();
@@ -162,7 +161,7 @@ public class UpgradeScreen : MonoBehaviour {
 
 		public void onUpgradeSkydriveButtonClicked() {
 				int lvl = PowerUpManager.Instance [PowerUpManager.Instance.SkyDrive].CurrentUpgradeLevel;
-				if (Wallet.Instance.CoinCount > PowerUpManager.Instance [PowerUpManager.Instance.SkyDrive].NextUpgradeCost ()) {
+				if (Wallet.Instance.CoinCount >= PowerUpManager.Instance [PowerUpManager.Instance.SkyDrive].NextUpgradeCost ()) {
 						// Sky drive events are logged under the FlyOver name.
 						GameAnalyticsSDK.GameAnalytics.NewDesignEvent ("Events:UI Flows:Upgrades:Events:Upgrade_FlyOver_" + lvl + "_" + (lvl+1), 1);
 						PowerUpManager.Instance [PowerUpManager.Instance.SkyDrive].UpgradeToNextLevel ();

@@ -139,10 +139,16 @@ public class GameScreen : MonoBehaviour
 		{
 			gameScreen_helmetCount.SetActive(false);
 		}
-		// These handlers are added on every enable and nothing shown removes them, so each
-		// re-enable adds another subscription.
+		// Added on every enable and removed in OnDisable, so the notices come only while the HUD
+		// shows.
 		MissionManager.Instance.OnTaskComplete += HandleOnTaskComplete;
 		MissionManager.Instance.OnMissionComplete += HandleOnMissionComplete;
+	}
+
+	public virtual void OnDisable()
+	{
+		MissionManager.Instance.OnTaskComplete -= HandleOnTaskComplete;
+		MissionManager.Instance.OnMissionComplete -= HandleOnMissionComplete;
 	}
 
 	public virtual void HandleOnTaskComplete(Task task)

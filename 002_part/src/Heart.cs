@@ -83,6 +83,7 @@ public class Heart : BaseObstacle
 		{
 			collected = true;
 			MissionManager.Instance.TrackCollectHearts(1L);
+			Core.Singleton<Metrics>.Instance.OneTimeHeartsCollected = Core.Singleton<Metrics>.Instance.OneTimeHeartsCollected + 1;
 			Wallet singleton = Core.Singleton<Wallet>.Instance;
 			singleton.HeartCount = singleton.HeartCount + 1;
 			soundController.arkCellCollected();

@@ -578,10 +578,10 @@ public class ObstacleContainer : BaseObstacle
 		// to be picked.
 		if (ObstacleContainer.Combo.length == 600)
 		{
-			// Random.Range(0, 5) picks keys 0 to 4, so buildings600[5] is not reached here.
-			index = UnityEngine.Random.Range(0, 5);
+			// Random.Range(0, 6) picks keys 0 to 5, every layout of buildings600.
+			index = UnityEngine.Random.Range(0, 6);
 			buildingComboL = buildings600[index];
-			index = UnityEngine.Random.Range(0, 5);
+			index = UnityEngine.Random.Range(0, 6);
 			buildingComboR = buildings600[index];
 			skipLevelL = false;
 			skipLevelR = false;

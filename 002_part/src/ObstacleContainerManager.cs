@@ -116,6 +116,7 @@ public class ObstacleContainerManager : MonoBehaviour
 	public virtual void levelChanged()
 	{
 		addNextContainer = true;
+		StartCoroutine(showLevelInfoMessages());
 	}
 
 	public virtual IEnumerator clearAllContainers(bool shield, bool tutorial)

@@ -75,10 +75,12 @@ namespace Core
 				OnActivate(this);
 		}
 
+		/// <summary>
+		/// Raises OnDeactivate even when the power-up is not running: a revive deactivates the
+		/// head start so that roadManager puts the level's speed back.
+		/// </summary>
 		public virtual void Deactivate()
 		{
-			if (!IsActive)
-				return;
 			IsActive = false;
 			if (OnDeactivate != null)
 				OnDeactivate(this);

@@ -61,7 +61,7 @@ public class TruckHorizontal : BaseObstacle {
 
 	public virtual void EnableTrailer(bool trail)
 	{
-		trailer.SetActive (trailer!=null);
+		trailer.SetActive (trail);
 
 	}
 

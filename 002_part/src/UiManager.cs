@@ -892,7 +892,7 @@ public class UiManager : MonoBehaviour
 			}else if (Equals(numTimeMainScreen, 3)){
 				numTimeMainScreen = 2;
 				mainScreen.GetComponent<Animator>().SetInteger("MainScreenState", 2);
-			}else if (Equals(numTimeMainScreen, 3)){
+			}else if (Equals(numTimeMainScreen, 2)){
 				numTimeMainScreen = 0;
 				mainScreen.GetComponent<Animator>().SetInteger("MainScreenState", 0);
 			}	
@@ -1315,6 +1315,7 @@ public class UiManager : MonoBehaviour
 				playerIcon.transform.localPosition = playerIconPos[Core.Singleton<CharacterManager>.Instance.SelectedCharacter.ID];
 				highScoreScreen.transform.Find("Panel/scoreText").GetComponent<Text>().text = Metrics.Instance.HighScore.ToString();
 				highScoreScreen.SetActive(true);
+				soundController.playHighScoreMusic();
 			}
 		}
 		

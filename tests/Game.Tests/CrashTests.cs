@@ -1,0 +1,161 @@
+using System;
+using Host;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class CrashTests : GameTest
+	{
+		static Wallet Wallet => Core.Singleton<Wallet>.Instance;
+		static bool Running => Core.Singleton<GameStateManager>.Instance.IsRunning;
+
+		// A run in a later session: the first start seeds the prefs (InGameUI) and the tutorial's
+		// end leaves `tutorial` at 0. Every level layout is one barricade in the middle lane;
+		// `arrange` sets more prefs before the start.
+		internal static HostSession StartRun(int hearts, Action arrange = null)
+		{
+			Boot();
+			Engine.Reset();
+			PlayerPrefs.SetInt("tutorial", 0);
+			for (int i = 1; i <= 30; i++) PlayerPrefs.SetString("Config" + i, "CD:600/BR:M:300");
+			PlayerPrefs.SetInt("walletHearts", hearts);
+			arrange?.Invoke();
+			UnityEngine.Random.InitState(1);
+			HostSession s = Boot();
+			s.Run("wait 2");
+			s.Run("click UIManager Play");
+			return s;
+		}
+
+		// Rides on in the middle lane until an obstacle ends the ride and the save-me offer opens.
+		internal static string Crash(HostSession s)
+		{
+			for (int i = 0; i < 60; i++)
+			{
+				// The offer fills its texts a frame after it opens.
+				if (s.Run("wait 1").StartsWith("screens: GameScreen SaveMeButton")) return s.Run("wait 0.1");
+			}
+			throw new Exception("no crash in 60 s:\n" + s.Screen());
+		}
+
+		static int Distance(HostSession s) => (int)s.Scene.UiManager.droneScriptInstance.dist;
+
+		[Fact]
+		public void CrashOffersSaveMeReviveGoesOnAndQuitEndsTheRun()
+		{
+			HostSession s = StartRun(5);
+			string offer = Crash(s);
+			Assert.Contains("SaveMeButton/WalletHeartCount: 5", offer);
+			Assert.Contains("SaveMeButton/HeartCount: 1", offer);
+			int crashedAt = Distance(s);
+
+			s.Run("click UIManager OnReviveClicked");
+			Assert.DoesNotContain("SaveMeButton", s.Run("wait 1"));
+			Assert.Equal(4, Wallet.HeartCount);
+			Assert.True(Running);
+			Assert.True(Distance(s) > crashedAt);
+
+			Crash(s);
+			Assert.StartsWith("screens: ScoreBoardScreen", s.Run("click UIManager quit"));
+			Assert.False(Running);
+			Assert.Empty(Engine.Errors);
+		}
+
+		[Fact]
+		public void RevivePriceDoublesAdReviveChargesAndTooFewHeartsShowBuy()
+		{
+			HostSession s = StartRun(3);
+			UiManager ui = s.Scene.UiManager;
+			AdPolicyManager ads = Core.Singleton<AdPolicyManager>.Instance;
+			ads.SetSaveMeAdReady(true);
+			Assert.Contains("SaveMeButton/HeartCount: 1", Crash(s));
+			Assert.True(ui.adIcon.activeSelf && ui.bgAds.activeSelf && !ui.bgNoAds.activeSelf);
+			// The watched ad revives for the shown price (our ad service pays nothing itself).
+			s.Run("click GameScreen/Panel OnAdIconClicked");
+			Assert.DoesNotContain("SaveMeButton", s.Run("wait 1"));
+			Assert.Equal(2, Wallet.HeartCount);
+			Assert.False(ads.IsSaveMeAdReady());
+
+			Assert.Contains("SaveMeButton/HeartCount: 2", Crash(s));
+			Assert.False(ui.adIcon.activeSelf);
+			s.Run("click UIManager OnReviveClicked");
+			Assert.Equal(0, Wallet.HeartCount);
+
+			Assert.Contains("SaveMeButton/HeartCount: 4", Crash(s));
+			s.Run("click UIManager OnReviveClicked");
+			Assert.True(ui.buyButton.activeSelf);
+			Assert.False(ui.empButton.activeSelf);
+			Assert.Contains("SaveMeButton", s.Run("wait 1"));
+			Assert.Equal(0, Wallet.HeartCount);
+			Assert.Empty(Engine.Errors);
+		}
+
+		[Fact]
+		public void EscapeOrPauseButtonPausesCountdownResumesLeavingEndsTheRun()
+		{
+			HostSession s = StartRun(0);
+			s.Run("wait 3");
+			Assert.StartsWith("screens: GameScreen PauseScreen", s.Run("key escape"));
+			int pausedAt = Distance(s);
+			s.Run("wait 2");
+			Assert.Equal(pausedAt, Distance(s));
+			Assert.Equal(0f, Time.timeScale);
+
+			Assert.StartsWith("screens: GameScreen CountDown", s.Run("click UIManager ResumeFromPause"));
+			s.Run("wait 1");
+			Assert.Equal(pausedAt, Distance(s));
+			// The countdown animation's end event.
+			s.Run("click CountDown/Counter Disable");
+			Assert.Equal(1f, Time.timeScale);
+			Assert.True(s.Scene.UiManager.pause.gameObject.activeSelf);
+			s.Run("wait 1");
+			Assert.True(Distance(s) > pausedAt);
+
+			Assert.StartsWith("screens: GameScreen PauseScreen", s.Run("click UIManager Pause"));
+			Assert.StartsWith("screens: ScoreBoardScreen", s.Run("click UIManager leavePauseScreen"));
+			Assert.False(Running);
+			Assert.Equal(1f, Time.timeScale);
+			Assert.Empty(Engine.Errors);
+		}
+
+		[Fact]
+		public void RestartHomeAndReplayFromSaveMe()
+		{
+			HostSession s = StartRun(0, () => PlayerPrefs.SetString("highScore", "1000000"));
+			Crash(s);
+			s.Run("click UIManager quit");
+			s.Run("wait 1");
+			s.Run("click UIManager restartButton");
+			Assert.StartsWith("screens: GameScreen", s.Run("wait 1"));
+			Assert.True(Running);
+			Assert.InRange(Distance(s), 1, 10);
+
+			Crash(s);
+			s.Run("click UIManager quit");
+			s.Run("wait 1");
+			s.Run("click UIManager playgameButton");
+			Assert.StartsWith("screens: MainScreen\n  MainScreen/HighScore/HighScoreText: 1000000", s.Run("wait 1"));
+			Assert.False(Running);
+			Assert.Equal(0f, s.Scene.RoadManager.distanceElapsed);
+			Assert.Equal(0, Core.Singleton<Metrics>.Instance.OneTimeCoinsCollected);
+
+			s.Run("click UIManager Play");
+			Crash(s);
+			s.Run("click UIManager quit");
+			s.Run("wait 1");
+			s.Run("click UIManager FuRetry");
+			Assert.StartsWith("screens: MainScreen\n", s.Run("wait 1"));
+
+			s.Run("click UIManager Play");
+			Crash(s);
+			s.Run("click UIManager savemeScreenReplayButton");
+			Assert.StartsWith("screens: GameScreen\n", s.Run("wait 1"));
+			Assert.True(Running);
+			Assert.InRange(Distance(s), 1, 10);
+			// Three scoreboards; the replay skips it.
+			Assert.Equal(3, Core.Singleton<Metrics>.Instance.TotalRuns);
+			Assert.Empty(Engine.Errors);
+		}
+	}
+}
