@@ -113,12 +113,36 @@ namespace Host
 		{
 			if (Ended) return;
 			Engine.Step();
+			EndClips();
 		}
 
 		void Wait(float seconds)
 		{
 			int frames = (int)Math.Round(seconds / Engine.FrameSeconds);
-			for (int i = 0; i < frames && !Ended; i++) Engine.Step();
+			for (int i = 0; i < frames && !Ended; i++) Step();
+		}
+
+		// The animation events at the end of the scene's clips, which the stand-in does not play:
+		// the object, its message, and the clip's length in unscaled seconds from when the object
+		// comes on (the countdown runs while time is stopped).
+		static readonly (string path, string message, float seconds)[] ClipEnds =
+		{
+			("CountDown/Counter", "Disable", Inspector.Ui.CountDownSeconds),
+			("WhiteFade", "disable", Inspector.Ui.WhiteFadeSeconds),
+		};
+		readonly float[] clipTimes = new float[ClipEnds.Length];
+
+		void EndClips()
+		{
+			for (int i = 0; i < ClipEnds.Length; i++)
+			{
+				GameObject clip = current.TryAt(ClipEnds[i].path);
+				if (clip == null || !clip.activeInHierarchy) { clipTimes[i] = 0f; continue; }
+				clipTimes[i] += Engine.FrameSeconds;
+				if (clipTimes[i] < ClipEnds[i].seconds) continue;
+				clipTimes[i] = 0f;
+				clip.SendMessage(ClipEnds[i].message);
+			}
 		}
 
 		// A swipe as droneScript reads it: a touch begins, moves past the threshold on one axis
@@ -154,7 +178,7 @@ namespace Host
 		{
 			if (Ended) return;
 			Engine.SetTouches(new Touch { fingerId = 0, phase = phase, position = position, deltaPosition = delta, tapCount = tapCount });
-			Engine.Step();
+			Step();
 		}
 
 		// What a button does: its handler message sent to the object. "SetActive true|false" is

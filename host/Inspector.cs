@@ -208,6 +208,11 @@ namespace Host
 			public const int Vehicles = 5;
 			public const int Helmets = 3;
 
+			// Lengths of the clips whose end events the host fires: the "3, 2, 1" countdown after
+			// a resume (CountDown.Disable) and the white fade after a revive (DisableWhiteFade.disable).
+			public const float CountDownSeconds = 3f;
+			public const float WhiteFadeSeconds = 1f;
+
 			// UiManager.playerIconPos: where the high-score screen puts the rider icon, by character.
 			public static readonly Vector3[] PlayerIconPos =
 			{

@@ -62,10 +62,7 @@ namespace Host
 
 		void Managers()
 		{
-			// Under the player's root: the save-me offer switches that root off and the revive
-			// on again, and only roadManager.OnEnable gives the stopped road its speed back
-			// (resume then sets curve, which OnEnable clears).
-			RoadManager = B.Add<roadManager>("Player/RoadManager");
+			RoadManager = B.Add<roadManager>("RoadManager");
 			Pools = B.Add<obstacleManager>("ObstaclesManager");
 			Pools.MiniumObstacleDis = Inspector.Pools.MinimumObstacleDistance;
 			Containers = B.Add<ObstacleContainerManager>("Managers/ObstacleContainerManager");

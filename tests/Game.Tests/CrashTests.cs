@@ -105,8 +105,8 @@ namespace Game.Tests
 			Assert.StartsWith("screens: GameScreen CountDown", s.Run("click UIManager ResumeFromPause"));
 			s.Run("wait 1");
 			Assert.Equal(pausedAt, Distance(s));
-			// The countdown animation's end event.
-			s.Run("click CountDown/Counter Disable");
+			// The countdown's end restarts time.
+			s.Run("wait 2");
 			Assert.Equal(1f, Time.timeScale);
 			Assert.True(s.Scene.UiManager.pause.gameObject.activeSelf);
 			s.Run("wait 1");
