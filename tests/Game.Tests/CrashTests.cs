@@ -157,5 +157,19 @@ namespace Game.Tests
 			Assert.Equal(3, Core.Singleton<Metrics>.Instance.TotalRuns);
 			Assert.Empty(Engine.Errors);
 		}
+
+		[Fact]
+		public void ReviveBeforeTheLevelsSkyDriveStillLaysIt()
+		{
+			HostSession s = StartRun(5);
+			Crash(s);
+			for (int i = 1; i <= 30; i++) PlayerPrefs.SetString("Config" + i, "CD:600");
+			s.Run("click UIManager OnReviveClicked");
+			Core.PowerUp skyDrive = Core.Singleton<PowerUpManager>.Instance[Core.Singleton<PowerUpManager>.Instance.SkyDrive];
+			LevelManager levels = Core.Singleton<LevelManager>.Instance;
+			for (int i = 0; i < 120 && levels.CurrentLevelIndex == 0 && !skyDrive.IsActive; i++) s.Run("wait 0.5");
+			Assert.True(skyDrive.IsActive);
+			Assert.Equal(0, levels.CurrentLevelIndex);
+		}
 	}
 }
