@@ -40,7 +40,13 @@ namespace Game.Tests
 			AtMarker(s, "tap");
 			AtMarker(s, "swipe right");
 			Assert.Contains("TutorialProfileScreen", AtMarker(s, "tap"));
+			Wallet wallet = Core.Singleton<Wallet>.Instance;
+			long coins = wallet.CoinCount;
 			s.Run("click GameScreen/Panel HideTutorialProfileScreen");
+			// The shop's 300-coin helmet is refused, as a balance never goes below zero.
+			Assert.True(coins < 300);
+			Assert.Equal(coins, wallet.CoinCount);
+			Assert.Equal(0, wallet.HelmetCount);
 			// The helmet wants a double tap: a single one leaves it waiting.
 			Assert.Contains("(time stopped)", AtMarker(s, "tap"));
 			s.Run("tap 2");
