@@ -1,4 +1,4 @@
-// Stand-in for the UniRate rating-prompt plug-in: no store is asked; prompts are only counted.
+// Stand-in for the UniRate rating-prompt plug-in: no store is asked; no prompt is shown.
 public class UniRate
 {
 	static UniRate instance;
@@ -7,9 +7,8 @@ public class UniRate
 
 	// Whether the rating conditions are met; nothing sets it but a test.
 	public bool ratingDue;
-	public int promptsShown;
 
 	public bool ShouldPromptForRating() => ratingDue;
 
-	public void PromptIfNetworkAvailable() { promptsShown++; }
+	public void PromptIfNetworkAvailable() { }
 }

@@ -89,7 +89,6 @@ namespace UnityEngine
 		public float speed { get; set; } = 1f;
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
 		public int GetInteger(string name) => parameters.TryGetValue(name, out object v) && v is int i ? i : 0;
 
 		internal override void EngineOnDisable() { parameters.Clear(); }
@@ -144,8 +143,9 @@ namespace UnityEngine
 
 	public sealed class Camera : Behaviour
 	{
-		public float fieldOfView { get; set; } = 60f;
-		public float aspect { get; set; } = 9f / 16f;
+		// A portrait phone's view: 60 degrees high, 9:16.
+		const float fieldOfView = 60f;
+		const float aspect = 9f / 16f;
 
 		// The first active camera tagged MainCamera, else the first active camera.
 		public static Camera main

@@ -238,12 +238,8 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public class AsyncOperation : YieldInstruction
-	{
-		// The host loads the scene between frames, so the request counts as done at once.
-		public bool isDone => true;
-		public float progress => 1f;
-	}
+	// The host loads the requested scene between frames.
+	public class AsyncOperation : YieldInstruction { }
 
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class ExecuteInEditMode : Attribute { }

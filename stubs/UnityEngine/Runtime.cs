@@ -153,13 +153,6 @@ namespace UnityEngine
 		public static int GetInt(string key, int defaultValue = 0) => Data.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
 		public static float GetFloat(string key, float defaultValue = 0f) => Data.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => Data.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
-		public static bool HasKey(string key) => Data.ContainsKey(key);
-
-		public static void DeleteAll()
-		{
-			data = new Dictionary<string, object>();
-			if (File.Exists(FilePath)) File.Delete(FilePath);
-		}
 	}
 
 	public static class Application
