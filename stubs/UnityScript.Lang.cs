@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityScript.Lang
 {
-	public class Array : IEnumerable
+	public class Array
 	{
 		readonly List<object> items = new List<object>();
 
@@ -25,7 +25,6 @@ namespace UnityScript.Lang
 		}
 
 		public void RemoveAt(int index) => items.RemoveAt(index);
-		public IEnumerator GetEnumerator() => items.GetEnumerator();
 	}
 
 	public static class UnityBuiltins

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Holds what the achievements are measured on: jumps made and the best score reached.
 /// </summary>
@@ -12,7 +10,6 @@ public class AchievementManager : Core.Singleton<AchievementManager>
 	// Told the run's score every frame; only a better one is kept.
 	public virtual long achievementScore
 	{
-		get { return bestScore; }
 		set
 		{
 			if (value > bestScore)

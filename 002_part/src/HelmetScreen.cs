@@ -9,11 +9,8 @@ public class HelmetScreen : MonoBehaviour
 	// One model per helmet ID: 0 USA, 1 Army, 2 PinkFlower.
 	public GameObject[] helmetModels = new GameObject[0];
 
-	public int focusedHelmet;
-
 	public virtual void OnHelmetFocus(int helmetId)
 	{
-		focusedHelmet = helmetId;
 		for (int i = 0; i < helmetModels.Length; i++)
 			helmetModels[i].SetActive(i == helmetId);
 	}

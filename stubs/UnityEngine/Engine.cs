@@ -25,17 +25,6 @@ namespace UnityEngine
 		internal static int frame;
 		internal static double time, realtime;
 
-		public static IEnumerable<GameObject> Roots
-		{
-			get
-			{
-				var roots = new List<GameObject>();
-				foreach (GameObject g in objects)
-					if (!g.destroyed && (object)g.transform.parentT == null) roots.Add(g);
-				return roots;
-			}
-		}
-
 		public static void PressKey(KeyCode key) => Input.pendingKeys.Add(key);
 		public static void SetTouches(params Touch[] t) => Input.pendingTouches = t ?? new Touch[0];
 

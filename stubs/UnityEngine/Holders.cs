@@ -10,20 +10,14 @@ namespace UnityEngine
 
 	public sealed class Material : Object
 	{
-		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-
-		public void SetFloat(string name, float value) { floats[name] = value; }
-		public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
+		public void SetFloat(string name, float value) { }
 	}
 
 	public class Renderer : Component
 	{
-		Material mat;
-
-		public bool enabled { get; set; } = true;
+		public bool enabled { get; } = true;
 		// Nothing is drawn: an enabled renderer of an active object counts as seen.
 		public bool isVisible => enabled && go.activeInHierarchy;
-		public Material material { get => mat ??= new Material(); set => mat = value; }
 	}
 
 	public sealed class TextMesh : Component
@@ -104,21 +98,15 @@ namespace UnityEngine
 
 	public sealed class Animation : Behaviour
 	{
-		bool playing;
-
 		public AnimationClip clip { get; set; }
-		public bool isPlaying => playing && enabledState;
 
 		public bool Play()
 		{
 			if (clip == null || !enabledState) return false;
-			playing = true;
 			return true;
 		}
 
-		public void Stop() { playing = false; }
-
-		internal override void EngineOnDisable() { playing = false; }
+		public void Stop() { }
 	}
 
 	public sealed class GUIStyle

@@ -37,8 +37,6 @@ namespace UnityEngine
 		public override string ToString() => name + " (" + GetType().FullName + ")";
 
 		public static void Destroy(Object obj) => Engine.Destroy(obj);
-		public static Object Instantiate(Object original) => Engine.Clone(original, false, Vector3.zero, Quaternion.identity);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, true, position, rotation);
 		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, false, Vector3.zero, Quaternion.identity);
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.Clone(original, true, position, rotation);
 	}
@@ -62,12 +60,6 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		// Unity's way to create e.g. a UI object: new GameObject("x", typeof(RectTransform)).
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
-
 		public Transform transform => (Transform)components[0];
 		public GameObject gameObject => this;
 		public string tag { get => tagName; set => tagName = value; }
@@ -83,7 +75,7 @@ namespace UnityEngine
 			}
 		}
 
-		public bool active { get => activeInHierarchy; set => SetActive(value); }
+		public bool active { set => SetActive(value); }
 
 		public void SetActive(bool value)
 		{
@@ -140,8 +132,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T));
-
 		// AddComponent(typeof(RectTransform)) replaces the plain Transform (values and children kept).
 		// UI graphics and selectables get a RectTransform too, as Unity's RequireComponent does.
 		public Component AddComponent(Type type) => Engine.AddComponent(this, type);
@@ -170,17 +160,13 @@ namespace UnityEngine
 
 		public GameObject gameObject => go;
 		public Transform transform => go.transform;
-		public string tag { get => go.tag; set => go.tag = value; }
+		public string tag { get => go.tag; }
 
 		public Component GetComponent(Type type) => go.GetComponent(type);
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(string type) => go.GetComponent(type);
 		public Component GetComponentInChildren(Type type) => go.GetComponentInChildren(type);
 		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
 		public Component GetComponentInParent(Type type) => go.GetComponentInParent(type);
-		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-		public void SendMessage(string methodName) => go.SendMessage(methodName);
-		public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
 
 		// Engine-side hooks for the built-in components (e.g. AudioSource.playOnAwake).
 		internal virtual bool SelfEnabled => true;
@@ -195,12 +181,6 @@ namespace UnityEngine
 		public bool enabled
 		{
 			get => enabledFlag;
-			set
-			{
-				if (enabledFlag == value) return;
-				enabledFlag = value;
-				if (!destroyed) Engine.Refresh(this);
-			}
 		}
 
 		internal override bool SelfEnabled => enabledFlag;
@@ -225,21 +205,19 @@ namespace UnityEngine
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal Engine.Routine routine;
 	}
 
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
 	// The host loads the requested scene between frames.
-	public class AsyncOperation : YieldInstruction { }
+	public class AsyncOperation { }
 
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class ExecuteInEditMode : Attribute { }

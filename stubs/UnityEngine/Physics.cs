@@ -41,9 +41,7 @@ namespace UnityEngine
 		internal Collider hitCollider;
 
 		public Collider collider => hitCollider;
-		public Transform transform => (object)hitCollider != null ? hitCollider.transform : null;
 		public Vector3 point { get; set; }
-		public float distance { get; set; }
 	}
 
 	public static class Physics
@@ -66,7 +64,7 @@ namespace UnityEngine
 				if (Hit(origin, d, b.min, b.max, out float t) && t <= best) { best = t; found = c; }
 			}
 			if ((object)found == null) return false;
-			hitInfo = new RaycastHit { hitCollider = found, point = origin + d * best, distance = best };
+			hitInfo = new RaycastHit { hitCollider = found, point = origin + d * best };
 			return true;
 		}
 

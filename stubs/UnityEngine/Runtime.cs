@@ -17,7 +17,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0,
 		Escape = 27
 	}
 
@@ -26,8 +25,7 @@ namespace UnityEngine
 		Began,
 		Moved,
 		Stationary,
-		Ended,
-		Canceled
+		Ended
 	}
 
 	public struct Touch
@@ -181,7 +179,6 @@ namespace UnityEngine
 	// Writes to stderr so it does not mix with the host's screen on stdout.
 	public static class Debug
 	{
-		public static void Log(object message) => Console.Error.WriteLine(message);
 		public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
 	}
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
 		internal Transform() { }
 
 		public Vector3 localPosition { get => lp; set => lp = value; }
-		public Quaternion localRotation { get => lr; set => lr = value; }
 		public Vector3 localScale { get => ls; set => ls = value; }
 		public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
 
@@ -31,7 +30,7 @@ namespace UnityEngine
 			set => lr = (object)parentT != null ? Quaternion.Inverse(parentT.rotation) * value : value;
 		}
 
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+		public Vector3 eulerAngles { get => rotation.eulerAngles; }
 
 		// Like Unity's, only exact without rotated non-uniform scale in the parents.
 		public Vector3 lossyScale => (object)parentT != null ? Vector3.Scale(parentT.lossyScale, ls) : ls;
@@ -119,8 +118,6 @@ namespace UnityEngine
 		{
 			for (int i = 0; i < children.Count; i++) yield return children[i];
 		}
-
-		public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
 
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
 		{
