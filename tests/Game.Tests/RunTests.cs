@@ -65,13 +65,15 @@ namespace Game.Tests
 			var s = StartRun("CD:600");
 			roadManager road = s.Scene.RoadManager;
 			float bend = 0f;
-			for (int i = 0; i < 54; i++)
+			bool message = false;
+			for (int i = 0; i < 108; i++)
 			{
-				s.Run("wait 1");
+				message |= s.Run("wait 0.5").Contains("FeedbackText: You're Good!");
 				bend = System.Math.Max(bend, System.Math.Abs(road.curvature));
-				if (i == 40) Assert.Equal(0, LevelManager.Instance.CurrentLevelIndex);
+				if (i == 80) Assert.Equal(0, LevelManager.Instance.CurrentLevelIndex);
 			}
 			Assert.True(bend > 0f);
+			Assert.True(message);
 			Assert.Equal(1, LevelManager.Instance.CurrentLevelIndex);
 			Assert.Equal(LevelManager.Instance.Speed[1], road.speed);
 			// The pool's pieces are laid again and again ahead of the player.
