@@ -38,30 +38,21 @@ namespace UnityEngine
 			return (float)Math.Acos(Mathf.Clamp(Dot(from, to) / d, -1f, 1f)) * Mathf.Rad2Deg;
 		}
 
-		// Unity's critically damped spring, per vector (speed clamped on magnitude).
+		// Unity's critically damped spring, per vector, over this frame's deltaTime.
 		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime)
-			=> SmoothDamp(current, target, ref currentVelocity, smoothTime, Mathf.Infinity, Time.deltaTime);
-
-		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
 		{
-			smoothTime = Math.Max(0.0001f, smoothTime);
-			float omega = 2f / smoothTime;
+			float deltaTime = Time.deltaTime;
+			float omega = 2f / Math.Max(0.0001f, smoothTime);
 			float x = omega * deltaTime;
 			float exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
 			Vector3 change = current - target;
-			Vector3 originalTo = target;
-			float maxChange = maxSpeed * smoothTime;
-			float sq = change.sqrMagnitude;
-			if (sq > maxChange * maxChange)
-				change = change / (float)Math.Sqrt(sq) * maxChange;
-			target = current - change;
 			Vector3 temp = (currentVelocity + change * omega) * deltaTime;
 			currentVelocity = (currentVelocity - temp * omega) * exp;
 			Vector3 output = target + (change + temp) * exp;
-			if (Dot(originalTo - current, output - originalTo) > 0f)
+			if (Dot(target - current, output - target) > 0f)
 			{
-				output = originalTo;
-				currentVelocity = deltaTime > 0f ? (output - originalTo) / deltaTime : zero;
+				output = target;
+				currentVelocity = zero;
 			}
 			return output;
 		}
@@ -275,28 +266,21 @@ namespace UnityEngine
 			return to * t + from * (1f - t);
 		}
 
-		// Unity's critically damped spring (Game Programming Gems 4, 1.10).
+		// Unity's critically damped spring (Game Programming Gems 4, 1.10), over this frame's deltaTime.
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
-			=> SmoothDamp(current, target, ref currentVelocity, smoothTime, Infinity, Time.deltaTime);
-
-		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
 		{
-			smoothTime = Math.Max(0.0001f, smoothTime);
-			float omega = 2f / smoothTime;
+			float deltaTime = Time.deltaTime;
+			float omega = 2f / Math.Max(0.0001f, smoothTime);
 			float x = omega * deltaTime;
 			float exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
 			float change = current - target;
-			float originalTo = target;
-			float maxChange = maxSpeed * smoothTime;
-			change = Clamp(change, -maxChange, maxChange);
-			target = current - change;
 			float temp = (currentVelocity + omega * change) * deltaTime;
 			currentVelocity = (currentVelocity - omega * temp) * exp;
 			float output = target + (change + temp) * exp;
-			if (originalTo - current > 0f == output > originalTo)
+			if (target - current > 0f == output > target)
 			{
-				output = originalTo;
-				currentVelocity = deltaTime > 0f ? (output - originalTo) / deltaTime : 0f;
+				output = target;
+				currentVelocity = 0f;
 			}
 			return output;
 		}
