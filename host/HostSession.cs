@@ -124,11 +124,13 @@ namespace Host
 
 		// The animation events at the end of the scene's clips, which the stand-in does not play:
 		// the object, its message, and the clip's length in unscaled seconds from when the object
-		// comes on (the countdown runs while time is stopped).
+		// comes on (the countdown runs while time is stopped). A clip with no message switches its
+		// object off at its end.
 		static readonly (string path, string message, float seconds)[] ClipEnds =
 		{
 			("CountDown/Counter", "Disable", Inspector.Ui.CountDownSeconds),
 			("WhiteFade", "disable", Inspector.Ui.WhiteFadeSeconds),
+			("GameScreen/Panel/TaskCompletionPopUp", null, Inspector.Ui.TaskNoticeSeconds),
 		};
 		readonly float[] clipTimes = new float[ClipEnds.Length];
 
@@ -141,7 +143,8 @@ namespace Host
 				clipTimes[i] += Engine.FrameSeconds;
 				if (clipTimes[i] < ClipEnds[i].seconds) continue;
 				clipTimes[i] = 0f;
-				clip.SendMessage(ClipEnds[i].message);
+				if (ClipEnds[i].message == null) clip.SetActive(false);
+				else clip.SendMessage(ClipEnds[i].message);
 			}
 		}
 

@@ -111,6 +111,10 @@ namespace Host
 			public const float VehiclesY = -6.279511f;
 			public const float MeshY = 6.279511f;
 
+			// UiManager puts the selected vehicle back at local (0, -3, 2.44) on a restart: that is
+			// its place; its mesh sits back by as much, so the mesh keeps its place in the world.
+			public static readonly Vector3 VehicleAt = new Vector3(0f, -3f, 2.44f);
+
 			// The joint ray (7.84 long from 7 above) hits ground within 0.84 under the joint.
 			public const float JointY = -2.5f;
 		}
@@ -209,9 +213,11 @@ namespace Host
 			public const int Helmets = 3;
 
 			// Lengths of the clips whose end events the host fires: the "3, 2, 1" countdown after
-			// a resume (CountDown.Disable) and the white fade after a revive (DisableWhiteFade.disable).
+			// a resume (CountDown.Disable) and the white fade after a revive (DisableWhiteFade.disable);
+			// the task-complete notice's clip switches the notice off.
 			public const float CountDownSeconds = 3f;
 			public const float WhiteFadeSeconds = 1f;
+			public const float TaskNoticeSeconds = 2f;
 
 			// UiManager.playerIconPos: where the high-score screen puts the rider icon, by character.
 			public static readonly Vector3[] PlayerIconPos =

@@ -38,9 +38,10 @@ namespace Host
 			B.Obj(VehiclesPath + "/Scooter_Mesh", 0f, Inspector.Drone.MeshY, 0f);
 			for (int i = 0; i < VehicleNames.Length; i++)
 			{
-				GameObject v = B.Obj(VehiclePath(i));
+				Vector3 at = Inspector.Drone.VehicleAt;
+				GameObject v = B.Obj(VehiclePath(i), at.x, at.y, at.z);
 				v.AddComponent<Animator>();
-				B.Obj(MeshPath(i), 0f, Inspector.Drone.MeshY, 0f);
+				B.Obj(MeshPath(i), 0f, Inspector.Drone.MeshY - at.y, -at.z);
 				B.Obj(MeshPath(i) + "/ColliderPosition");
 				if (i > 0) v.SetActive(false);
 			}

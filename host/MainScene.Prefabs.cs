@@ -154,7 +154,9 @@ namespace Host
 			magnet.sC = Sound;
 			magnet.mageffect = B.Obj(path + "/Effect");
 
+			// The 2x pickup is placed as a container child, so it is pooled like the others.
 			path = Prefab("TwoXMultiplier");
+			B.Add<PooledPickup>(path);
 			multiplier twoX = B.Add<multiplier>(path);
 			twoX.sC = Sound;
 			twoX.multiplierText = B.Obj(path + "/Text");
@@ -228,5 +230,14 @@ namespace Host
 			B.Box(path + "/Surface", new Vector3(0f, -0.5f, length / 2f), new Vector3(2 * Inspector.World.LaneWidth + 10f, 1f, length), tag, Inspector.World.RoadLayer);
 			return B.At(path);
 		}
+	}
+
+	/// <summary>
+	/// The pooled part of the scene's 2x pickup, beside its `multiplier`: ObstacleContainer frees
+	/// its children as BaseObstacles by sending "destroy", which returns the pickup to its pool.
+	/// </summary>
+	public sealed class PooledPickup : BaseObstacle
+	{
+		public void destroy() => free();
 	}
 }

@@ -30,7 +30,6 @@ namespace Host
 			B.Text("GameScreen/Panel/HelmetCount/Text", "X 0");
 			B.Off("GameScreen/Panel/TutorialDialog");
 			B.Text("GameScreen/Panel/TutorialDialog/Text", "");
-			B.Off("GameScreen/Panel/TutorialDialogImage");
 			B.Off("GameScreen/Panel/PowerUpsDialogImage1");
 			B.Off("GameScreen/Panel/PowerUpsDialogImage2");
 			B.Off("GameScreen/Panel/Directions");
@@ -130,7 +129,7 @@ namespace Host
 			settings.soundText = B.Text("SettingsScreen/Sound/Text", "");
 			settings.musicText = B.Text("SettingsScreen/Music/Text", "");
 			foreach (string name in new[] { "QuestScreen", "QuickBuyScreen",
-				"HonorsScreen", "SocialScreen", "ContestScreen", "MissionScreen", "MysteryBoxPopupScreen", "ForcedUpdateScreen", "NotEnoughCoins" })
+				"HonorsScreen", "SocialScreen", "ContestScreen", "MissionScreen", "ForcedUpdateScreen", "NotEnoughCoins" })
 				B.Screen(B.Off(name));
 			B.Screen(B.Off("NotEnoughResourcesScreen"));
 			B.Text("NotEnoughResourcesScreen/Text", "");
@@ -202,7 +201,8 @@ namespace Host
 		{
 			GameScreen g = GameScreen;
 			g.Skipintro = B.At("GameScreen/Panel/SkipIntro");
-			g.tutorialDialogImage = B.At("GameScreen/Panel/TutorialDialogImage");
+			// The dialog the tutorial shows is the one GameScreen hides on enable and on a skip.
+			g.tutorialDialogImage = B.At("GameScreen/Panel/TutorialDialog");
 			g.powerUpsDialogImage1 = B.At("GameScreen/Panel/PowerUpsDialogImage1");
 			g.powerUpsDialogImage2 = B.At("GameScreen/Panel/PowerUpsDialogImage2");
 			g.directions = B.At("GameScreen/Panel/Directions");

@@ -32,11 +32,6 @@ public class LevelManager : Core.Singleton<LevelManager>
 
 	public float CoinSpacing = 20f;
 
-	// Chances from 0 to 1: ObstacleContainer.isProbabilityMet multiplies them by 100.
-	public float CoinProbabilityBetweenObstacles = 1f;
-
-	public float CoinProbabilityObstacles = 1f;
-
 	public int CurrentLevelIndex { get; private set; }
 
 	public int Levels

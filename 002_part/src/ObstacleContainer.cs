@@ -2121,14 +2121,14 @@ public class ObstacleContainer : BaseObstacle
 			{
 				prevArkCellCol = 0;
 			}
-			if (prevArkCellCol >= 0 && isProbabilityMet(Core.Singleton<LevelManager>.Instance.CoinProbabilityBetweenObstacles, 100))
+			if (prevArkCellCol >= 0 && isProbabilityMet(roadMgr.arkCellProbabilityBetweenObstacles, 100))
 			{
 				intantiateIntermediateArkCells(col, Z);
 			}
 		}
 		// The column is remembered even when no coins follow, so the next link starts from here.
 		prevArkCellCol = col;
-		if (!isProbabilityMet(Core.Singleton<LevelManager>.Instance.CoinProbabilityObstacles, 100))
+		if (!isProbabilityMet(roadMgr.arkCellProbabilityObstacles, 100))
 		{
 			return;
 		}

@@ -493,10 +493,12 @@ public class UiManager : MonoBehaviour
 					// would wrap.
 					inGame.myScore = (int)finalto;
 					
-					// Escape pauses a running game only when the pause screen is not already open.
+					// Escape pauses a running game only when the pause screen is not already open,
+					// with the countdown hidden, as when the app goes to the background.
 					if(!pauseScreen.gameObject.activeInHierarchy && Input.GetKeyDown(KeyCode.Escape))
 					{
 						uiControl.Pause();
+						countDown.SetActive(false);
 					}
 				}	
 			}else{

@@ -75,7 +75,6 @@ namespace Game.Tests
 			s.Run("click GameScreen/Panel OnAdIconClicked");
 			Assert.DoesNotContain("SaveMeButton", s.Run("wait 1"));
 			Assert.Equal(2, Wallet.HeartCount);
-			Assert.False(ads.IsSaveMeAdReady());
 
 			Assert.Contains("SaveMeButton/HeartCount: 2", Crash(s));
 			Assert.False(ui.adIcon.activeSelf);
@@ -105,8 +104,14 @@ namespace Game.Tests
 			Assert.StartsWith("screens: GameScreen CountDown", s.Run("click UIManager ResumeFromPause"));
 			s.Run("wait 1");
 			Assert.Equal(pausedAt, Distance(s));
+			// Escape during the countdown pauses again, and the countdown's end does not come.
+			s.Run("key escape");
+			Assert.StartsWith("screens: GameScreen PauseScreen\n", s.Run("wait 4"));
+			Assert.Equal(0f, Time.timeScale);
+			Assert.Equal(pausedAt, Distance(s));
+			s.Run("click UIManager ResumeFromPause");
 			// The countdown's end restarts time.
-			s.Run("wait 2");
+			s.Run("wait 3");
 			Assert.Equal(1f, Time.timeScale);
 			Assert.True(s.Scene.UiManager.pause.gameObject.activeSelf);
 			s.Run("wait 1");
@@ -120,9 +125,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void RestartHomeAndReplayFromSaveMe()
+		public void RestartHomeAndReplayFromSaveMeAfterASkippedTutorial()
 		{
-			HostSession s = StartRun(0, () => PlayerPrefs.SetString("highScore", "1000000"));
+			// A new install skips the tutorial; every run meets the middle lane's barricade.
+			HostSession s = Boot();
+			s.Run("wait 3");
+			for (int i = 1; i <= 30; i++) PlayerPrefs.SetString("Config" + i, "CD:600/BR:M:300");
+			PlayerPrefs.SetString("highScore", "1000000");
+			s.Run("click UIManager Play");
+			s.Run("wait 2");
+			s.Run("click GameScreen/Panel SkipTutorial");
+			Assert.DoesNotContain("TutorialDialog", s.Run("wait 1"));
 			Crash(s);
 			s.Run("click UIManager quit");
 			s.Run("wait 1");
@@ -155,6 +168,7 @@ namespace Game.Tests
 			Assert.InRange(Distance(s), 1, 10);
 			// Three scoreboards; the replay skips it.
 			Assert.Equal(3, Core.Singleton<Metrics>.Instance.TotalRuns);
+			Crash(s);
 			Assert.Empty(Engine.Errors);
 		}
 

@@ -29,6 +29,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void CellsComeWithTheChancesThePrefsHold()
+		{
+			var s = CrashTests.StartRun(0, () =>
+			{
+				PlayerPrefs.SetFloat("arkCellProbabilityObstacles", 0f);
+				PlayerPrefs.SetFloat("arkCellProbabilityBetweenObstacles", 0f);
+			});
+			s.Run("wait 2");
+			Assert.NotEmpty(s.Scene.Containers.containerPool);
+			Assert.DoesNotContain(s.Scene.Containers.containerPool.SelectMany(c => c.transform.Cast<Transform>()), t => t.name.StartsWith("ArkCell"));
+		}
+
+		[Fact]
 		public void CrossingLorryShowsTrailerOnlyWhenLayoutAsksForIt()
 		{
 			var s = RunTests.StartRun("CD:600/LRR:R:300/LRR_T_G:R:500");
@@ -41,21 +54,53 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void CoinsAddToRunAndWalletAndCountDoubleUnder2x()
+		public void TrafficDrivesOnNearThePlayerAndTheCopFollowsItsLane()
 		{
-			var s = RunTests.StartRun("CD:600/PO:L:300/PO:R:300");
+			// A vehicle going the player's way in the left lane, 500 into the first container.
+			var s = RunTests.StartRun("CD:600/CRO:L:500");
+			s.Run("wait 7");
+			WorkerDrone car = s.Scene.Containers.containerPool.SelectMany(c => c.transform.Cast<Transform>()).Select(t => t.GetComponent<WorkerDrone>()).Where(w => w != null && w.gameObject.activeSelf).OrderBy(w => w.dis).First();
+			Assert.InRange(car.dis, 1f, 300f);
+			float z = car.transform.localPosition.z;
+			s.Run("wait 1");
+			// Half the road's 40 units a second per unit of level speed.
+			Assert.Equal(z + 20 * LevelManager.Instance.Speed[0], car.transform.localPosition.z, 0);
+			s.Run("swipe left");
+			s.Run("wait 1");
+			Transform mesh = s.Scene.UiManager.drone.transform.Find("Scooter_Mesh");
+			Assert.True(mesh.position.x < -10f);
+			Assert.Equal(mesh.position.x, s.Scene.B.At("Enemy/EnemyDrones").transform.position.x, 0);
+		}
+
+		[Fact]
+		public void CoinsAddToRunAndWalletAndCountDoubleAfterA2xPickup()
+		{
+			// With this seed the second pickup is a 2x in the middle lane, met after 25 s.
+			var s = RunTests.StartRun("CD:600/POW:M:300/POW:M:500", 2);
+			Core.PowerUp twoX = PowerUpManager.Instance[PowerUpManager.Instance.TwoXMultiplier];
 			long wallet = Wallet.Instance.CoinCount;
-			s.Run("wait 8");
+			s.Run("wait 20");
 			long coins = Metrics.Instance.OneTimeCoinsCollected;
 			Assert.True(coins >= 5);
 			Assert.Equal(wallet + coins, Wallet.Instance.CoinCount);
 			Assert.Equal(coins, Metrics.Instance.CoinsPicked);
 			Assert.Contains("GameScreen/Panel/CoinCount/Text: " + coins, s.Screen());
-			PowerUpManager.Instance[PowerUpManager.Instance.TwoXMultiplier].Activate();
+			Assert.False(twoX.IsActive);
+			s.Run("wait 5.5");
+			Assert.True(twoX.IsActive);
+			coins = Metrics.Instance.OneTimeCoinsCollected;
 			int picked = Metrics.Instance.CoinsPicked;
-			s.Run("wait 7");
+			s.Run("wait 5");
 			Assert.True(Metrics.Instance.CoinsPicked > picked);
 			Assert.Equal(coins + 2 * (Metrics.Instance.CoinsPicked - picked), Metrics.Instance.OneTimeCoinsCollected);
+			// A restart with the next 2x still ahead frees its container.
+			s.Run("wait 1");
+			GameObject container = Placed(s, "TwoXMultiplier").transform.parent.gameObject;
+			s.Run("key escape");
+			s.Run("click UIManager Restart");
+			s.Run("wait 1");
+			Assert.False(container.activeSelf);
+			Assert.Empty(Engine.Errors);
 		}
 
 		[Fact]

@@ -63,6 +63,8 @@ namespace Game.Tests
 			s.Run("wait 0.5");
 			Assert.Equal("Quest 1", Shown(s.Run("swipe right"), "GameScreen/Panel/TaskCompletionPopUp/Description"));
 			Assert.Equal(1, MissionManager.Instance.CurrentMission.id);
+			// The notice's clip switches it off.
+			Assert.Null(Shown(s.Run("wait 2"), "GameScreen/Panel/TaskCompletionPopUp/Description"));
 
 			CrashTests.Crash(s);
 			string board = s.Run("click UIManager quit");

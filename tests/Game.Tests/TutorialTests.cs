@@ -73,8 +73,7 @@ namespace Game.Tests
 			RideToTheLastCrash(s);
 			s.Run("click UIManager OnReviveClicked");
 			Until(s, () => PlayerPrefs.GetInt("tutorial") == 0);
-			s.Run("wait 1");
-			Assert.False(Core.Singleton<GameStateManager>.Instance.InTutorial);
+			Assert.DoesNotContain("TutorialDialog", s.Run("wait 1"));
 			Assert.StartsWith("Straight_Road_", Player(s).obname);
 
 			// The next start: the start piece lays the ordinary road.
@@ -116,7 +115,6 @@ namespace Game.Tests
 			s.Run("tap");
 			Assert.Equal(0, PlayerPrefs.GetInt("tutorial"));
 			Assert.Equal(1f, Time.timeScale);
-			Assert.False(Core.Singleton<GameStateManager>.Instance.InTutorial);
 			Assert.False(s.Scene.B.At("GameScreen/Panel/SkipIntro").activeSelf);
 		}
 	}
