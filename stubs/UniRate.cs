@@ -5,10 +5,8 @@ public class UniRate
 
 	public static UniRate Instance => instance ??= new UniRate();
 
-	// Whether the rating conditions are met; nothing sets it but a test.
-	public bool ratingDue;
-
-	public bool ShouldPromptForRating() => ratingDue;
+	// The rating conditions are never met here.
+	public bool ShouldPromptForRating() => false;
 
 	public void PromptIfNetworkAvailable() { }
 }

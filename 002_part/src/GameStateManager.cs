@@ -26,8 +26,6 @@ public class GameStateManager : Core.Singleton<GameStateManager>
 		get { return state == State.GameOver || state == State.ScoreBoard; }
 	}
 
-	public bool InTutorial { get; private set; }
-
 	public bool InUiTutorial { get; set; }
 
 	public bool IsMysteryBoxCollected { get; set; }
@@ -38,7 +36,6 @@ public class GameStateManager : Core.Singleton<GameStateManager>
 	public virtual void GameStart()
 	{
 		state = State.Running;
-		InTutorial = false;
 		Core.Singleton<Metrics>.Instance.ResetRunCounters();
 		Core.Singleton<LevelManager>.Instance.Restart();
 	}
@@ -75,15 +72,14 @@ public class GameStateManager : Core.Singleton<GameStateManager>
 	}
 
 	/// <summary>
-	/// The tutorial pref is cleared by the callers (TapForNextText, droneScript).
+	/// Nothing in the game reads the tutorial as a state: its pref is kept by the callers
+	/// (mainRoadScript, TapForNextText, droneScript).
 	/// </summary>
 	public virtual void TutorialStart()
 	{
-		InTutorial = true;
 	}
 
 	public virtual void TutorialEnd()
 	{
-		InTutorial = false;
 	}
 }
