@@ -57,14 +57,18 @@ public class UpgradeScreen : MonoBehaviour {
 		}
 
 	void Start () {
-		// Subscribed in Start with no matching unsubscribe shown, so the handlers stay attached
-		// after this object is destroyed.
+		// Subscribed in Start and removed in OnDestroy.
 		Wallet.OnCoinCountChanged += OnWalletCoinCountChanged;
 		Wallet.OnHeartCountChanged += OnWalletHeartCountChanged;
 
 		// Fill both balance texts once, since the events only fire on later changes.
 		OnWalletHeartCountChanged ();
 		OnWalletCoinCountChanged ();
+	}
+
+	void OnDestroy () {
+		Wallet.OnCoinCountChanged -= OnWalletCoinCountChanged;
+		Wallet.OnHeartCountChanged -= OnWalletHeartCountChanged;
 	}
 
 	/// <summary>
