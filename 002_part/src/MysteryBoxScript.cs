@@ -43,7 +43,7 @@ public class MysteryBoxScript : MonoBehaviour {
         collide = false;
     }
 
-    public virtual void Update1() {
+    public virtual void Update() {
         // Does nothing unless time runs at exactly normal speed.
         if (Time.timeScale == 1) {
             if (target) {

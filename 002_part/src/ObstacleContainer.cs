@@ -1888,9 +1888,9 @@ public class ObstacleContainer : BaseObstacle
 			levelPowerUpCount = Mathf.Clamp(levelPowerupsCount - Core.Singleton<PowerUpManager>.Instance.PowerUpsPlaced, 0, 100);
 			levelSkyDriveCount = Mathf.Clamp(levelSkyDriveCountOriginal - Core.Singleton<PowerUpManager>.Instance.SkyDrivesPlaced, 0, 100);
 			levelLength = levelDistance - roadMgr.distanceElapsed;
-			// The interval spreads over the whole level distance, not just the part left, as a
-			// full level does. A level of 6000 with 2 sky drives left gives 2000.
-			levelSkyDriveInterval = (levelLength + roadMgr.distanceElapsed) / (float)(levelSkyDriveCount + 1);
+			// The interval is the full level's: the whole level distance over the configured
+			// count + 1, whatever is left. A level of 6000 with 2 sky drives gives 2000.
+			levelSkyDriveInterval = (levelLength + roadMgr.distanceElapsed) / (float)(levelSkyDriveCountOriginal + 1);
 			// The next sky drive lies one interval after those already placed, measured from the
 			// current distance. With an interval of 2000, 1 placed and 2500 elapsed, it is 2000 -
 			// (2500 - 2000) = 1500.

@@ -103,7 +103,7 @@ public class SoundController : MonoBehaviour {
 	float pointTime;
 	
 	private int currGameBgMusicIndex = 0;
-	bool fadeOutBg = true;
+	bool fadeOutBg;
 	
 	bool canPlaySound = true;
 	bool canPlayMusic = true;

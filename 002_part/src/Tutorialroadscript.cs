@@ -144,7 +144,7 @@ public class Tutorialroadscript : MonoBehaviour
 		// Places the air trail at most once per enable, since boostcoin is reset only in OnEnable.
 		// It happens only while the head-start boost is active and the drone is closer than 200.
 		if(!boostcoin && Core.Singleton<PowerUpManager>.Instance[Core.Singleton<PowerUpManager>.Instance.
-				        HeadStart].IsActive && !(dis >= 200))
+				        HeadStart].IsActive && !((drone.transform.position - transform.position).magnitude >= 200))
 		{
 			boostcoin = true;
 			skycoin();

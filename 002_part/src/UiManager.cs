@@ -1103,7 +1103,7 @@ public class UiManager : MonoBehaviour
 		public virtual void quitHighScore() {
 			highScorebutt=false;
 			soundController.playMenuMusic();
-			StartCoroutine(scoreboard());
+			hideHighScoreScreen();
 		}
 
 		/// <summary>

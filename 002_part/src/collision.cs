@@ -110,9 +110,9 @@ public class collision : MonoBehaviour{
 			
 			else if (oth.gameObject.name=="Hurdle_Mid"||oth.gameObject.name=="BombForMagicTimeFreeze(Clone)" || oth.gameObject.name=="Coin(Clone)"|| oth.gameObject.name=="large_Drum(Clone)"|| oth.gameObject.name=="Bucket(Clone)"|| oth.gameObject.name=="CopCar(Clone)" || oth.gameObject.name=="Cone(Clone)" || oth.gameObject.name=="Container_Blue(Clone)") {
 				
-				// The z coordinate takes the parent's y position, and this reads parent before the
-				// null check below.
-				Vector3 m_position = new Vector3(oth.gameObject.transform.position.x, oth.gameObject.transform.position.y, oth.gameObject.transform.parent.position.y);
+				// The z coordinate takes the parent's, and this reads parent before the null check
+				// below.
+				Vector3 m_position = new Vector3(oth.gameObject.transform.position.x, oth.gameObject.transform.position.y, oth.gameObject.transform.parent.position.z);
 			
 
 				if (oth.gameObject.transform.parent != null )
@@ -132,7 +132,7 @@ public class collision : MonoBehaviour{
 			}
 
 			else if (oth.gameObject.name=="WoodenBarrels(Clone)"|| oth.gameObject.name=="CardBoardBox(Clone)"|| oth.gameObject.name=="Police_Barrial(Clone)"|| oth.gameObject.name=="Highway_signalpost(Clone)" || oth.gameObject.name=="Highway_signalpoll1(Clone)") {
-				Vector3 m_position = new Vector3(oth.gameObject.transform.position.x, oth.gameObject.transform.position.y, oth.gameObject.transform.parent.position.y);
+				Vector3 m_position = new Vector3(oth.gameObject.transform.position.x, oth.gameObject.transform.position.y, oth.gameObject.transform.parent.position.z);
 
 			
 				if (oth.gameObject.transform.parent != null)
@@ -148,7 +148,7 @@ public class collision : MonoBehaviour{
 			}
 
 			else if (oth.gameObject.name=="Hurdle_Low (1)"  || oth.gameObject.name=="City_Workers_Hoardings(Clone)" || oth.gameObject.name=="City_Workers_Hoardings2(Clone)" || oth.gameObject.name=="City_Workers_Hoardings1(Clone)"|| oth.gameObject.name=="Illegal_Turn_(Clone)" || oth.gameObject.name=="ColoredWall_Blue"|| oth.gameObject.name=="Military_Truck(Clone)" || oth.gameObject.name=="Military_Truck1(Clone)" || oth.gameObject.name=="Military_Truck3(Clone)") {
-				Vector3 m_position = new Vector3(oth.gameObject.transform.position.x, oth.gameObject.transform.position.y, oth.gameObject.transform.parent.position.y);
+				Vector3 m_position = new Vector3(oth.gameObject.transform.position.x, oth.gameObject.transform.position.y, oth.gameObject.transform.parent.position.z);
 			
 				if (oth.gameObject.transform.parent != null)
 				{

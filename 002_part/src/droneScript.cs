@@ -388,12 +388,12 @@ public class droneScript : MonoBehaviour
 		if (Input.touchCount > 0 && trackInput)
 		{
 			Touch touch = Input.GetTouch(0);
-			// doubleTap is cleared once a move passes the swipe threshold, so a swipe is never
-			// taken as a shield double-tap.
-			doubleTap = true;
 			switch (Input.GetTouch(0).phase)
 			{
 				case TouchPhase.Began:
+					// doubleTap is set when a touch begins and cleared once a move passes the
+					// swipe threshold, so a swipe is never taken as a shield double-tap.
+					doubleTap = true;
 					startPos = touch.position;
 					startTimeS = Time.time;
 					couldBeSwipe = true;
@@ -512,7 +512,7 @@ public class droneScript : MonoBehaviour
 										strap = 0f;
 										strapy = 1;
 										straptime = 0f;
-										prevstrap = 1;
+										prevstrap = -1;
 										moved = true;
 										swiped = true;
 										break;
@@ -605,6 +605,7 @@ public class droneScript : MonoBehaviour
 									((GameScreen)UiMan.gameScreenPanel.GetComponent(typeof(GameScreen))).pauseButtonActive(true);
 								}
 								Direction.gameObject.SetActive((bool)(false));
+								swiped = true;
 								prevjumptime = Time.time;
 								straptimeY = 0f;
 								jumpdiffdown = 1f;
@@ -691,10 +692,10 @@ public class droneScript : MonoBehaviour
 						swiped = false;
 					break;
 			}
-			// A double tap spends one helmet for a shield. This only happens when no shield is
-			// already up and at least one helmet remains; the tutorial step gives its shield for
-			// free.
-			if (touch.tapCount == 2 && doubleTap)
+			// A double tap spends one helmet for a shield once its second touch ends without a
+			// swipe. This only happens when no shield is already up and at least one helmet
+			// remains; the tutorial step gives its shield for free.
+			if (touch.tapCount == 2 && doubleTap && touch.phase == TouchPhase.Ended)
 				if (groundtag != "Tutorial" && obname != "Straight_Road_Tutorial_3")
 				{
 					if (!Core.Singleton<PowerUpManager>.Instance[Core.Singleton<PowerUpManager>.Instance.Shield].IsActive && Core.Singleton<Wallet>.Instance.HelmetCount > 0)
@@ -832,9 +833,9 @@ public class droneScript : MonoBehaviour
 		stumble++;
 		stumbleTimeO = 0;
 		colf.hit = false;
+		stumbleCount = true;
 		// This mirrors StumbleFun's lane logic but never crashes, however high stumble counts. It
-		// shows no feedback text and starts no stumble timer, because stumbleCount is never set
-		// here.
+		// shows no feedback text; the stumble timer runs as after StumbleFun.
 		if (prevstrap == 0 && strap == -1 && colR.hit || prevstrap == 0 && strap == 1 && colL.hit || prevstrap == -1 && strap == 0 && colL.hit || prevstrap == 1 && strap == 0 && colR.hit)
 		{
 			chasingCop.SetBool("stumble", true);

@@ -434,7 +434,8 @@ public class gameCam : MonoBehaviour {
 
 				
 
-				// The intro animation plays once per enable; start latches it.
+				// The intro animation plays once per run; start latches it and UiManager.Play
+				// clears it.
 				localAnimation.Play();
 
 				start = true;

@@ -298,7 +298,7 @@ public class roadManager : MonoBehaviour
 	
 	public virtual void OnLevelStart()
 	{
-		if (!PowerUpManager.Instance[PowerUpManager.Instance.SkyDrive].IsActive)
+		if (!PowerUpManager.Instance[PowerUpManager.Instance.HeadStart].IsActive && !PowerUpManager.Instance[PowerUpManager.Instance.SkyDrive].IsActive)
 			speed = LevelManager.Instance.Speed[LevelManager.Instance.CurrentLevelIndex];
 	}
 	

@@ -69,7 +69,10 @@ public class takeTap : MonoBehaviour
 					((GameScreen) gameScreen.GetComponent(typeof(GameScreen))).duckActionAllowed.SetActive(true);
 				}
 				else
+				{
+					tutorialDialog.SetActive(true);
 					((Text) tutorialDialog.transform.Find("Text").GetComponent(typeof(Text))).text = dialog;
+				}
 			// Every matching trigger pauses the game, whichever dialog branch ran.
 			Time.timeScale = 0;
 			isPlaying = true;

@@ -112,6 +112,18 @@ namespace Game.Tests
 				var s = RunTests.StartRun(layout);
 				Core.PowerUp shield = PowerUpManager.Instance[PowerUpManager.Instance.Shield];
 				s.Run("wait 4.5");
+				// A quick second touch that is a swipe over several frames moves the rider and
+				// spends no helmet; the swipe back returns to the middle lane.
+				s.Run("tap");
+				foreach ((TouchPhase phase, float x) in new[] { (TouchPhase.Began, 0f), (TouchPhase.Moved, -100f), (TouchPhase.Moved, -120f), (TouchPhase.Ended, -120f) })
+				{
+					Engine.SetTouches(new Touch { phase = phase, position = new Vector2(540f + x, 960f), tapCount = 2 });
+					Engine.Step();
+				}
+				Assert.Equal(-1f, s.Scene.Drone.strap);
+				Assert.False(shield.IsActive);
+				Assert.Equal(1, Wallet.Instance.HelmetCount);
+				s.Run("swipe right");
 				s.Run("tap 2");
 				Assert.True(shield.IsActive);
 				Assert.Equal(0, Wallet.Instance.HelmetCount);

@@ -47,8 +47,10 @@ namespace Game.Tests
 			Assert.Contains(GameAnalytics.Events, e => e.eventName == "Events:Game Play Events:Run_Time");
 
 			// Closing it runs the mission flow: no mission done, so the closed mystery box opens.
-			s.Run("click UIManager hideHighScoreScreen");
+			// The run is still counted once.
+			Assert.DoesNotContain("HighScoreScreen", s.Run("click UIManager quitHighScore"));
 			Assert.Equal(100 + Metrics.OneTimeCoinsCollected, Wallet.CoinCount);
+			Assert.Equal(1, Metrics.TotalRuns);
 			Assert.Empty(Engine.Errors);
 		}
 
