@@ -173,34 +173,27 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ReviveBeforeTheLevelsSkyDriveStillLaysIt()
-		{
-			HostSession s = StartRun(5);
-			Crash(s);
-			for (int i = 1; i <= 30; i++) PlayerPrefs.SetString("Config" + i, "CD:600");
-			s.Run("click UIManager OnReviveClicked");
-			Core.PowerUp skyDrive = Core.Singleton<PowerUpManager>.Instance[Core.Singleton<PowerUpManager>.Instance.SkyDrive];
-			LevelManager levels = Core.Singleton<LevelManager>.Instance;
-			for (int i = 0; i < 120 && levels.CurrentLevelIndex == 0 && !skyDrive.IsActive; i++) s.Run("wait 0.5");
-			Assert.True(skyDrive.IsActive);
-			Assert.Equal(0, levels.CurrentLevelIndex);
-		}
-
-		[Fact]
-		public void ReviveAfterTheFirstOfTheLevelsSkyDrivesLaysTheNextInItsPlace()
+		public void RevivesBeforeAndAfterTheLevelsFirstSkyDriveLayEachInItsPlace()
 		{
 			// A long first level with three sky-drive slots (two sky drives, 3750 apart) of 1000
 			// units, upgrade level 1.
 			HostSession s = StartRun(5, () =>
 			{
-				for (int i = 1; i <= 30; i++) PlayerPrefs.SetString("Config" + i, "CD:600");
 				PlayerPrefs.SetInt("SkyDriveUpgradeLevel", 1);
 				LevelManager.Instance.Distance[0] = 150;
 				LevelManager.Instance.SkyDriveCount[0] = 3;
 			});
 			Core.PowerUp skyDrive = Core.Singleton<PowerUpManager>.Instance[Core.Singleton<PowerUpManager>.Instance.SkyDrive];
+			LevelManager levels = Core.Singleton<LevelManager>.Instance;
 			roadManager road = s.Scene.RoadManager;
-			for (int i = 0; i < 200 && !skyDrive.IsActive; i++) s.Run("wait 0.5");
+			Crash(s);
+			for (int i = 1; i <= 30; i++) PlayerPrefs.SetString("Config" + i, "CD:600");
+			s.Run("click UIManager OnReviveClicked");
+			for (int i = 0; i < 120 && levels.CurrentLevelIndex == 0 && !skyDrive.IsActive; i++) s.Run("wait 0.5");
+			Assert.True(skyDrive.IsActive);
+			Assert.Equal(0, levels.CurrentLevelIndex);
+			Assert.InRange(road.distanceElapsed, 3750f, 4350f);
+
 			for (int i = 0; i < 40 && skyDrive.IsActive; i++) s.Run("wait 0.5");
 			Assert.Equal(1, Core.Singleton<PowerUpManager>.Instance.SkyDrivesPlaced);
 			for (int i = 1; i <= 30; i++) PlayerPrefs.SetString("Config" + i, "CD:600/BR:M:300");
