@@ -23,7 +23,7 @@ public class ArkTwoD : MonoBehaviour
 	public virtual void OnEnable()
 	{
 		time = 0;
-		((RectTransform)((Component)transform).GetComponent(typeof(RectTransform))).sizeDelta = new Vector2((float)100, (float)100);
+		((RectTransform)transform.GetComponent(typeof(RectTransform))).sizeDelta = new Vector2(100f, 100f);
 		coinImage = GameObject.Find("GameScreen/Panel/CoinCount").transform;
 		textWidth = ((RectTransform)GameObject.Find("GameScreen/Panel/CoinCount/Text").GetComponent(typeof(RectTransform))).sizeDelta.x;
 		anim = (Animator)GameObject.Find("GameScreen/Panel/CoinCount/Text").GetComponent(typeof(Animator));
@@ -42,20 +42,20 @@ public class ArkTwoD : MonoBehaviour
 		{
 			// The x target is offset by 150 minus the text width, so a wider counter text moves
 			// the landing point left.
-			float b = Mathf.SmoothDamp(((RectTransform)((Component)transform).GetComponent(typeof(RectTransform))).anchoredPosition.x, ((RectTransform)((Component)coinImage).GetComponent(typeof(RectTransform))).anchoredPosition.x + 150 - textWidth, ref velox, 0.065f);
-			Vector2 a = ((RectTransform)((Component)transform).GetComponent(typeof(RectTransform))).anchoredPosition;
-			a.x = b;
-			((RectTransform)((Component)transform).GetComponent(typeof(RectTransform))).anchoredPosition = a;
-			float b2 = Mathf.SmoothDamp(((RectTransform)((Component)transform).GetComponent(typeof(RectTransform))).anchoredPosition.y, ((RectTransform)((Component)coinImage).GetComponent(typeof(RectTransform))).anchoredPosition.y, ref veloy, 0.1f);
-			Vector2 a2 = ((RectTransform)((Component)transform).GetComponent(typeof(RectTransform))).anchoredPosition;
-			a2.y = b2;
-			((RectTransform)((Component)transform).GetComponent(typeof(RectTransform))).anchoredPosition = a2;
-			((RectTransform)((Component)transform).GetComponent(typeof(RectTransform))).sizeDelta = Vector2.Lerp(((RectTransform)((Component)transform).GetComponent(typeof(RectTransform))).sizeDelta, new Vector2((float)50, (float)50), time * 2);
+			float x = Mathf.SmoothDamp(((RectTransform)transform.GetComponent(typeof(RectTransform))).anchoredPosition.x, ((RectTransform)coinImage.GetComponent(typeof(RectTransform))).anchoredPosition.x + 150 - textWidth, ref velox, 0.065f);
+			Vector2 anchoredX = ((RectTransform)transform.GetComponent(typeof(RectTransform))).anchoredPosition;
+			anchoredX.x = x;
+			((RectTransform)transform.GetComponent(typeof(RectTransform))).anchoredPosition = anchoredX;
+			float y = Mathf.SmoothDamp(((RectTransform)transform.GetComponent(typeof(RectTransform))).anchoredPosition.y, ((RectTransform)coinImage.GetComponent(typeof(RectTransform))).anchoredPosition.y, ref veloy, 0.1f);
+			Vector2 anchoredY = ((RectTransform)transform.GetComponent(typeof(RectTransform))).anchoredPosition;
+			anchoredY.y = y;
+			((RectTransform)transform.GetComponent(typeof(RectTransform))).anchoredPosition = anchoredY;
+			((RectTransform)transform.GetComponent(typeof(RectTransform))).sizeDelta = Vector2.Lerp(((RectTransform)transform.GetComponent(typeof(RectTransform))).sizeDelta, new Vector2(50f, 50f), time * 2);
 		}
 		else
 		{
 			anim.SetBool("coinAdded", true);
-			((Component)this).gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 	}
 }
