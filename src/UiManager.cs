@@ -401,7 +401,7 @@ public class UiManager : MonoBehaviour
 			MAX_DRONE_COUNT = 5;
 			// The character count comes from the children of Selection_Characters in the scene.
 			// The vehicle, drone and helmet counts are fixed.
-			MAX_CHARACTER_COUNT = (GameObject.Find ("Selection_Characters") as GameObject).transform.childCount;
+			MAX_CHARACTER_COUNT = GameObject.Find ("Selection_Characters").transform.childCount;
 			MAX_SCOOTER_COUNT = 5;
 			MAX_HELMET_COUNT = 3;
 			
@@ -706,9 +706,9 @@ public class UiManager : MonoBehaviour
 		/// Seven upgrade levels in steps of about 14.3%, so level 3 shows 43% and level 7 shows
 		/// 100%. Negative or higher levels show 0.
 		/// </summary>
-		public virtual float getpercentage(int number)
+		public virtual float getpercentage(int level)
 		{
-			switch (number) {
+			switch (level) {
 			case 0:
 				return 0;
 			case 1:
@@ -734,12 +734,12 @@ public class UiManager : MonoBehaviour
 			upgradePower();
 		}
 		
-		public virtual void OnApplicationPause(bool focusStatus){
+		public virtual void OnApplicationPause(bool pauseStatus){
 			//Causes the game to pause when focus is lost
-			AudioListener.pause = focusStatus;
+			AudioListener.pause = pauseStatus;
 			// Unity passes true when the app goes to the background. Audio is paused, and a
 			// running game is paused with its countdown hidden, so play does not resume by itself.
-			if(focusStatus && Core.Singleton<GameStateManager>.Instance.IsRunning) {
+			if(pauseStatus && Core.Singleton<GameStateManager>.Instance.IsRunning) {
 				uiControl.Pause();
 				countDown.SetActive(false);
 			}
@@ -778,32 +778,32 @@ public class UiManager : MonoBehaviour
 			// Helmet. Each of those objects must contain that child.
 			if(helmetIndex==0){
 				playerlist = GameObject.FindGameObjectsWithTag("Helmet");
-				foreach(GameObject tt in playerlist)
+				foreach(GameObject helmetHolder in playerlist)
 				{
-					Transform t = tt.transform.Find("Helmet_USA");
-					t.gameObject.SetActive(false);
+					Transform helmet = helmetHolder.transform.Find("Helmet_USA");
+					helmet.gameObject.SetActive(false);
 				}
 				 
 			}		
 	
 			if(helmetIndex==1){
 				playerlist = GameObject.FindGameObjectsWithTag("Helmet");
-				foreach(GameObject tt in playerlist)
+				foreach(GameObject helmetHolder in playerlist)
 				{
-					Transform t = tt.transform.Find("Helmet_Army");
+					Transform helmet = helmetHolder.transform.Find("Helmet_Army");
 		
-					t.gameObject.SetActive(false);
+					helmet.gameObject.SetActive(false);
 				}
 				 
 			}		
 			
 			if(helmetIndex==2){
 				playerlist = GameObject.FindGameObjectsWithTag("Helmet");
-				foreach(GameObject tt in playerlist)
+				foreach(GameObject helmetHolder in playerlist)
 				{
-					Transform t = tt.transform.Find("Helmet_PinkFlower");
+					Transform helmet = helmetHolder.transform.Find("Helmet_PinkFlower");
 					
-					t.gameObject.SetActive(false);
+					helmet.gameObject.SetActive(false);
 				}
 				 
 			}
@@ -811,8 +811,8 @@ public class UiManager : MonoBehaviour
 			// Hair is reset to full scale on every object tagged Hair, whatever helmet is chosen.
 			GameObject[] arrayHair = GameObject.FindGameObjectsWithTag("Hair");
 			
-			foreach(GameObject cc in arrayHair)
-				cc.transform.localScale  = new Vector3(1,1,1);
+			foreach(GameObject hair in arrayHair)
+				hair.transform.localScale  = new Vector3(1,1,1);
 			
 		}
 		
@@ -1740,7 +1740,7 @@ public class UiManager : MonoBehaviour
 				((Animator)drone.GetComponent(typeof(Animator))).SetBool("saveme",false);		
 				((Animator)humanCharacter.transform.Find("Animator").GetComponent(typeof(Animator))).SetBool("saveme",false);
 				
-				((Transform)drone.transform.root).gameObject.SetActive(false);
+				drone.transform.root.gameObject.SetActive(false);
 				
 			} else
 				resumed = false;
@@ -1940,7 +1940,7 @@ public class UiManager : MonoBehaviour
 			
 			yield return new WaitForSeconds(0.2f);
 			
-			((Transform)drone.transform.root).gameObject.SetActive(true);
+			drone.transform.root.gameObject.SetActive(true);
 			drone.SetActive(true);
 			
 			settingOn = true;
@@ -1973,11 +1973,11 @@ public class UiManager : MonoBehaviour
 			roadManagerInstance.curve=true;
 			((Animator)chasingCop.GetComponent(typeof(Animator))).SetBool("saveme",true);		
 			
-			((droneScript)((Transform)drone.transform.root).gameObject.GetComponent(typeof(droneScript))).isCrashed=false;
-			((droneScript)((Transform)drone.transform.root).gameObject.GetComponent(typeof(droneScript))).fallen=false;
-			((droneScript)((Transform)drone.transform.root).gameObject.GetComponent(typeof(droneScript))).delaystart=5;
-			((droneScript)((Transform)drone.transform.root).gameObject.GetComponent(typeof(droneScript))).strap= savemeStrap;
-			((droneScript)((Transform)drone.transform.root).gameObject.GetComponent(typeof(droneScript))).dist= savemeDist;
+			((droneScript)drone.transform.root.gameObject.GetComponent(typeof(droneScript))).isCrashed=false;
+			((droneScript)drone.transform.root.gameObject.GetComponent(typeof(droneScript))).fallen=false;
+			((droneScript)drone.transform.root.gameObject.GetComponent(typeof(droneScript))).delaystart=5;
+			((droneScript)drone.transform.root.gameObject.GetComponent(typeof(droneScript))).strap= savemeStrap;
+			((droneScript)drone.transform.root.gameObject.GetComponent(typeof(droneScript))).dist= savemeDist;
 			
 			((gameCam)cam.GetComponent(typeof(gameCam))).go=true;
 			((gameCam)cam.GetComponent(typeof(gameCam))).move=true;
@@ -2145,16 +2145,16 @@ public class UiManager : MonoBehaviour
 		/// set to the active flag.
 		/// </summary>
 		private void processObjectPool(System.Collections.Generic.List<GameObject> objPool, bool active, bool resetTransform) {
-			foreach(GameObject obj in objPool) {
-				if(obj.GetComponent(typeof(BaseObstacle))) {
-					((BaseObstacle)obj.GetComponent(typeof(BaseObstacle))).free ();
+			foreach(GameObject pooledObject in objPool) {
+				if(pooledObject.GetComponent(typeof(BaseObstacle))) {
+					((BaseObstacle)pooledObject.GetComponent(typeof(BaseObstacle))).free ();
 					continue;
 				}	
 				
 				if(resetTransform)
-					obj.transform.parent = null;
+					pooledObject.transform.parent = null;
 				
-				obj.SetActive(active);
+				pooledObject.SetActive(active);
 			}
 		}
 		
@@ -2178,9 +2178,9 @@ public class UiManager : MonoBehaviour
 				currentDate = DateTime.Now;
 				value = null;
 				value = PlayerPrefs.GetString("date");
-				long temp = Convert.ToInt64(value);
+				long dateBinary = Convert.ToInt64(value);
 				
-				oldDate = DateTime.FromBinary(temp);
+				oldDate = DateTime.FromBinary(dateBinary);
 				difference = currentDate.Subtract(oldDate);
 			}
 		}
