@@ -189,13 +189,13 @@ public class ObstacleContainer : BaseObstacle
 		// 3x3 grid that matches MAX_GRID_ROWS and MAX_GRID_COLS.
 		fill = (int[,])System.Array.CreateInstance(typeof(int), new int[2]
 		{
-			3,
-			3
+			MAX_GRID_ROWS,
+			MAX_GRID_COLS
 		});
 		positions = (Vector2[,])System.Array.CreateInstance(typeof(Vector2), new int[2]
 		{
-			3,
-			3
+			MAX_GRID_ROWS,
+			MAX_GRID_COLS
 		});
 		previousObstacleXposition = -1;
 		tempPreviousObstacleXposition = -1;
@@ -214,64 +214,64 @@ public class ObstacleContainer : BaseObstacle
 				// The building codes run from 1 to 9, and each fixes the next gap. Mall, fuel
 				// station and park take 400, the stall 25, and the others 100. A code outside 1 to
 				// 9 leaves buildingL as the previous object.
-				int tow = buildingComboL[buildingNumberL];
-				if (tow == 1)
+				int buildingCode = buildingComboL[buildingNumberL];
+				if (buildingCode == 1)
 				{
 					buildingL = obstaclePool.getFreeShoppingMall();
 					buildingDistanceL = 400;
 				}
 				else
 				{
-					if (tow == 2)
+					if (buildingCode == 2)
 					{
 						buildingL = obstaclePool.getFreebuilding_01();
 						buildingDistanceL = 100;
 					}
 					else
 					{
-						if (tow == 3)
+						if (buildingCode == 3)
 						{
 							buildingL = obstaclePool.getFreeShop();
 							buildingDistanceL = 100;
 						}
 						else
 						{
-							if (tow == 4)
+							if (buildingCode == 4)
 							{
 								buildingL = obstaclePool.getFreeStall_01();
 								buildingDistanceL = 25;
 							}
 							else
 							{
-								if (tow == 5)
+								if (buildingCode == 5)
 								{
 									buildingL = obstaclePool.getFreeFuelStation();
 									buildingDistanceL = 400;
 								}
 								else
 								{
-									if (tow == 6)
+									if (buildingCode == 6)
 									{
 										buildingL = obstaclePool.getFreePoliceStation();
 										buildingDistanceL = 100;
 									}
 									else
 									{
-										if (tow == 7)
+										if (buildingCode == 7)
 										{
 											buildingL = obstaclePool.getFreeHospital();
 											buildingDistanceL = 100;
 										}
 										else
 										{
-											if (tow == 8)
+											if (buildingCode == 8)
 											{
 												buildingL = obstaclePool.getFreePark();
 												buildingDistanceL = 400;
 											}
 											else
 											{
-												if (tow == 9)
+												if (buildingCode == 9)
 												{
 													buildingL = obstaclePool.getFreeResidentialBuilding();
 													buildingDistanceL = 100;
@@ -293,10 +293,10 @@ public class ObstacleContainer : BaseObstacle
 				buildingNumberL++;
 				// Moves the building marker forward by this building's footprint, so the next
 				// building starts where this one ends.
-				float num = drawMarkerB.transform.localPosition.z + buildingDistanceL;
-				Vector3 vector = drawMarkerB.transform.localPosition;
-				float left3 = vector.z = num;
-				Vector3 num2 = drawMarkerB.transform.localPosition = vector;
+				float newZ = drawMarkerB.transform.localPosition.z + buildingDistanceL;
+				Vector3 markerPosition = drawMarkerB.transform.localPosition;
+				markerPosition.z = newZ;
+				drawMarkerB.transform.localPosition = markerPosition;
 				// The flag is re-armed only after a frame. Update clears it when it starts this
 				// coroutine, so one building is placed per trigger.
 				yield return null;
@@ -315,10 +315,10 @@ public class ObstacleContainer : BaseObstacle
 			{
 				// When no list matches the combo length, the side is treated as placed after
 				// advancing the marker by the whole combo.
-				float num3 = drawMarkerB.transform.localPosition.z + ObstacleContainer.Combo.length;
-				Vector3 vector2 = drawMarkerB.transform.localPosition;
-				float left4 = vector2.z = num3;
-				Vector3 num4 = drawMarkerB.transform.localPosition = vector2;
+				float newZ = drawMarkerB.transform.localPosition.z + ObstacleContainer.Combo.length;
+				Vector3 markerPosition = drawMarkerB.transform.localPosition;
+				markerPosition.z = newZ;
+				drawMarkerB.transform.localPosition = markerPosition;
 				generateBuildingsL = false;
 				skipLevelL = false;
 				buildingsPlacedLeft = true;
@@ -334,64 +334,64 @@ public class ObstacleContainer : BaseObstacle
 			buildingPositionR = drawMarkerC.transform.position.z;
 			if (buildingNumberR < noOfBuildingsR)
 			{
-				int tow2 = buildingComboR[buildingNumberR];
-				if (tow2 == 1)
+				int buildingCode = buildingComboR[buildingNumberR];
+				if (buildingCode == 1)
 				{
 					buildingR = obstaclePool.getFreeShoppingMall();
 					buildingDistanceR = 400;
 				}
 				else
 				{
-					if (tow2 == 2)
+					if (buildingCode == 2)
 					{
 						buildingR = obstaclePool.getFreebuilding_01();
 						buildingDistanceR = 100;
 					}
 					else
 					{
-						if (tow2 == 3)
+						if (buildingCode == 3)
 						{
 							buildingR = obstaclePool.getFreeShop();
 							buildingDistanceR = 100;
 						}
 						else
 						{
-							if (tow2 == 4)
+							if (buildingCode == 4)
 							{
 								buildingR = obstaclePool.getFreeStall_01();
 								buildingDistanceR = 25;
 							}
 							else
 							{
-								if (tow2 == 5)
+								if (buildingCode == 5)
 								{
 									buildingR = obstaclePool.getFreeFuelStation();
 									buildingDistanceR = 400;
 								}
 								else
 								{
-									if (tow2 == 6)
+									if (buildingCode == 6)
 									{
 										buildingR = obstaclePool.getFreePoliceStation();
 										buildingDistanceR = 100;
 									}
 									else
 									{
-										if (tow2 == 7)
+										if (buildingCode == 7)
 										{
 											buildingR = obstaclePool.getFreeHospital();
 											buildingDistanceR = 100;
 										}
 										else
 										{
-											if (tow2 == 8)
+											if (buildingCode == 8)
 											{
 												buildingR = obstaclePool.getFreePark();
 												buildingDistanceR = 400;
 											}
 											else
 											{
-												if (tow2 == 9)
+												if (buildingCode == 9)
 												{
 													buildingR = obstaclePool.getFreeResidentialBuilding();
 													buildingDistanceR = 100;
@@ -410,10 +410,10 @@ public class ObstacleContainer : BaseObstacle
 				buildingR.transform.localScale = new Vector3(1, 1, 1);
 				buildingR.transform.parent = transform;
 				buildingNumberR++;
-				float num5 = drawMarkerC.transform.localPosition.z + buildingDistanceR;
-				Vector3 vector3 = drawMarkerC.transform.localPosition;
-				float left5 = vector3.z = num5;
-				Vector3 num6 = drawMarkerC.transform.localPosition = vector3;
+				float newZ = drawMarkerC.transform.localPosition.z + buildingDistanceR;
+				Vector3 markerPosition = drawMarkerC.transform.localPosition;
+				markerPosition.z = newZ;
+				drawMarkerC.transform.localPosition = markerPosition;
 				yield return null;
 				generateBuildingsR = true;
 			}
@@ -426,10 +426,10 @@ public class ObstacleContainer : BaseObstacle
 		{
 			if (skipLevelR)
 			{
-				float num7 = drawMarkerC.transform.localPosition.z + ObstacleContainer.Combo.length;
-				Vector3 vector4 = drawMarkerC.transform.localPosition;
-				float left6 = vector4.z = num7;
-				Vector3 num8 = drawMarkerC.transform.localPosition = vector4;
+				float newZ = drawMarkerC.transform.localPosition.z + ObstacleContainer.Combo.length;
+				Vector3 markerPosition = drawMarkerC.transform.localPosition;
+				markerPosition.z = newZ;
+				drawMarkerC.transform.localPosition = markerPosition;
 				generateBuildingsR = false;
 				skipLevelR = false;
 				buildingsPlacedRight = true;
@@ -476,10 +476,10 @@ public class ObstacleContainer : BaseObstacle
 				position = drawMarker.transform.localPosition.z;
 				PlaceRamp("M", position);
 				PlaceSkyDriveCurvedRoadPatch("M", position + 100, 1);
-				float left = drawMarker.transform.localPosition.z + 200;
-				Vector3 vector = drawMarker.transform.localPosition;
-				float num = vector.z = left;
-				Vector3 num2 = drawMarker.transform.localPosition = vector;
+				float newZ = drawMarker.transform.localPosition.z + 200;
+				Vector3 markerPosition = drawMarker.transform.localPosition;
+				markerPosition.z = newZ;
+				drawMarker.transform.localPosition = markerPosition;
 			}
 			else
 			{
@@ -491,10 +491,10 @@ public class ObstacleContainer : BaseObstacle
 				}
 				position = drawMarker.transform.localPosition.z;
 				PlaceSkyDriveRoadPatch("M", position);
-				float num3 = drawMarker.transform.localPosition.z + 100;
-				Vector3 vector2 = drawMarker.transform.localPosition;
-				float left2 = vector2.z = num3;
-				Vector3 num4 = drawMarker.transform.localPosition = vector2;
+				float newZ = drawMarker.transform.localPosition.z + 100;
+				Vector3 markerPosition = drawMarker.transform.localPosition;
+				markerPosition.z = newZ;
+				drawMarker.transform.localPosition = markerPosition;
 			}
 			skyDrivePatchno++;
 		}
@@ -520,10 +520,10 @@ public class ObstacleContainer : BaseObstacle
 			{
 				// The first pillar starts 200 units past the marker, clear of the ramp laid by
 				// PlaceSkyDrive.
-				float num = drawMarkerP.transform.localPosition.z + 200;
-				Vector3 vector = drawMarkerP.transform.localPosition;
-				float num2 = vector.z = num;
-				Vector3 num3 = drawMarkerP.transform.localPosition = vector;
+				float newZ = drawMarkerP.transform.localPosition.z + 200;
+				Vector3 markerPosition = drawMarkerP.transform.localPosition;
+				markerPosition.z = newZ;
+				drawMarkerP.transform.localPosition = markerPosition;
 				pillarPosition = drawMarkerP.transform.localPosition.z;
 				// Pillars are spread evenly over the sky drive without its ramp and end. A length
 				// of 1800 with 18 pillars gives a gap of 1400 / 18, about 77.8 units.
@@ -538,10 +538,10 @@ public class ObstacleContainer : BaseObstacle
 				// in column 0, and the reverse for -1. They are centred half a gap back from the
 				// pillar.
 				instantiateArkCells(pillarPosition + 35 - pillarGap / 2, 1, (randomPillarPosition != 1) ? 2 : 0, 5, false, (int)pillarGap);
-				float left2 = drawMarkerP.transform.localPosition.z + pillarGap;
-				Vector3 vector2 = drawMarkerP.transform.localPosition;
-				float left3 = vector2.z = left2;
-				Vector3 num4 = drawMarkerP.transform.localPosition = vector2;
+				float nextPillarZ = drawMarkerP.transform.localPosition.z + pillarGap;
+				Vector3 nextMarkerPosition = drawMarkerP.transform.localPosition;
+				nextMarkerPosition.z = nextPillarZ;
+				drawMarkerP.transform.localPosition = nextMarkerPosition;
 			}
 			else
 			{
@@ -552,10 +552,10 @@ public class ObstacleContainer : BaseObstacle
 				PlacePillarElements(pillarPosition);
 				PlaceBusVertical((randomPillarPosition != -1) ? "R" : "L", pillarPosition + 150, false, -1, 0);
 				instantiateArkCells(pillarPosition + 35 - pillarGap / 2, 1, (randomPillarPosition != 1) ? 2 : 0, 5, false, (int)pillarGap);
-				float left4 = drawMarkerP.transform.localPosition.z + pillarGap;
-				Vector3 vector3 = drawMarkerP.transform.localPosition;
-				float left5 = vector3.z = left4;
-				Vector3 num5 = drawMarkerP.transform.localPosition = vector3;
+				float nextPillarZ = drawMarkerP.transform.localPosition.z + pillarGap;
+				Vector3 nextMarkerPosition = drawMarkerP.transform.localPosition;
+				nextMarkerPosition.z = nextPillarZ;
+				drawMarkerP.transform.localPosition = nextMarkerPosition;
 			}
 			skyDrivePillarno++;
 			yield return null;
@@ -571,7 +571,7 @@ public class ObstacleContainer : BaseObstacle
 		}
 	}
 
-	private void CheckBuildingCombo(bool a)
+	private void CheckBuildingCombo(bool comboLoaded)
 	{
 		int index = 0;
 		// Exact float comparisons. Combo lengths must be stored as these whole numbers for a list
@@ -1068,40 +1068,40 @@ public class ObstacleContainer : BaseObstacle
 						int nextObstacleDistance = (int)(ObstacleContainer.Combo.obstacles[obstacleNumber + i].distance - ObstacleContainer.Combo.obstacles[obstacleNumber].distance);
 						if (nextObstacleDistance > 40 && nextObstacleDistance < 200)
 						{
-							string text3 = ObstacleContainer.Combo.obstacles[obstacleNumber + i].name;
-							if (text3 == "BSIL" || text3 == "CRIL" || text3 == "SUVIL" || text3 == "LRIL_T_G" || text3 == "LRIL" || text3 == "LRIL_T" || text3 == "INDIL")
+							string nextObstacleName = ObstacleContainer.Combo.obstacles[obstacleNumber + i].name;
+							if (nextObstacleName == "BSIL" || nextObstacleName == "CRIL" || nextObstacleName == "SUVIL" || nextObstacleName == "LRIL_T_G" || nextObstacleName == "LRIL" || nextObstacleName == "LRIL_T" || nextObstacleName == "INDIL")
 							{
 								nextObstacleXposition = GetIntegerValueFromString(ObstacleContainer.Combo.obstacles[obstacleNumber + i].position) - 1;
 							}
-							else if (text3 == "BSIR" || text3 == "CRIR" || text3 == "SUVIR" || text3 == "LRIR_T_G" || text3 == "LRIR" || text3 == "LRIR_T" || text3 == "INDIR")
+							else if (nextObstacleName == "BSIR" || nextObstacleName == "CRIR" || nextObstacleName == "SUVIR" || nextObstacleName == "LRIR_T_G" || nextObstacleName == "LRIR" || nextObstacleName == "LRIR_T" || nextObstacleName == "INDIR")
 							{
 								nextObstacleXposition = GetIntegerValueFromString(ObstacleContainer.Combo.obstacles[obstacleNumber + i].position) + 1;
 							}
-							else if (text3 == "BSI" || text3 == "LRI" || text3 == "LRI_T" || text3 == "LRI_T_G" || text3 == "CRI" || text3 == "SUVI" || text3 == "INDI")
+							else if (nextObstacleName == "BSI" || nextObstacleName == "LRI" || nextObstacleName == "LRI_T" || nextObstacleName == "LRI_T_G" || nextObstacleName == "CRI" || nextObstacleName == "SUVI" || nextObstacleName == "INDI")
 							{
 								nextObstacleXposition = GetIntegerValueFromString(ObstacleContainer.Combo.obstacles[obstacleNumber + i].position);
 							}
 						}
 						else if (nextObstacleDistance <= 40)
 						{
-							string text4 = ObstacleContainer.Combo.obstacles[obstacleNumber + i].name;
-							if (text4 == "BSIL" || text4 == "CRIL" || text4 == "SUVIL" || text4 == "LRIL_T_G" || text4 == "LRIL" || text4 == "LRIL_T" || text4 == "INDIL")
+							string nextObstacleName = ObstacleContainer.Combo.obstacles[obstacleNumber + i].name;
+							if (nextObstacleName == "BSIL" || nextObstacleName == "CRIL" || nextObstacleName == "SUVIL" || nextObstacleName == "LRIL_T_G" || nextObstacleName == "LRIL" || nextObstacleName == "LRIL_T" || nextObstacleName == "INDIL")
 							{
 								nextObstacleXposition = GetIntegerValueFromString(ObstacleContainer.Combo.obstacles[obstacleNumber + i].position) - 1;
 							}
-							else if (text4 == "BSIR" || text4 == "CRIR" || text4 == "SUVIR" || text4 == "LRIR_T_G" || text4 == "LRIR" || text4 == "LRIR_T" || text4 == "INDIR")
+							else if (nextObstacleName == "BSIR" || nextObstacleName == "CRIR" || nextObstacleName == "SUVIR" || nextObstacleName == "LRIR_T_G" || nextObstacleName == "LRIR" || nextObstacleName == "LRIR_T" || nextObstacleName == "INDIR")
 							{
 								nextObstacleXposition = GetIntegerValueFromString(ObstacleContainer.Combo.obstacles[obstacleNumber + i].position) + 1;
 							}
-							else if (text4 == "BSI" || text4 == "LRI" || text4 == "LRI_T" || text4 == "LRI_T_G" || text4 == "CRI" || text4 == "SUVI" || text4 == "INDI")
+							else if (nextObstacleName == "BSI" || nextObstacleName == "LRI" || nextObstacleName == "LRI_T" || nextObstacleName == "LRI_T_G" || nextObstacleName == "CRI" || nextObstacleName == "SUVI" || nextObstacleName == "INDI")
 							{
 								nextObstacleXposition = GetIntegerValueFromString(ObstacleContainer.Combo.obstacles[obstacleNumber + i].position);
 							}
-							else if (text4 == "BSOL" || text4 == "CROL" || text4 == "SUVOL" || text4 == "LROL_T_G" || text4 == "LROL" || text4 == "LROL_T" || text4 == "INDOL")
+							else if (nextObstacleName == "BSOL" || nextObstacleName == "CROL" || nextObstacleName == "SUVOL" || nextObstacleName == "LROL_T_G" || nextObstacleName == "LROL" || nextObstacleName == "LROL_T" || nextObstacleName == "INDOL")
 							{
 								nextObstacleXposition = GetIntegerValueFromString(ObstacleContainer.Combo.obstacles[obstacleNumber + i].position) - 1;
 							}
-							else if (text4 == "BSOR" || text4 == "CROR" || text4 == "SUVOR" || text4 == "LROR_T_G" || text4 == "LROR" || text4 == "LROR_T" || text4 == "INDOR")
+							else if (nextObstacleName == "BSOR" || nextObstacleName == "CROR" || nextObstacleName == "SUVOR" || nextObstacleName == "LROR_T_G" || nextObstacleName == "LROR" || nextObstacleName == "LROR_T" || nextObstacleName == "INDOR")
 							{
 								nextObstacleXposition = GetIntegerValueFromString(ObstacleContainer.Combo.obstacles[obstacleNumber + i].position) + 1;
 							}
@@ -1133,32 +1133,32 @@ public class ObstacleContainer : BaseObstacle
 					int previousObstacleDistance = (int)(ObstacleContainer.Combo.obstacles[obstacleNumber].distance - ObstacleContainer.Combo.obstacles[obstacleNumber - k].distance);
 					if (previousObstacleDistance > 60 && previousObstacleDistance < 300)
 					{
-						string text2 = ObstacleContainer.Combo.obstacles[obstacleNumber - k].name;
-						if (text2 == "BSOL" || text2 == "CROL" || text2 == "SUVOL" || text2 == "LROL_T_G" || text2 == "LROL" || text2 == "LROL_T" || text2 == "INDOL")
+						string previousObstacleName = ObstacleContainer.Combo.obstacles[obstacleNumber - k].name;
+						if (previousObstacleName == "BSOL" || previousObstacleName == "CROL" || previousObstacleName == "SUVOL" || previousObstacleName == "LROL_T_G" || previousObstacleName == "LROL" || previousObstacleName == "LROL_T" || previousObstacleName == "INDOL")
 						{
 							previousObstacleXposition = GetIntegerValueFromString(ObstacleContainer.Combo.obstacles[obstacleNumber - k].position) - 1;
 						}
-						else if (text2 == "BSOR" || text2 == "CROR" || text2 == "SUVOR" || text2 == "LROR_T_G" || text2 == "LROR" || text2 == "LROR_T" || text2 == "INDOR")
+						else if (previousObstacleName == "BSOR" || previousObstacleName == "CROR" || previousObstacleName == "SUVOR" || previousObstacleName == "LROR_T_G" || previousObstacleName == "LROR" || previousObstacleName == "LROR_T" || previousObstacleName == "INDOR")
 						{
 							previousObstacleXposition = GetIntegerValueFromString(ObstacleContainer.Combo.obstacles[obstacleNumber - k].position) + 1;
 						}
-						else if (text2 == "BSO" || text2 == "LRO" || text2 == "LRO_T" || text2 == "LRO_T_G" || text2 == "CRO" || text2 == "SUVO" || text2 == "INDO")
+						else if (previousObstacleName == "BSO" || previousObstacleName == "LRO" || previousObstacleName == "LRO_T" || previousObstacleName == "LRO_T_G" || previousObstacleName == "CRO" || previousObstacleName == "SUVO" || previousObstacleName == "INDO")
 						{
 							previousObstacleXposition = GetIntegerValueFromString(ObstacleContainer.Combo.obstacles[obstacleNumber - k].position);
 						}
 					}
 					else if (previousObstacleDistance <= 60)
 					{
-						string text5 = ObstacleContainer.Combo.obstacles[obstacleNumber - k].name;
-						if (text5 == "BSOL" || text5 == "CROL" || text5 == "SUVOL" || text5 == "LROL_T_G" || text5 == "LROL" || text5 == "LROL_T" || text5 == "INDOL")
+						string previousObstacleName = ObstacleContainer.Combo.obstacles[obstacleNumber - k].name;
+						if (previousObstacleName == "BSOL" || previousObstacleName == "CROL" || previousObstacleName == "SUVOL" || previousObstacleName == "LROL_T_G" || previousObstacleName == "LROL" || previousObstacleName == "LROL_T" || previousObstacleName == "INDOL")
 						{
 							previousObstacleXposition = GetIntegerValueFromString(ObstacleContainer.Combo.obstacles[obstacleNumber - k].position) - 1;
 						}
-						else if (text5 == "BSOR" || text5 == "CROR" || text5 == "SUVOR" || text5 == "LROR_T_G" || text5 == "LROR" || text5 == "LROR_T" || text5 == "INDOR")
+						else if (previousObstacleName == "BSOR" || previousObstacleName == "CROR" || previousObstacleName == "SUVOR" || previousObstacleName == "LROR_T_G" || previousObstacleName == "LROR" || previousObstacleName == "LROR_T" || previousObstacleName == "INDOR")
 						{
 							previousObstacleXposition = GetIntegerValueFromString(ObstacleContainer.Combo.obstacles[obstacleNumber - k].position) + 1;
 						}
-						else if (text5 == "BSO" || text5 == "LRO" || text5 == "LRO_T" || text5 == "LRO_T_G" || text5 == "CRO" || text5 == "SUVO" || text5 == "INDO")
+						else if (previousObstacleName == "BSO" || previousObstacleName == "LRO" || previousObstacleName == "LRO_T" || previousObstacleName == "LRO_T_G" || previousObstacleName == "CRO" || previousObstacleName == "SUVO" || previousObstacleName == "INDO")
 						{
 							previousObstacleXposition = GetIntegerValueFromString(ObstacleContainer.Combo.obstacles[obstacleNumber - k].position);
 						}
@@ -1197,10 +1197,10 @@ public class ObstacleContainer : BaseObstacle
 			previousCurve = curve;
 			// Moves drawMarker to this obstacle's absolute position. Update measures the distance
 			// to it when deciding to place the next one.
-			float num9 = position + ObstacleContainer.Combo.obstacles[obstacleNumber].distance;
-			Vector3 vector5 = drawMarker.transform.localPosition;
-			float left7 = vector5.z = num9;
-			Vector3 num10 = drawMarker.transform.localPosition = vector5;
+			float newZ = position + ObstacleContainer.Combo.obstacles[obstacleNumber].distance;
+			Vector3 markerPosition = drawMarker.transform.localPosition;
+			markerPosition.z = newZ;
+			drawMarker.transform.localPosition = markerPosition;
 			prevComboPosition = ObstacleContainer.Combo.obstacles[obstacleNumber].distance;
 			// Waiting a frame before advancing lets the placements settle. generateObstacles is
 			// set only at the end, so Update cannot start a second PlaceCombo in between.
@@ -1217,10 +1217,9 @@ public class ObstacleContainer : BaseObstacle
 				// The next sky drive is scheduled one interval further on.
 				skyDrivePosition = (int)(skyDrivePosition + levelSkyDriveInterval);
 				lastGridPos = (int)(lastGridPos + ObstacleContainer.Combo.length);
-				int num11 = lastGridPos;
-				Vector3 vector6 = drawMarker.transform.localPosition;
-				float left8 = vector6.z = num11;
-				Vector3 vector7 = drawMarker.transform.localPosition = vector6;
+				Vector3 markerPosition = drawMarker.transform.localPosition;
+				markerPosition.z = lastGridPos;
+				drawMarker.transform.localPosition = markerPosition;
 				// No sky drive is laid if another interval would run past levelLength. The level
 				// is handed to the manager instead.
 				if (!(drawMarker.transform.localPosition.z + levelSkyDriveInterval < levelLength))
@@ -1230,11 +1229,10 @@ public class ObstacleContainer : BaseObstacle
 					yield break;
 				}
 				generatePillars = true;
-				float left9 = drawMarker.transform.localPosition.z;
 				// Pillars start from the same marker as the sky-drive road.
-				Vector3 vector8 = drawMarkerP.transform.localPosition;
-				float left10 = vector8.z = left9;
-				Vector3 num12 = drawMarkerP.transform.localPosition = vector8;
+				Vector3 pillarMarkerPosition = drawMarkerP.transform.localPosition;
+				pillarMarkerPosition.z = drawMarker.transform.localPosition.z;
+				drawMarkerP.transform.localPosition = pillarMarkerPosition;
 				// The sky-drive length is the power-up duration times 4 times 40, plus 200. A
 				// 10-second duration gives 10 * 160 + 200 = 1800 units. The 400 units later taken
 				// off cover the rising ramp patch and the curved end patch.
@@ -1273,10 +1271,9 @@ public class ObstacleContainer : BaseObstacle
 					// Random.Range with ints excludes the upper bound.
 					int comboNumber = UnityEngine.Random.Range(startCombo, endCombo + 1);
 					lastGridPos = (int)(lastGridPos + ObstacleContainer.Combo.length);
-					int num13 = lastGridPos;
-					Vector3 vector9 = drawMarker.transform.localPosition;
-					float left11 = vector9.z = num13;
-					Vector3 vector10 = drawMarker.transform.localPosition = vector9;
+					Vector3 markerPosition = drawMarker.transform.localPosition;
+					markerPosition.z = lastGridPos;
+					drawMarker.transform.localPosition = markerPosition;
 					tempPreviousObstacleXposition = -1;
 					previousObstacleXposition = -1;
 					// The combo layout is read from PlayerPrefs under "Config" plus the number. An
@@ -1314,20 +1311,20 @@ public class ObstacleContainer : BaseObstacle
 	/// </summary>
 	private int GetPositionFromString(string position)
 	{
-		int w = 0;
+		int x = 0;
 		switch (position)
 		{
 			case "L":
-				w = (int)positions[1, 0].x;
+				x = (int)positions[1, 0].x;
 				break;
 			case "M":
-				w = (int)positions[1, 1].x;
+				x = (int)positions[1, 1].x;
 				break;
 			case "R":
-				w = (int)positions[1, 2].x;
+				x = (int)positions[1, 2].x;
 				break;
 		}
-		return w;
+		return x;
 	}
 
 	private void PlacePoliceOfficer(string position, float Z)
@@ -1409,8 +1406,8 @@ public class ObstacleContainer : BaseObstacle
 	{
 		GameObject gameObject = null;
 		// Each vertical "bus" is either an enemy drone or a double-decker, chosen 50/50.
-		int num = UnityEngine.Random.Range(0, 2);
-		if (num == 0)
+		int roll = UnityEngine.Random.Range(0, 2);
+		if (roll == 0)
 		{
 			gameObject = obstaclePool.getFreeEnemyDrone();
 		}
@@ -1493,13 +1490,13 @@ public class ObstacleContainer : BaseObstacle
 	private void PlaceBarricade(string row, float Z)
 	{
 		GameObject gameObject = obstaclePool.getFreeBarricade();
-		GameObject gameObject2 = obstaclePool.getFreeCow();
+		GameObject cow = obstaclePool.getFreeCow();
 		// Random.Range(1, 100) gives 1 to 99. Values above 20 give a barricade (79 of 99), and the
 		// rest give a cow.
-		int num = UnityEngine.Random.Range(1, 100);
+		int roll = UnityEngine.Random.Range(1, 100);
 		float z = Z;
 		float x = GetPositionFromString(row);
-		if (num > 20)
+		if (roll > 20)
 		{
 			if ((bool)gameObject)
 			{
@@ -1511,12 +1508,12 @@ public class ObstacleContainer : BaseObstacle
 		}
 		else
 		{
-			if ((bool)gameObject2)
+			if ((bool)cow)
 			{
-				gameObject2.transform.forward = new Vector3(0, 0, -1);
-				gameObject2.transform.parent = transform;
-				gameObject2.transform.localPosition = new Vector3(x, 0.3f, Z);
-				gameObject2.SetActive(true);
+				cow.transform.forward = new Vector3(0, 0, -1);
+				cow.transform.parent = transform;
+				cow.transform.localPosition = new Vector3(x, 0.3f, Z);
+				cow.SetActive(true);
 			}
 		}
 	}
@@ -1536,11 +1533,11 @@ public class ObstacleContainer : BaseObstacle
 
 	private void PlaceCar(string row, float Z, bool stationary, int direction, int changeLaneState)
 	{
-		int num = 0;
+		int levelParity = 0;
 		GameObject gameObject = null;
 		// Even level indexes use the auto and odd ones the car.
-		num = Core.Singleton<LevelManager>.Instance.CurrentLevelIndex % 2;
-		if (num == 0)
+		levelParity = Core.Singleton<LevelManager>.Instance.CurrentLevelIndex % 2;
+		if (levelParity == 0)
 		{
 			gameObject = obstaclePool.getFreeAuto();
 		}
@@ -1566,7 +1563,6 @@ public class ObstacleContainer : BaseObstacle
 
 	private void PlaceIndica(string row, float Z, bool stationary, int direction, int changeLaneState)
 	{
-		int num = 0;
 		GameObject gameObject = null;
 		gameObject = obstaclePool.getFreeIndica();
 		if ((bool)gameObject)
@@ -1744,10 +1740,10 @@ public class ObstacleContainer : BaseObstacle
 			speed = roadMgr.speed;
 			// Scrolls the container toward the player by speed * 40 units per second. The player
 			// stays put and the road moves.
-			float num = base.transform.position.z - Time.deltaTime * speed * 40f;
-			Vector3 vector = base.transform.position;
-			float left = vector.z = num;
-			Vector3 num2 = base.transform.position = vector;
+			float newZ = base.transform.position.z - Time.deltaTime * speed * 40f;
+			Vector3 containerPosition = base.transform.position;
+			containerPosition.z = newZ;
+			base.transform.position = containerPosition;
 			if (!levelComplete && generateObstacles)
 			{
 				distance = droneObj.transform.position - drawMarker.transform.position;
@@ -1911,10 +1907,9 @@ public class ObstacleContainer : BaseObstacle
 		}
 		// The power-up marker starts one interval in. PlacePowerUp moves it forward by the same
 		// step each time.
-		float num = levelPowerUpInterval;
-		Vector3 vector = drawMarkerPo.transform.localPosition;
-		float left = vector.z = num;
-		Vector3 num2 = drawMarkerPo.transform.localPosition = vector;
+		Vector3 markerPosition = drawMarkerPo.transform.localPosition;
+		markerPosition.z = levelPowerUpInterval;
+		drawMarkerPo.transform.localPosition = markerPosition;
 		// When nothing is left of the level, the manager is told to add the next container at
 		// once.
 		if (levelLength <= 0)
@@ -1951,8 +1946,8 @@ public class ObstacleContainer : BaseObstacle
 	/// </summary>
 	private bool isProbabilityMet(float probability, int range)
 	{
-		float num = UnityEngine.Random.Range(0, range);
-		return !(num > probability * (float)range);
+		float roll = UnityEngine.Random.Range(0, range);
+		return !(roll > probability * (float)range);
 	}
 
 	/// <summary>
@@ -2027,19 +2022,19 @@ public class ObstacleContainer : BaseObstacle
 				return;
 			}
 			levelPowerUpCount--;
-			float left = drawMarkerPo.transform.localPosition.z + (float)powerUpPosition;
-			Vector3 vector = drawMarkerPo.transform.localPosition;
-			float left2 = vector.z = left;
-			Vector3 num = drawMarkerPo.transform.localPosition = vector;
+			float newZ = drawMarkerPo.transform.localPosition.z + (float)powerUpPosition;
+			Vector3 markerPosition = drawMarkerPo.transform.localPosition;
+			markerPosition.z = newZ;
+			drawMarkerPo.transform.localPosition = markerPosition;
 			gameObject = Core.Singleton<PowerUpManager>.Instance.GetPowerUp();
 			// A power-up that is already active elsewhere is not moved, though the count and
 			// marker were already advanced.
 			if ((bool)gameObject && !gameObject.activeInHierarchy)
 			{
-				float num2 = GetPositionFromString(position);
+				float x = GetPositionFromString(position);
 				float y = 6;
 				gameObject.transform.parent = transform;
-				gameObject.transform.localPosition = new Vector3(num2, y, Z);
+				gameObject.transform.localPosition = new Vector3(x, y, Z);
 				gameObject.SetActive(true);
 			}
 		}
@@ -2047,66 +2042,66 @@ public class ObstacleContainer : BaseObstacle
 
 	private void intantiateIntermediateArkCells(int nextArkCellCol, float Z)
 	{
-		int num = prevArkCellCol;
-		int num2 = nextArkCellCol - prevArkCellCol;
+		int col = prevArkCellCol;
+		int colChange = nextArkCellCol - prevArkCellCol;
 		// Gap between intermediate coins: the space left after the coins' own spacing, shared
 		// among them. 200, 5 coins and a spacing of 20 give (200 - 5 * 20) / 5 = 20.
-		float num3 = ((float)obstaclePool.MiniumObstacleDis - (float)Core.Singleton<LevelManager>.Instance.CoinFactor * Core.Singleton<LevelManager>.Instance.CoinSpacing) / (float)Core.Singleton<LevelManager>.Instance.CoinFactor;
-		float num4 = Z - obstaclePool.MiniumObstacleDis / 2;
+		float coinGap = (obstaclePool.MiniumObstacleDis - (float)Core.Singleton<LevelManager>.Instance.CoinFactor * Core.Singleton<LevelManager>.Instance.CoinSpacing) / (float)Core.Singleton<LevelManager>.Instance.CoinFactor;
+		float midZ = Z - obstaclePool.MiniumObstacleDis / 2;
 		// Centres the coins halfway back from Z. With the numbers above the first coin is at Z -
 		// 100 - 40.
-		float left = num4 - (float)((Core.Singleton<LevelManager>.Instance.CoinFactor - 1) * num3 / 2);
-		float k = -1f;
-		float j = -1f;
-		bool flag = false;
-		float i = 5f;
+		float firstCoinZ = midZ - ((Core.Singleton<LevelManager>.Instance.CoinFactor - 1) * coinGap / 2);
+		float coinX = -1f;
+		float coinZ = -1f;
+		bool placeCoin = false;
+		float coinY = 5f;
 		for (int h = 0; h < Core.Singleton<LevelManager>.Instance.CoinFactor; h++)
 		{
-			flag = true;
-			k = positions[1, num].x;
-			j = left + (float)h * num3;
-			if (Mathf.Abs(num2) == 1)
+			placeCoin = true;
+			coinX = positions[1, col].x;
+			coinZ = firstCoinZ + (float)h * coinGap;
+			if (Mathf.Abs(colChange) == 1)
 			{
 				// A one-lane change moves to the new lane just before the middle coin, with that
 				// coin halfway between the lanes.
 				if ((float)h == Mathf.Floor(Core.Singleton<LevelManager>.Instance.CoinFactor / 2) - 1f)
 				{
-					num = nextArkCellCol;
-					k = (positions[1, num].x + positions[1, prevArkCellCol].x) / 2f;
+					col = nextArkCellCol;
+					coinX = (positions[1, col].x + positions[1, prevArkCellCol].x) / 2f;
 				}
 				if (Core.Singleton<LevelManager>.Instance.CoinFactor / 2 == 0)
 				{
-					instantiateArkCell(k, i, j - num3 / 2f, UnityEngine.Random.Range(0, 10) * 40);
-					k = positions[1, num].x;
+					instantiateArkCell(coinX, coinY, coinZ - coinGap / 2f, UnityEngine.Random.Range(0, 10) * 40);
+					coinX = positions[1, col].x;
 				}
 			}
 			else
 			{
-				if (Mathf.Abs(num2) == 2)
+				if (Mathf.Abs(colChange) == 2)
 				{
 					// A two-lane change steps halfway at the first and last coins, so the trail
 					// crosses the centre lane between them.
 					if (h == 0)
 					{
-						num += num2 / Mathf.Abs(num2);
-						k = (positions[1, num].x + positions[1, prevArkCellCol].x) / 2f;
+						col += colChange / Mathf.Abs(colChange);
+						coinX = (positions[1, col].x + positions[1, prevArkCellCol].x) / 2f;
 					}
 					else
 					{
 						if (h == Core.Singleton<LevelManager>.Instance.CoinFactor - 1)
 						{
-							k = (positions[1, num].x + positions[1, nextArkCellCol].x) / 2f;
-							num += num2 / Mathf.Abs(num2);
+							coinX = (positions[1, col].x + positions[1, nextArkCellCol].x) / 2f;
+							col += colChange / Mathf.Abs(colChange);
 						}
 					}
 					// Intermediate coins across two lanes stop once the level is complete.
-					flag = !levelComplete;
+					placeCoin = !levelComplete;
 				}
 			}
 			// No coins go in the column of the last ramp.
-			if (flag && num != prevRampColumn)
+			if (placeCoin && col != prevRampColumn)
 			{
-				instantiateArkCell(k, i, j, UnityEngine.Random.Range(0, 10) * 40);
+				instantiateArkCell(coinX, coinY, coinZ, UnityEngine.Random.Range(0, 10) * 40);
 			}
 		}
 	}
@@ -2134,36 +2129,36 @@ public class ObstacleContainer : BaseObstacle
 		}
 		// The trail is centred on Z. With 5 coins at a spacing of 20 it runs from Z - 40 to Z +
 		// 40.
-		float num = Z - (float)(Core.Singleton<LevelManager>.Instance.CoinFactor - 1) * Core.Singleton<LevelManager>.Instance.CoinSpacing / 2f;
-		float val = positions[row, col].x;
-		float num2 = 0f;
-		float num3 = 0f;
-		float num4 = 0f;
-		float num5 = Z;
-		float num6 = 10f + positions[row, col].y;
-		float num7 = 0f;
-		if (curve && num4 == 0f)
+		float firstCoinZ = Z - (float)(Core.Singleton<LevelManager>.Instance.CoinFactor - 1) * Core.Singleton<LevelManager>.Instance.CoinSpacing / 2f;
+		float coinX = positions[row, col].x;
+		float coinY = 0f;
+		float coinZ = 0f;
+		float curveFactor = 0f;
+		float peakZ = Z;
+		float peakY = 10f + positions[row, col].y;
+		float randomAngle = 0f;
+		if (curve && curveFactor == 0f)
 		{
 			// A parabola that peaks at 10 + row height over Z and falls to 10 at the first coin.
 			// For row 1 (height 7), a = (10 - 17) / 40^2.
-			num4 = (10f - num6) / Mathf.Pow(num - num5, 2f);
+			curveFactor = (10f - peakY) / Mathf.Pow(firstCoinZ - peakZ, 2f);
 		}
 		for (int i = 0; i < Core.Singleton<LevelManager>.Instance.CoinFactor; i++)
 		{
-			num3 = num + (float)i * Core.Singleton<LevelManager>.Instance.CoinSpacing;
+			coinZ = firstCoinZ + (float)i * Core.Singleton<LevelManager>.Instance.CoinSpacing;
 			// Coins at z <= 0 are skipped so nothing is placed behind the container's origin.
-			if (!(num3 <= 0f))
+			if (!(coinZ <= 0f))
 			{
 				if (curve)
 				{
-					num2 = num4 * Mathf.Pow(num3 - num5, 2f) + num6;
+					coinY = curveFactor * Mathf.Pow(coinZ - peakZ, 2f) + peakY;
 				}
 				else
 				{
-					num2 = height;
+					coinY = height;
 				}
-				num7 = UnityEngine.Random.Range(0, 10) * 40;
-				instantiateArkCell(val, num2, num3, (float)i * 15f);
+				randomAngle = UnityEngine.Random.Range(0, 10) * 40;
+				instantiateArkCell(coinX, coinY, coinZ, (float)i * 15f);
 			}
 		}
 	}
@@ -2188,22 +2183,21 @@ public class ObstacleContainer : BaseObstacle
 	/// </summary>
 	private bool GetCombo(string config)
 	{
-		int num = 0;
+		int i = 0;
 		string[] stringArray = getStringArray(config);
 		string[] splitValue = getSplitValue(stringArray[0]);
 		ObstacleContainer.Combo.length = float.Parse(splitValue[1]);
 		ObstacleContainer.Combo.numberOfObstacles = stringArray.Length - 1;
 		ObstacleContainer.Combo.obstacles = new List<Obstacle>();
-		for (num = 0; num < ObstacleContainer.Combo.numberOfObstacles; num++)
+		for (i = 0; i < ObstacleContainer.Combo.numberOfObstacles; i++)
 		{
-			splitValue = getSplitValue(stringArray[num + 1]);
-			string a = splitValue[0];
+			splitValue = getSplitValue(stringArray[i + 1]);
 			ObstacleContainer.Combo.obstacles.Add(new Obstacle());
-			ObstacleContainer.Combo.obstacles[num].name = a;
-			splitValue = getSplitValue(stringArray[num + 1]);
-			ObstacleContainer.Combo.obstacles[num].position = splitValue[1];
-			splitValue = getSplitValue(stringArray[num + 1]);
-			ObstacleContainer.Combo.obstacles[num].distance = float.Parse(splitValue[2]);
+			ObstacleContainer.Combo.obstacles[i].name = splitValue[0];
+			splitValue = getSplitValue(stringArray[i + 1]);
+			ObstacleContainer.Combo.obstacles[i].position = splitValue[1];
+			splitValue = getSplitValue(stringArray[i + 1]);
+			ObstacleContainer.Combo.obstacles[i].distance = float.Parse(splitValue[2]);
 		}
 		// Sorted by distance so that gaps in PlaceCombo are never negative and its look-ahead and
 		// look-back windows hold.
