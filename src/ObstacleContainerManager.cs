@@ -87,7 +87,7 @@ public class ObstacleContainerManager : MonoBehaviour
 			// Level length is distance times speed times 40, plus per sky-drive 40 units for each
 			// of 4 times its duration and 200 extra; e.g. distance 10, speed 2, one sky drive of 5
 			// gives 800 + 1000 = 1800.
-			levelDistance = (float)(Singleton<LevelManager>.Instance.Distance[lvl] * Singleton<LevelManager>.Instance.Speed[lvl] * 40 + levelSkyDriveCountOriginal * (Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.SkyDrive].Duration * 4 * 40 + 200));
+			levelDistance = Singleton<LevelManager>.Instance.Distance[lvl] * Singleton<LevelManager>.Instance.Speed[lvl] * 40 + levelSkyDriveCountOriginal * (Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.SkyDrive].Duration * 4 * 40 + 200);
 			yield return null;
 			((ObstacleContainer)obstacleContainer.GetComponent(typeof(ObstacleContainer))).levelDistance = levelDistance;
 			obstacleContainer.SetActive(true);
@@ -153,8 +153,8 @@ public class ObstacleContainerManager : MonoBehaviour
 	{
 		// Index 0 maps to 2, so only the first five levels get a message; later levels show
 		// nothing.
-		int distance = Singleton<LevelManager>.Instance.CurrentLevelIndex + 2;
-		if (distance == 2)
+		int messageNumber = Singleton<LevelManager>.Instance.CurrentLevelIndex + 2;
+		if (messageNumber == 2)
 		{
 			feedbackText.SetActive(true);
 			((Text)feedbackText.GetComponent(typeof(Text))).text = "Great Start";
@@ -164,7 +164,7 @@ public class ObstacleContainerManager : MonoBehaviour
 		}
 		else
 		{
-			if (distance == 3)
+			if (messageNumber == 3)
 			{
 				feedbackText.SetActive(true);
 				((Text)feedbackText.GetComponent(typeof(Text))).text = "You're Good!";
@@ -174,7 +174,7 @@ public class ObstacleContainerManager : MonoBehaviour
 			}
 			else
 			{
-				if (distance == 4)
+				if (messageNumber == 4)
 				{
 					feedbackText.SetActive(true);
 					((Text)feedbackText.GetComponent(typeof(Text))).text = "Mad Skills";
@@ -184,7 +184,7 @@ public class ObstacleContainerManager : MonoBehaviour
 				}
 				else
 				{
-					if (distance == 5)
+					if (messageNumber == 5)
 					{
 						feedbackText.SetActive(true);
 						((Text)feedbackText.GetComponent(typeof(Text))).text = "Amazing Run!";
@@ -194,7 +194,7 @@ public class ObstacleContainerManager : MonoBehaviour
 					}
 					else
 					{
-						if (distance == 6)
+						if (messageNumber == 6)
 						{
 							feedbackText.SetActive(true);
 							((Text)feedbackText.GetComponent(typeof(Text))).text = "Unstoppable!";
