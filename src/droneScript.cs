@@ -162,7 +162,7 @@ public class droneScript : MonoBehaviour
 	public virtual void OnEnable ()
 	{
 		exustOn = false;
-		exust.SetActive((bool)(false));
+		exust.SetActive(false);
 		Tlorr = -1;
 		lerp = false;
 		startlerp = false;
@@ -207,7 +207,6 @@ public class droneScript : MonoBehaviour
 	}
 	public virtual void checkposition()
 	{
-		bool ps = true;
 		if (!isCrashed) 
 		{
 			dronePos = transform.position;
@@ -240,13 +239,13 @@ public class droneScript : MonoBehaviour
 			if (Core.Singleton<PowerUpManager>.Instance[Core.Singleton<PowerUpManager>.Instance.HeadStart].IsActive || Core.Singleton<PowerUpManager>.Instance[Core.Singleton<PowerUpManager>.Instance.SkyDrive].IsActive)
 			{
 				boostHeight = 47;
-				FX.SetActive((bool)(true));
+				FX.SetActive(true);
 			}
 			else
 			{
 				boostHeight = 0;
 				boostanim = false;
-				FX.SetActive((bool)(false));
+				FX.SetActive(false);
 			}
 			// A boost lifts the drone toward y = 47. The lane logic further down is skipped while
 			// boostHeight is 47.
@@ -272,7 +271,7 @@ public class droneScript : MonoBehaviour
 			}
 			// Landing on a tunnel or ramp surface sets lerp once. prevjumptime is set to -1 so
 			// that the next up-swipe passes the jump cooldown at once.
-			if (wh1.collider != null && !lerp && startlerp == ps)
+			if (wh1.collider != null && !lerp && startlerp == true)
 			{
 				lerp = true;
 				prevjumptime = -1f;
@@ -361,19 +360,19 @@ public class droneScript : MonoBehaviour
 				if (!exustOn)
 				{
 					exustOn = true;
-					exust.SetActive((bool)(true));
+					exust.SetActive(true);
 				}
 			}
 		}
 	}
 	public virtual void setofftutorial()
 	{
-		training.SetActive((bool)(false));
+		training.SetActive(false);
 		inGameUI.TutorialPause = false;
 	}
 	public virtual void setofftutorialEnd()
 	{
-		training.SetActive((bool)(false));
+		training.SetActive(false);
 	}
 	public virtual void GetInput()
 	{
@@ -384,7 +383,7 @@ public class droneScript : MonoBehaviour
 			idlerandom = UnityEngine.Random.Range(0, 3);
 			prevtouchtime = Time.time;
 		}
-		((Animator)character.GetComponent(typeof(Animator))).SetInteger("idle", (int)idlerandom);
+		((Animator)character.GetComponent(typeof(Animator))).SetInteger("idle", idlerandom);
 		if (Input.touchCount > 0 && trackInput)
 		{
 			Touch touch = Input.GetTouch(0);
@@ -413,7 +412,7 @@ public class droneScript : MonoBehaviour
 								if (obname == "Straight_Road_Tutorial_2")
 								{
 									setofftutorial();
-									((Animator)coinCollectionText.GetComponent(typeof(Animator))).SetBool("Highlight", (bool)(false));
+									((Animator)coinCollectionText.GetComponent(typeof(Animator))).SetBool("Highlight", false);
 								}
 								else
 								{
@@ -451,7 +450,7 @@ public class droneScript : MonoBehaviour
 								Time.timeScale = 1;
 								((GameScreen)GameObject.Find("GameScreen/Panel").GetComponent(typeof(GameScreen))).pauseButtonActive(true);
 								colf.hit = false;
-								skipIntro.SetActive((bool)(false));
+								skipIntro.SetActive(false);
 								setofftutorial();
 							}
 						}
@@ -483,7 +482,7 @@ public class droneScript : MonoBehaviour
 				case TouchPhase.Moved:
 					prevtouchtime = Time.time;
 					idlerandom = 0;
-					((Animator)character.GetComponent(typeof(Animator))).SetInteger("idle", (int)idlerandom);
+					((Animator)character.GetComponent(typeof(Animator))).SetInteger("idle", idlerandom);
 					// Only one action is taken per touch; the swiped flag blocks repeats until a
 					// new touch begins.
 					if (!swiped)
@@ -505,10 +504,10 @@ public class droneScript : MonoBehaviour
 										{
 											inGameUI.TutorialPause = false;
 											Time.timeScale = 1;
-											training.SetActive((bool)(false));
+											training.SetActive(false);
 											((GameScreen)UiMan.gameScreenPanel.GetComponent(typeof(GameScreen))).pauseButtonActive(true);
 										}
-										Direction.gameObject.SetActive((bool)(false));
+										Direction.gameObject.SetActive(false);
 										strap = 0f;
 										strapy = 1;
 										straptime = 0f;
@@ -526,11 +525,11 @@ public class droneScript : MonoBehaviour
 											{
 												inGameUI.TutorialPause = false;
 												Time.timeScale = 1;
-												training.SetActive((bool)(false));
+												training.SetActive(false);
 												((GameScreen)UiMan.gameScreenPanel.GetComponent(typeof(GameScreen))).pauseButtonActive(true);
 												((GameScreen)UiMan.gameScreenPanel.GetComponent(typeof(GameScreen))).CloseJumpAndDuckPopUp();
 											}
-											Direction.gameObject.SetActive((bool)(false));
+											Direction.gameObject.SetActive(false);
 											strap = -1f;
 											strapy = -1;
 											straptime = 0f;
@@ -604,7 +603,7 @@ public class droneScript : MonoBehaviour
 									setofftutorial();
 									((GameScreen)UiMan.gameScreenPanel.GetComponent(typeof(GameScreen))).pauseButtonActive(true);
 								}
-								Direction.gameObject.SetActive((bool)(false));
+								Direction.gameObject.SetActive(false);
 								swiped = true;
 								prevjumptime = Time.time;
 								straptimeY = 0f;
@@ -618,12 +617,12 @@ public class droneScript : MonoBehaviour
 								{
 									inGameUI.TutorialPause = false;
 									Time.timeScale = 1;
-									training.SetActive((bool)(false));
+									training.SetActive(false);
 									((GameScreen)UiMan.gameScreenPanel.GetComponent(typeof(GameScreen))).pauseButtonActive(true);
 									((GameScreen)UiMan.gameScreenPanel.GetComponent(typeof(GameScreen))).CloseJumpAndDuckPopUp();
 									Tlorr = -1;
 								}
-								Direction.gameObject.SetActive((bool)(false));
+								Direction.gameObject.SetActive(false);
 								jump = true;
 								swiped = true;
 								prevjumptime = 0f;
@@ -686,9 +685,9 @@ public class droneScript : MonoBehaviour
 				case TouchPhase.Stationary:
 					break;
 				case TouchPhase.Ended:
-					float swipeDistVertical = (Time.time - startTimeS);
+					float swipeDuration = (Time.time - startTimeS);
 					float swipeDist = (touch.position - startPos).magnitude;
-					if (couldBeSwipe && (swipeDistVertical < maxSwipeTime) && (swipeDist > 5))
+					if (couldBeSwipe && (swipeDuration < maxSwipeTime) && (swipeDist > 5))
 						swiped = false;
 					break;
 			}
@@ -710,8 +709,8 @@ public class droneScript : MonoBehaviour
 				{
 					inGameUI.TutorialPause = false;
 					Time.timeScale = 1;
-					training.SetActive((bool)(false));
-					daubleTap.SetActive((bool)(false));
+					training.SetActive(false);
+					daubleTap.SetActive(false);
 					((GameScreen)GameObject.Find("GameScreen/Panel").GetComponent(typeof(GameScreen))).pauseButtonActive(true);
 					Core.Singleton<PowerUpManager>.Instance[Core.Singleton<PowerUpManager>.Instance.Shield].Activate();
 					colf.hit = false;
@@ -859,10 +858,10 @@ public class droneScript : MonoBehaviour
 		{
 			fallen = true;
 			stumbleCount = false;
-			headStartButton.SetActive((bool)(false));
+			headStartButton.SetActive(false);
 			roadMan.curve = false;
 			((enemyDrones)chasingCop.GetComponentInParent(typeof(enemyDrones))).TriggerCrash();
-			chasingCop.SetBool("saveme", (bool)(false));
+			chasingCop.SetBool("saveme", false);
 			relative = colf.disnorm;
 			Core.Singleton<PowerUpManager>.Instance[Core.Singleton<PowerUpManager>.Instance.Magnet].Deactivate();
 			Core.Singleton<PowerUpManager>.Instance[Core.Singleton<PowerUpManager>.Instance.SkyDrive].Deactivate();
@@ -898,8 +897,8 @@ public class droneScript : MonoBehaviour
 	}
 	public virtual void shoot()
 	{
-		((Animator)banko.GetComponent(typeof(Animator))).SetBool("shoot", (bool)(true));
-		((Animator)character.GetComponent(typeof(Animator))).SetBool("shoot", (bool)(true));
+		((Animator)banko.GetComponent(typeof(Animator))).SetBool("shoot", true);
+		((Animator)character.GetComponent(typeof(Animator))).SetBool("shoot", true);
 	}
 	public virtual IEnumerator jum()
 	{
@@ -925,17 +924,17 @@ public class droneScript : MonoBehaviour
 	{
 		Core.Singleton<Metrics>.Instance.OneTimeFlyOversTaken = Core.Singleton<Metrics>.Instance.OneTimeFlyOversTaken + 1;
 		((Text)feedbackText.GetComponent(typeof(Text))).text = "Waah!";
-		feedbackText.SetActive((bool)(true));
+		feedbackText.SetActive(true);
 		((Animator)feedbackText.GetComponent(typeof(Animator))).SetInteger("State", 2);
 		Core.Singleton<PowerUpManager>.Instance[Core.Singleton<PowerUpManager>.Instance.SkyDrive].Activate();
 		roadMan.speed = 4;
-		((Animator)banko.GetComponent(typeof(Animator))).SetBool("rampJump", (bool)(true));
-		((Animator)banko.GetComponent(typeof(Animator))).SetBool("OnGround", (bool)(false));
-		((Animator)character.GetComponent(typeof(Animator))).SetBool("OnGround", (bool)(false));
+		((Animator)banko.GetComponent(typeof(Animator))).SetBool("rampJump", true);
+		((Animator)banko.GetComponent(typeof(Animator))).SetBool("OnGround", false);
+		((Animator)character.GetComponent(typeof(Animator))).SetBool("OnGround", false);
 		yield return new WaitForSeconds(0.1f);
-		((Animator)banko.GetComponent(typeof(Animator))).SetBool("rampJump", (bool)(false));
+		((Animator)banko.GetComponent(typeof(Animator))).SetBool("rampJump", false);
 		yield return new WaitForSeconds(1);
-		feedbackText.SetActive((bool)(false));
+		feedbackText.SetActive(false);
 	}
 	public virtual IEnumerator duck()
 	{
