@@ -282,7 +282,7 @@ public class gameCam : MonoBehaviour {
 
 
 
-				if(Core.Singleton<LevelManager>.Instance.Speed[(int)Core.Singleton<LevelManager>.Instance.CurrentLevelIndex] <= 3.50f)
+				if(Core.Singleton<LevelManager>.Instance.Speed[Core.Singleton<LevelManager>.Instance.CurrentLevelIndex] <= 3.50f)
 
 				{
 
@@ -412,7 +412,6 @@ public class gameCam : MonoBehaviour {
 
 	{
 
-		bool b = true;
 
 
 
@@ -450,7 +449,7 @@ public class gameCam : MonoBehaviour {
 
 
 
-		if(stumble == b)
+		if(stumble == true)
 
 		{
 
