@@ -27,7 +27,7 @@ public class CopCollider : MonoBehaviour
 	public virtual void OnEnable()
 	{
 		uiMan = (UiManager)GameObject.Find("UIManager").GetComponent(typeof(UiManager));
-		droneScr = (droneScript)((Component)uiMan.drone.transform.root).GetComponent(typeof(droneScript));
+		droneScr = (droneScript)uiMan.drone.transform.root.GetComponent(typeof(droneScript));
 	}
 
 	/// <summary>
@@ -38,11 +38,11 @@ public class CopCollider : MonoBehaviour
 	{
 		// The slide missions and the "Aila!" feedback apply only when the player is ducking as a
 		// Cop enters; other contacts do nothing here.
-		if (((Component)oth).gameObject.tag == "Cop" && droneScr.ducking)
+		if (oth.gameObject.tag == "Cop" && droneScr.ducking)
 		{
 			MissionManager.Instance.TrackSlideUnderCop(1L);
 			MissionManager.Instance.TrackSlideAndDestroyObstacles(1L);
-			((Obstacle)((Component)((Component)oth).transform).GetComponent(typeof(Obstacle))).Anim.SetBool("Collide", true);
+			((Obstacle)oth.transform.GetComponent(typeof(Obstacle))).Anim.SetBool("Collide", true);
 			feedbackText.SetActive(true);
 			((Text)feedbackText.GetComponent(typeof(Text))).text = "Aila!";
 			((Animator)feedbackText.GetComponent(typeof(Animator))).SetInteger("State", 2);
@@ -58,6 +58,6 @@ public class CopCollider : MonoBehaviour
 	/// </summary>
 	public virtual void reset()
 	{
-		droneScr = (droneScript)((Component)uiMan.drone.transform.root).GetComponent(typeof(droneScript));
+		droneScr = (droneScript)uiMan.drone.transform.root.GetComponent(typeof(droneScript));
 	}
 }

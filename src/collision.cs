@@ -39,7 +39,7 @@ public class collision : MonoBehaviour{
 	public virtual void OnTriggerEnter(Collider oth){
 	
 	// Ramps launch the jump and skip every crash check below.
-	if(((Collider)oth.GetComponent<Collider>()).gameObject.tag == "ramp" ){
+	if(oth.GetComponent<Collider>().gameObject.tag == "ramp" ){
 			
 			StartCoroutine(droneScr.Rampjum());
 			return;
@@ -49,42 +49,42 @@ public class collision : MonoBehaviour{
 		
 		
 		// Sky-drive ramps are ignored here entirely.
-		if(((Collider)oth.GetComponent<Collider>()).gameObject.tag == "skydriveRamp"){
+		if(oth.GetComponent<Collider>().gameObject.tag == "skydriveRamp"){
 				return; }
 
 		// With a shield, ducking under a barricade or cop only plays its collide animation; any
 		// other solid hit uses up the shield and clears the road instead of ending the run.
-		if ((bool)Core.Singleton<PowerUpManager>.Instance[PowerUpManager.Instance.Shield].IsActive) {
-			if ((((Collider)oth.GetComponent<Collider>()).tag == "Barricade") && (bool)droneScr.ducking) {
-				((Barricade)((Transform)oth.transform).GetComponent(typeof(Barricade))).anim.SetBool("Collide", true);
-			} else if ((((Collider)oth.GetComponent<Collider>()).tag == "Cop") && (bool)droneScr.ducking) {
-				((Obstacle)((Transform)oth.transform).GetComponent(typeof(Obstacle))).Anim.SetBool("Collide", true);
-			} else if ((((((Collider)oth.GetComponent<Collider>()).gameObject.tag != "train") && (((Collider)oth.GetComponent<Collider>()).tag != "road")) && (((Collider)oth.GetComponent<Collider>()).tag != "shield") && (((Collider)oth.GetComponent<Collider>()).tag != "Shield") && (droneScr.groundtag != "Tutorial")) && !((bool)droneScr.stumbleStatus)) {
+		if (Core.Singleton<PowerUpManager>.Instance[PowerUpManager.Instance.Shield].IsActive) {
+			if ((oth.GetComponent<Collider>().tag == "Barricade") && droneScr.ducking) {
+				((Barricade)oth.transform.GetComponent(typeof(Barricade))).anim.SetBool("Collide", true);
+			} else if ((oth.GetComponent<Collider>().tag == "Cop") && droneScr.ducking) {
+				((Obstacle)oth.transform.GetComponent(typeof(Obstacle))).Anim.SetBool("Collide", true);
+			} else if ((((oth.GetComponent<Collider>().gameObject.tag != "train") && (oth.GetComponent<Collider>().tag != "road")) && (oth.GetComponent<Collider>().tag != "shield") && (oth.GetComponent<Collider>().tag != "Shield") && (droneScr.groundtag != "Tutorial")) && !(droneScr.stumbleStatus)) {
 					MissionManager.Instance.TrackCrashWithHelmet(1);
 					Core.Singleton<PowerUpManager>.Instance[Core.Singleton<PowerUpManager>.Instance.Shield].Deactivate();
 				droneScr.isCrashed = true;
 				droneScr.isShieldCrashed = true;
 				StartCoroutine(uiMan.destroyallRe(false));
 
-			} else if ((bool)(droneScr.groundtag == "Tutorial")) {
+			} else if ((droneScr.groundtag == "Tutorial")) {
 				Core.Singleton<PowerUpManager>.Instance[Core.Singleton<PowerUpManager>.Instance.Shield].Deactivate();
 				StartCoroutine(uiMan.destroyallTutorial());
 			}
-		} else if (!((bool)Core.Singleton<PowerUpManager>.Instance[PowerUpManager.Instance.Shield].IsActive)) {
+		} else if (!(Core.Singleton<PowerUpManager>.Instance[PowerUpManager.Instance.Shield].IsActive)) {
 			// Objects the side triggers already claimed are skipped, and tunnels count as hits
 			// only on the four-lane highway roads.
-			if ((((((oth.gameObject.tag == "obstacle") || (oth.gameObject.tag == "tunnel")) || (oth.gameObject.tag == "Barricade")) || (oth.gameObject.tag == "Cop")) && (colL.hittruck != ((Collider)oth.GetComponent<Collider>()).gameObject) && (colR.hittruck != ((Collider)oth.GetComponent<Collider>()).gameObject)) && (!(((Collider)oth.GetComponent<Collider>()).gameObject.tag == "tunnel") || ((droneScr.groundtag == "Straight_Road_4_Lane_highwayRoad") || (droneScr.groundtag == "Straight_Road_4_Lane_highwayRoad_new")))) {
+			if ((((((oth.gameObject.tag == "obstacle") || (oth.gameObject.tag == "tunnel")) || (oth.gameObject.tag == "Barricade")) || (oth.gameObject.tag == "Cop")) && (colL.hittruck != oth.GetComponent<Collider>().gameObject) && (colR.hittruck != oth.GetComponent<Collider>().gameObject)) && (!(oth.GetComponent<Collider>().gameObject.tag == "tunnel") || ((droneScr.groundtag == "Straight_Road_4_Lane_highwayRoad") || (droneScr.groundtag == "Straight_Road_4_Lane_highwayRoad_new")))) {
 				// Sliding under a barricade counts toward the mission and does not crash.
-				if ((((Collider)oth.GetComponent<Collider>()).tag == "Barricade") && (bool)droneScr.ducking) {
+				if ((oth.GetComponent<Collider>().tag == "Barricade") && droneScr.ducking) {
 					MissionManager.Instance.TrackSlideAndDestroyObstacles(1);
-					((Barricade)((Transform)oth.transform).GetComponent(typeof(Barricade))).anim.SetBool("Collide", true);
-				} else if (((((Collider)oth.GetComponent<Collider>()).tag != "Cop") || !((bool)droneScr.ducking)) && !((bool)droneScr.isinVehicle)) {
+					((Barricade)oth.transform.GetComponent(typeof(Barricade))).anim.SetBool("Collide", true);
+				} else if (((oth.GetComponent<Collider>().tag != "Cop") || !(droneScr.ducking)) && !(droneScr.isinVehicle)) {
 					hit = true;
-					hittruck = ((Component)oth.GetComponent<Collider>()).gameObject;
-					dist = ((Component)oth.GetComponent<Collider>()).gameObject.transform.position - dronedum.position;
+					hittruck = oth.GetComponent<Collider>().gameObject;
+					dist = oth.GetComponent<Collider>().gameObject.transform.position - dronedum.position;
 					dist.y = 0;
 					dist.Normalize();
-					scoovec = ((Transform)dronedum.transform.root).forward;
+					scoovec = dronedum.transform.root.forward;
 					scoovec.y = 0;
 					scoovec.Normalize();
 					// Vector3.Angle is never negative, so only the 7.5 degree limit matters: a
@@ -102,7 +102,7 @@ public class collision : MonoBehaviour{
 
 		// During a breakable time freeze, touching listed objects destroys them by exact prefab
 		// name, so renamed prefabs fall through to the later branches.
-		if((Core.Singleton<PowerUpManager>.Instance[Core.Singleton<PowerUpManager>.Instance.MagicTimeFreeze] as PowerUpMagicFreeze).IsBreakableTimeFreeze && (((Collider)oth.GetComponent<Collider>()).tag == "Barricade" || ((Collider)oth.GetComponent<Collider>()).tag == "Shield" || ((Collider)oth.GetComponent<Collider>()).tag == "Cop" || ((Collider)oth.GetComponent<Collider>()).tag == "obstacle" || ((Collider)oth.GetComponent<Collider>()).tag == "tunnel" || ((Collider)oth.GetComponent<Collider>()).tag == "Coin" || ((Collider)oth.GetComponent<Collider>()).tag == "bomb" )){
+		if((Core.Singleton<PowerUpManager>.Instance[Core.Singleton<PowerUpManager>.Instance.MagicTimeFreeze] as PowerUpMagicFreeze).IsBreakableTimeFreeze && (oth.GetComponent<Collider>().tag == "Barricade" || oth.GetComponent<Collider>().tag == "Shield" || oth.GetComponent<Collider>().tag == "Cop" || oth.GetComponent<Collider>().tag == "obstacle" || oth.GetComponent<Collider>().tag == "tunnel" || oth.GetComponent<Collider>().tag == "Coin" || oth.GetComponent<Collider>().tag == "bomb" )){
 			
 			if(oth.gameObject.name=="Wooden_Hurdles(Clone)"&& oth.gameObject.transform.eulerAngles.y!=0)
 				
@@ -162,12 +162,12 @@ public class collision : MonoBehaviour{
 				
 			}
 
-			else if(oth.gameObject.tag == "train"||oth.gameObject.tag =="tunnel"&&   !((bool)droneScr.isinVehicle)){
+			else if(oth.gameObject.tag == "train"||oth.gameObject.tag =="tunnel"&&   !(droneScr.isinVehicle)){
 				StartCoroutine(droneScr.Rampjum());
 			}else if(oth.gameObject.tag == "tunnel" &&((Collider)oth.gameObject.GetComponent(typeof(Collider))).name=="railway_Tunnel"){
 				StartCoroutine(droneScr.Rampjum());
 			}
-			else  if(((Collider)oth.GetComponent<Collider>()).tag == "Coin"){
+			else  if(oth.GetComponent<Collider>().tag == "Coin"){
 				// Coins picked up during the freeze vibrate briefly and are removed.
 				haptic.Instance.VibrateForAndroid(10.0f);
 				Destroy(oth.gameObject);

@@ -24,13 +24,13 @@ public class collisionL : MonoBehaviour{
 		// Ignored during sky drive, for the current ground object, for objects named Shield, and
 		// on the tutorial road.
 		if ((((oth.gameObject.tag == "obstacle") || (oth.gameObject.tag == "Stumblepost")) || (oth.gameObject.tag == "train")) || (oth.gameObject.tag == "tunnel"))
-			{if (!((bool)Core.Singleton<PowerUpManager>.Instance[PowerUpManager.Instance.SkyDrive].IsActive) && 
-				 !(droneScr.instaground == ((Collider)oth.GetComponent<Collider>()).gameObject)  &&
-				 !(((Collider)oth.GetComponent<Collider>()).gameObject.name == "Shield") && !(droneScr.ground.name == "Straight_Road_Tutorial"))
+			{if (!(Core.Singleton<PowerUpManager>.Instance[PowerUpManager.Instance.SkyDrive].IsActive) && 
+				 !(droneScr.instaground == oth.GetComponent<Collider>().gameObject)  &&
+				 !(oth.GetComponent<Collider>().gameObject.name == "Shield") && !(droneScr.ground.name == "Straight_Road_Tutorial"))
 			{
 				hit = true;
 				time = 0;
-				hittruck = ((Collider)oth.GetComponent<Collider>()).gameObject;
+				hittruck = oth.GetComponent<Collider>().gameObject;
 			}
 		}
 	
