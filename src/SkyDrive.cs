@@ -41,8 +41,7 @@ public partial class SkyDrive : MonoBehaviour {
 		Vector3 pos;
 		
 		pos = transform.position;
-		float _pos = pathEnd;
-		pos.z = _pos;
+		pos.z = pathEnd;
 		transform.position = pos;
 		
 	}
@@ -60,10 +59,10 @@ public partial class SkyDrive : MonoBehaviour {
 			
 				// get remaining distance from head start path
 				if(Core.Singleton<PowerUpManager>.Instance[Core.Singleton<PowerUpManager>.Instance.SkyDrive].IsActive)
-					patchLength = patchLength * (float)Core.Singleton<PowerUpManager>.Instance[Core.Singleton<PowerUpManager>.Instance.SkyDrive].Duration - 100;
+					patchLength = patchLength * Core.Singleton<PowerUpManager>.Instance[Core.Singleton<PowerUpManager>.Instance.SkyDrive].Duration - 100;
 				
 				else if(Core.Singleton<PowerUpManager>.Instance[Core.Singleton<PowerUpManager>.Instance.HeadStart].IsActive)
-					patchLength = patchLength * (float)Core.Singleton<PowerUpManager>.Instance[Core.Singleton<PowerUpManager>.Instance.HeadStart].Duration-100;
+					patchLength = patchLength * Core.Singleton<PowerUpManager>.Instance[Core.Singleton<PowerUpManager>.Instance.HeadStart].Duration-100;
 
 				// The extra 205 is taken off so the trail stops short of the end of the boost; a
 				// result under 10 lays no cells.
@@ -77,24 +76,21 @@ public partial class SkyDrive : MonoBehaviour {
 				float pathEnd = uiManager.drone.transform.position.z + 200;
 				Vector3 startPos;
 				startPos = transform.position;
-				float _startPos = pathEnd;
-				startPos.z = _startPos;
+				startPos.z = pathEnd;
 				transform.position = startPos;
 			}
 
 			// Scrolls toward the drone at the same rate as the road, speed*40 per second.
 			float moveZ = transform.position.z-Time.deltaTime * roadMgr.speed*40;
 			Vector3 pos = transform.position;
-			float _pos = moveZ;
-			pos.z = _pos;
+			pos.z = moveZ;
 			transform.position = pos;
 		}
 		else {
 			float pathEnd = uiManager.drone.transform.position.z;
 			Vector3 pos;
 			pos = transform.position;
-			float _pos = pathEnd;
-			pos.z = _pos;
+			pos.z = pathEnd;
 			transform.position = pos; 
 			// Cleared here so the next boost builds a fresh trail.
 			arkCellGenerated = false;
