@@ -65,17 +65,15 @@ public class Heart : BaseObstacle
 			shadow.SetActive(true);
 			if (gameObject.transform.localPosition.y < 10f)
 			{
-				float y = -4.2f;
 				Vector3 localPosition = this.shadow.transform.localPosition;
-				localPosition.y = y;
+				localPosition.y = -4.2f;
 				this.shadow.transform.localPosition = localPosition;
 			}
 			else
 			{
-				float y3 = -9.2f;
-				Vector3 localPosition2 = this.shadow.transform.localPosition;
-				localPosition2.y = y3;
-				this.shadow.transform.localPosition = localPosition2;
+				Vector3 localPosition = this.shadow.transform.localPosition;
+				localPosition.y = -9.2f;
+				this.shadow.transform.localPosition = localPosition;
 			}
 		}
 		// The collected flag stops the heart from counting twice before free takes effect.
@@ -84,8 +82,8 @@ public class Heart : BaseObstacle
 			collected = true;
 			MissionManager.Instance.TrackCollectHearts(1L);
 			Core.Singleton<Metrics>.Instance.OneTimeHeartsCollected = Core.Singleton<Metrics>.Instance.OneTimeHeartsCollected + 1;
-			Wallet singleton = Core.Singleton<Wallet>.Instance;
-			singleton.HeartCount = singleton.HeartCount + 1;
+			Wallet wallet = Core.Singleton<Wallet>.Instance;
+			wallet.HeartCount = wallet.HeartCount + 1;
 			soundController.arkCellCollected();
 			powerupCollectFX.SetActive(true);
 			destroy();
