@@ -31,9 +31,9 @@ public class ArkCellScript : BaseObstacle
 	{
 		this.shadow.SetActive(false);
 		this.magnetised = false;
-		this.uiMan = ((UiManager) GameObject.Find((string) "UIManager").GetComponent(typeof(UiManager)));
-		this.drone = this.uiMan.drone.transform.Find( (string) "Scooter_Mesh");
-		this.soundController = ((SoundController) GameObject.Find((string) "UIManager").GetComponent(typeof(SoundController)));
+		this.uiMan = ((UiManager) GameObject.Find("UIManager").GetComponent(typeof(UiManager)));
+		this.drone = this.uiMan.drone.transform.Find( "Scooter_Mesh");
+		this.soundController = ((SoundController) GameObject.Find("UIManager").GetComponent(typeof(SoundController)));
 		this.collected = false;
 		// Reset on each reuse, so a recycled cell can be collected again.
 		this.coinMultiplier = 0;
@@ -43,9 +43,9 @@ public class ArkCellScript : BaseObstacle
 	public virtual void Update()
 	{
 		// Spins the cell at 70 degrees per second about y.
-		float num = base.transform.localEulerAngles.y + ((Time.deltaTime * 70f));
+		float yaw = base.transform.localEulerAngles.y + ((Time.deltaTime * 70f));
 		Vector3 localEulerAngles = base.transform.localEulerAngles;
-		localEulerAngles.y = num;
+		localEulerAngles.y = yaw;
 		base.transform.localEulerAngles = localEulerAngles;
 		this.dist = this.drone.position - base.transform.position;
 		this.dis = this.dist.magnitude;
