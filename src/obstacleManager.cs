@@ -276,8 +276,7 @@ public class obstacleManager : MonoBehaviour
 	{
 		// Any inactive object counts as free, including one deactivated for reasons other than
 		// being returned to the pool.
-		bool flag = !@object.activeInHierarchy;
-		return flag;
+		return !@object.activeInHierarchy;
 	}
 
 	/// <summary>
@@ -286,12 +285,12 @@ public class obstacleManager : MonoBehaviour
 	/// </summary>
 	public virtual bool IsobstacleFree(GameObject road)
 	{
-		bool flag = !road.activeInHierarchy;
-		if (flag)
+		bool isFree = !road.activeInHierarchy;
+		if (isFree)
 		{
-			flag = road.name == randomObstacleName;
+			isFree = road.name == randomObstacleName;
 		}
-		return flag;
+		return isFree;
 	}
 
 	private IEnumerator createObjectPool(GameObject template, List<GameObject> pool, int poolSize, bool setActive = true)
@@ -330,20 +329,20 @@ public class obstacleManager : MonoBehaviour
 			{
 				// Copies are cloned from the template after it has been turned off again, so they
 				// start inactive and do not run enable logic at creation.
-				GameObject @object = Instantiate(template) as GameObject;
+				GameObject copy = Instantiate(template);
 				// Names run from template name plus "_0" up to "_" plus poolSize minus 1; for a
 				// pool of 3 trees that gives tree1_0, tree1_1 and tree1_2.
-				@object.name = template.name + "_" + i;
+				copy.name = template.name + "_" + i;
 				// Being inactive is what marks a copy as free; isObjectFree treats any inactive
 				// object as available.
-				@object.SetActive(false);
+				copy.SetActive(false);
 				// All pooled copies share one parent in the hierarchy, created in Start; this
 				// coroutine needs that object to exist before it runs.
-				@object.transform.parent = poolObjectsHierarchyFolder.transform;
+				copy.transform.parent = poolObjectsHierarchyFolder.transform;
 				// Each copy is told its container so it can be returned under the shared pool
 				// parent later.
-				@object.GetComponent<BaseObstacle>().setContainer(poolObjectsHierarchyFolder);
-				pool.Add(@object);
+				copy.GetComponent<BaseObstacle>().setContainer(poolObjectsHierarchyFolder);
+				pool.Add(copy);
 			}
 		}
 	}
@@ -352,25 +351,25 @@ public class obstacleManager : MonoBehaviour
 	{
 		// A copy counts as free only when it is inactive in the hierarchy, so callers must
 		// deactivate an object to hand it back. The first free entry in list order is returned.
-		GameObject gameObject = pool.Find(isObjectFree);
+		GameObject copy = pool.Find(isObjectFree);
 
 		// When every copy is busy, the pool grows by one and never shrinks, so pool size tracks
 		// the peak number in use at once.
-		if (!(bool)gameObject)
+		if (!(bool)copy)
 		{
-			gameObject = Instantiate(template) as GameObject;
+			copy = Instantiate(template);
 			// Using the current count as the suffix continues the numbering; a pool of 3 gives its
 			// fourth copy the suffix _3.
-			gameObject.name = template.name + "_" + pool.Count;
+			copy.name = template.name + "_" + pool.Count;
 			// The new copy is returned inactive like the others; the caller must activate it.
 			// Until then it is still seen as free, so two calls made before either activates its
 			// object can return the same instance.
-			gameObject.SetActive(false);
-			gameObject.transform.parent = poolObjectsHierarchyFolder.transform;
-			gameObject.GetComponent<BaseObstacle>().setContainer(poolObjectsHierarchyFolder);
-			pool.Add(gameObject);
+			copy.SetActive(false);
+			copy.transform.parent = poolObjectsHierarchyFolder.transform;
+			copy.GetComponent<BaseObstacle>().setContainer(poolObjectsHierarchyFolder);
+			pool.Add(copy);
 		}
-		return gameObject;
+		return copy;
 	}
 
 	/// <summary>
@@ -588,242 +587,202 @@ public class obstacleManager : MonoBehaviour
 	/// </summary>
 	public virtual GameObject getFreeEnemyDrone()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(enemyDrone, enemyDronePool);
+		return getFreeObjectFromPool(enemyDrone, enemyDronePool);
 	}
 
 	public virtual GameObject getFreedoubleDeckerBus()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(doubleDeckerBus, doubleDeckerBusPool);
+		return getFreeObjectFromPool(doubleDeckerBus, doubleDeckerBusPool);
 	}
 
 	public virtual GameObject getFreeArkCell()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(arkCell, arkCellPool);
+		return getFreeObjectFromPool(arkCell, arkCellPool);
 	}
 
 	public virtual GameObject getFreeHeart()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(heart, heartPool);
+		return getFreeObjectFromPool(heart, heartPool);
 	}
 
 	public virtual GameObject getFreeObstacleContainer()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(obstacleContainer, obstacleContainerPool);
+		return getFreeObjectFromPool(obstacleContainer, obstacleContainerPool);
 	}
 
 	public virtual GameObject getFreePoliceOfficer()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(policeOfficer, policeOfficerPool);
+		return getFreeObjectFromPool(policeOfficer, policeOfficerPool);
 	}
 
 	public virtual GameObject getFreePoliceStation()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(policeStation, policeStationPool);
+		return getFreeObjectFromPool(policeStation, policeStationPool);
 	}
 
 	public virtual GameObject getFreePotHole()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(potHole, potHolePool);
+		return getFreeObjectFromPool(potHole, potHolePool);
 	}
 
 	public virtual GameObject getFreeHospital()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(hospital, hospitalPool);
+		return getFreeObjectFromPool(hospital, hospitalPool);
 	}
 
 	public virtual GameObject getFreeCar()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(car, carPool);
+		return getFreeObjectFromPool(car, carPool);
 	}
 
 	public virtual GameObject getFreeIndica()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(indica, indicaPool);
+		return getFreeObjectFromPool(indica, indicaPool);
 	}
 
 	public virtual GameObject getFreeSuv()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(suv, suvPool);
+		return getFreeObjectFromPool(suv, suvPool);
 	}
 
 	public virtual GameObject getFreeAuto()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(auto, autoPool);
+		return getFreeObjectFromPool(auto, autoPool);
 	}
 
 	public virtual GameObject getFreeJunction()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(junction, junctionsPool);
+		return getFreeObjectFromPool(junction, junctionsPool);
 	}
 
 	public virtual GameObject getFreeBusHorizontal()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(busHorizontal, busHorizontalPool);
+		return getFreeObjectFromPool(busHorizontal, busHorizontalPool);
 	}
 
 	public virtual GameObject getFreeCarHorizontal()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(carHorizontal, carHorizontalPool);
+		return getFreeObjectFromPool(carHorizontal, carHorizontalPool);
 	}
 
 	public virtual GameObject getFreebuilding_01()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(building_01, building_01Pool);
+		return getFreeObjectFromPool(building_01, building_01Pool);
 	}
 
 	public virtual GameObject getFreeShoppingMall()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(shoppingMall, shoppingMallPool);
+		return getFreeObjectFromPool(shoppingMall, shoppingMallPool);
 	}
 
 	public virtual GameObject getFreeFuelStation()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(fuelStation, fuelStationPool);
+		return getFreeObjectFromPool(fuelStation, fuelStationPool);
 	}
 
 	public virtual GameObject getFreePark()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(park, parkPool);
+		return getFreeObjectFromPool(park, parkPool);
 	}
 
 	public virtual GameObject getFreeResidentialBuilding()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(residentialBuilding, residentialBuildingPool);
+		return getFreeObjectFromPool(residentialBuilding, residentialBuildingPool);
 	}
 
 	public virtual GameObject getFreeShop()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(shop, shopPool);
+		return getFreeObjectFromPool(shop, shopPool);
 	}
 
 	public virtual GameObject getFreeStall_01()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(stall_01, stall_01Pool);
+		return getFreeObjectFromPool(stall_01, stall_01Pool);
 	}
 
 	public virtual GameObject getFreeTree1()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(tree1, tree1Pool);
+		return getFreeObjectFromPool(tree1, tree1Pool);
 	}
 
 	public virtual GameObject getFreeTree2()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(tree2, tree2Pool);
+		return getFreeObjectFromPool(tree2, tree2Pool);
 	}
 
 	public virtual GameObject getFreeTree3()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(tree3, tree3Pool);
+		return getFreeObjectFromPool(tree3, tree3Pool);
 	}
 
 	public virtual GameObject getFreeTree4()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(tree4, tree4Pool);
+		return getFreeObjectFromPool(tree4, tree4Pool);
 	}
 
 	public virtual GameObject getFreeTree5()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(tree5, tree5Pool);
+		return getFreeObjectFromPool(tree5, tree5Pool);
 	}
 
 	public virtual GameObject getFreeTree6()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(tree6, tree6Pool);
+		return getFreeObjectFromPool(tree6, tree6Pool);
 	}
 
 	public virtual GameObject getFreeRamp()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(ramp, rampPool);
+		return getFreeObjectFromPool(ramp, rampPool);
 	}
 
 	public virtual GameObject getFreeBarricade()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(barricade, barricadePool);
+		return getFreeObjectFromPool(barricade, barricadePool);
 	}
 
 	public virtual GameObject getFreeCow()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(cow, cowPool);
+		return getFreeObjectFromPool(cow, cowPool);
 	}
 
 	public virtual GameObject getFreeDog()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(dog, dogPool);
+		return getFreeObjectFromPool(dog, dogPool);
 	}
 
 	public virtual GameObject getFreeSkyDriveRoadPatch()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(skyDriveRoadPatch, skyDriveRoadPatchPool);
+		return getFreeObjectFromPool(skyDriveRoadPatch, skyDriveRoadPatchPool);
 	}
 
 	public virtual GameObject getFreeSkyDrivePillar()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(skyDrivePillar, skyDrivePillarPool);
+		return getFreeObjectFromPool(skyDrivePillar, skyDrivePillarPool);
 	}
 
 	public virtual GameObject getFreeSkyDriveCurvedRoadPatch()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(skyDriveCurvedRoadPatch, skyDriveCurvedRoadPatchPool);
+		return getFreeObjectFromPool(skyDriveCurvedRoadPatch, skyDriveCurvedRoadPatchPool);
 	}
 
 	public virtual GameObject getFreeSkyDriveCurvedRoadPatchEnd()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(skyDriveCurvedRoadPatchEnd, skyDriveCurvedRoadPatchEndPool);
+		return getFreeObjectFromPool(skyDriveCurvedRoadPatchEnd, skyDriveCurvedRoadPatchEndPool);
 	}
 
 	public virtual GameObject getFreelampPost()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(lampPost, lampPostPool);
+		return getFreeObjectFromPool(lampPost, lampPostPool);
 	}
 
 	public virtual GameObject getFreeTransformer()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(transformer, transformerPool);
+		return getFreeObjectFromPool(transformer, transformerPool);
 	}
 
 	public virtual GameObject getFreeLorryHorizontal()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(lorryHorizontal, lorryHorizontalPool);
+		return getFreeObjectFromPool(lorryHorizontal, lorryHorizontalPool);
 	}
 
 
@@ -833,13 +792,11 @@ public class obstacleManager : MonoBehaviour
 	/// </summary>
 	public virtual GameObject getFreeLorryVertical()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(lorry, lorryVerticalPool);
+		return getFreeObjectFromPool(lorry, lorryVerticalPool);
 	}
 
 	public virtual GameObject getFreeLorryVertical_01()
 	{
-		obstacleManager obj = this;
-		return obj.getFreeObjectFromPool(lorry_01, lorryVerticalPool_01);
+		return getFreeObjectFromPool(lorry_01, lorryVerticalPool_01);
 	}
 }
