@@ -164,11 +164,11 @@ public class roadManager : MonoBehaviour
 		// easing in.
 		if (curve && !bendMat && !(matchangetime <= 2))
 		{
-			int num = UnityEngine.Random.Range(0, 3);
+			int stayIndex = UnityEngine.Random.Range(0, 3);
 			int idx = UnityEngine.Random.Range(0, 3);
 			// The hold time and the bend target are drawn independently, so a straight target of 0
 			// can be picked again.
-			if (timeCount > staytime[num])
+			if (timeCount > staytime[stayIndex])
 			{
 				bendMat = true;
 				setCurvature = matbend[idx];
@@ -188,12 +188,12 @@ public class roadManager : MonoBehaviour
 	{
 		// This prefers a pooled segment whose name matches randomRoadName. IsroadHFree takes any
 		// inactive one as a fallback.
-		var flag = road.name == randomRoadName;
-		if (flag)
+		var isFree = road.name == randomRoadName;
+		if (isFree)
 		{
-			flag = !road.activeInHierarchy;
+			isFree = !road.activeInHierarchy;
 		}
-		return flag;
+		return isFree;
 	}
 	
 	public virtual bool IsroadHFree(GameObject road)

@@ -94,7 +94,7 @@ public class roadscript : MonoBehaviour
 	public virtual void instantiateNextRoadPatch()
 	{
 		var pos = child.position;
-		Quaternion o = child.rotation;
+		Quaternion rot = child.rotation;
 		GameObject newroad = null;
 		newroad = roadMan.roadPoolRoad.Find(roadMan.IsroadFree);
 		// If neither search finds a free segment, no next patch is attached and nextRoadPatch
@@ -104,7 +104,7 @@ public class roadscript : MonoBehaviour
 		if (newroad)
 		{
 			newroad.transform.position = pos;
-			newroad.transform.rotation = o;
+			newroad.transform.rotation = rot;
 			newroad.SetActive(true);
 			nextRoadPatch = newroad;
 		}
