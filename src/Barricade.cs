@@ -24,12 +24,11 @@ public class Barricade : BaseObstacle
 
 	public virtual void Update()
 	{
-		Barricade barricade = this;
 		// Checked every frame while active, so distanceForDestroy must lie behind the player or
 		// the barricade frees itself at once.
-		if (((Component)this).transform.position.z < distanceForDestroy)
+		if (transform.position.z < distanceForDestroy)
 		{
-			barricade.DestroyObject();
+			DestroyObject();
 		}
 	}
 
@@ -40,7 +39,6 @@ public class Barricade : BaseObstacle
 
 	public virtual void destroy()
 	{
-		Barricade barricade = this;
-		barricade.DestroyObject();
+		DestroyObject();
 	}
 }

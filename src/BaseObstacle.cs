@@ -23,13 +23,13 @@ public class BaseObstacle : MonoBehaviour
 		// With no container set, freed objects end up at the scene root.
 		if ((bool)hierarchyContainer)
 		{
-			((Component)this).transform.parent = hierarchyContainer.transform;
+			transform.parent = hierarchyContainer.transform;
 		}
 		else
 		{
-			((Component)this).transform.parent = null;
+			transform.parent = null;
 		}
-		((Component)this).gameObject.SetActive(false);
+		gameObject.SetActive(false);
 		// overrideDestroy is cleared on every return to the pool, so each reuse starts with it
 		// false.
 		overrideDestroy = false;

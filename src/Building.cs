@@ -25,26 +25,25 @@ public class Building : BaseObstacle
 
 	public virtual void Update()
 	{
-		Building building = this;
-		if (((Component)this).transform.position.z < distanceForDestroy)
+		if (transform.position.z < distanceForDestroy)
 		{
 			// Update keeps running during the one-frame yield, so while the z test holds a new
 			// coroutine starts every frame until free() disables the object.
-			StartCoroutine_Auto(building.DestroyObject());
+			StartCoroutine_Auto(DestroyObject());
 		}
 	}
 
 	private IEnumerator DestroyObject()
 	{
-		foreach (Transform treeLocation in ((Component)this).transform)
+		foreach (Transform treeLocation in transform)
 		{
 			// Only children tagged TreeLocation are scanned; each of their children must carry a
 			// tree component or the cast call fails.
-			if (((Component)treeLocation).gameObject.tag == "TreeLocation")
+			if (treeLocation.gameObject.tag == "TreeLocation")
 			{
 				foreach (Transform child in treeLocation)
 				{
-					((tree)((Component)child).GetComponent(typeof(tree))).DestroyObject();
+					((tree)child.GetComponent(typeof(tree))).DestroyObject();
 				}
 			}
 		}
@@ -55,7 +54,6 @@ public class Building : BaseObstacle
 
 	public virtual void destroy()
 	{
-		Building building = this;
-		StartCoroutine_Auto(building.DestroyObject());
+		StartCoroutine_Auto(DestroyObject());
 	}
 }

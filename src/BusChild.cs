@@ -12,7 +12,7 @@ public class BusChild : MonoBehaviour
 	{
 		try
 		{
-			((WorkerDrone)((Component)((Component)transform).transform.parent).gameObject.GetComponent(typeof(WorkerDrone))).TriggerEnter(oth);
+			((WorkerDrone)transform.parent.gameObject.GetComponent(typeof(WorkerDrone))).TriggerEnter(oth);
 		}
 		catch (Exception)
 		{
@@ -24,6 +24,6 @@ public class BusChild : MonoBehaviour
 	/// </summary>
 	public virtual void OnEnable()
 	{
-		((Component)this).GetComponent<Collider>().enabled = true;
+		GetComponent<Collider>().enabled = true;
 	}
 }

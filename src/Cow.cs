@@ -20,18 +20,17 @@ public class Cow : BaseObstacle
 	public virtual void OnEnable()
 	{
 		soundController = (SoundController)GameObject.Find("UIManager").GetComponent(typeof(SoundController));
-		int num;
+		int animState;
 		// The integer Range excludes its upper bound, so CowState is 1 or 2.
-		num = UnityEngine.Random.Range(1, 3);
-		anim.SetInteger("CowState", num);
+		animState = UnityEngine.Random.Range(1, 3);
+		anim.SetInteger("CowState", animState);
 	}
 
 	public virtual void Update()
 	{
-		Cow cow = this;
-		if (((Component)this).transform.position.z < distanceForDestroy)
+		if (transform.position.z < distanceForDestroy)
 		{
-			cow.DestroyObject();
+			DestroyObject();
 		}
 	}
 
@@ -42,7 +41,6 @@ public class Cow : BaseObstacle
 
 	public virtual void destroy()
 	{
-		Cow cow = this;
-		cow.DestroyObject();
+		DestroyObject();
 	}
 }

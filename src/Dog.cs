@@ -14,10 +14,10 @@ public class Dog : BaseObstacle
 	public virtual void OnEnable()
 	{
 		soundController = (SoundController)GameObject.Find("UIManager").GetComponent(typeof(SoundController));
-		int num;
+		int animState;
 		// DogState is 1 or 2, because the integer Range excludes its upper bound.
-		num = UnityEngine.Random.Range(1, 3);
-		anim.SetInteger("DogState", num);
+		animState = UnityEngine.Random.Range(1, 3);
+		anim.SetInteger("DogState", animState);
 	}
 
 	private void DestroyObject()
@@ -27,7 +27,6 @@ public class Dog : BaseObstacle
 
 	public virtual void destroy()
 	{
-		Dog dog = this;
-		dog.DestroyObject();
+		DestroyObject();
 	}
 }

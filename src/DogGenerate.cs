@@ -43,9 +43,9 @@ public class DogGenerate : MonoBehaviour
 		if ((bool)dog)
 		{
 			instantiated = true;
-			dog.transform.parent = ((Component)this).transform;
+			dog.transform.parent = transform;
 			// The dog is placed on this spawn point at the dogScale size set in the Inspector.
-			dog.transform.localPosition = new Vector3((float)0, (float)0, (float)0);
+			dog.transform.localPosition = new Vector3(0f, 0f, 0f);
 			dog.transform.localScale = new Vector3(dogScale, dogScale, dogScale);
 			dog.SetActive(true);
 		}

@@ -34,11 +34,11 @@ public class LampPostGenerate : MonoBehaviour
 		// Nothing spawns if the chosen pool is empty; there is no fallback to the other type.
 		if ((bool)lampPost)
 		{
-			lampPost.transform.parent = ((Component)this).transform;
+			lampPost.transform.parent = transform;
 			// The object is raised one unit and turned 90 degrees about y relative to the slot.
-			lampPost.transform.localPosition = new Vector3((float)0, (float)1, (float)0);
-			lampPost.transform.localEulerAngles = new Vector3((float)0, (float)90, (float)0);
-			lampPost.transform.localScale = new Vector3((float)1, (float)1, (float)1);
+			lampPost.transform.localPosition = new Vector3(0f, 1f, 0f);
+			lampPost.transform.localEulerAngles = new Vector3(0f, 90f, 0f);
+			lampPost.transform.localScale = new Vector3(1f, 1f, 1f);
 			lampPost.SetActive(true);
 		}
 	}

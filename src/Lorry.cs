@@ -62,7 +62,7 @@ public class Lorry : BaseObstacle
 	{
 		uiMan = (UiManager)GameObject.Find("UIManager").GetComponent(typeof(UiManager));
 		drone = uiMan.drone.transform.Find("Scooter_Mesh");
-		droneScr = (droneScript)((Component)uiMan.drone.transform.root).GetComponent(typeof(droneScript));
+		droneScr = (droneScript)uiMan.drone.transform.root.GetComponent(typeof(droneScript));
 		WDrone.SetActive(true);
 		time = 0f;
 		dist = Vector3.zero;
@@ -116,8 +116,8 @@ public class Lorry : BaseObstacle
 		}
 		// With direction -1, z drops by 40 * speed * dt. For example, at speed 2 that is 80 units
 		// per second. With direction 1, z grows by 20 * speed * dt.
-		int num3 = (direction == -1) ? -40 : -20;
-		float z = gameObject.transform.localPosition.z - (Time.deltaTime * speed * (float)num3 * (float)direction);
+		int speedFactor = (direction == -1) ? -40 : -20;
+		float z = gameObject.transform.localPosition.z - (Time.deltaTime * speed * (float)speedFactor * (float)direction);
 		Vector3 localPosition = this.gameObject.transform.localPosition;
 		localPosition.z = z;
 		this.gameObject.transform.localPosition = localPosition;
@@ -132,8 +132,7 @@ public class Lorry : BaseObstacle
 	{
 		// The lane-change animation plays at half the current level speed.
 		anim.speed = Core.Singleton<LevelManager>.Instance.Speed[Core.Singleton<LevelManager>.Instance.CurrentLevelIndex] / 2f;
-		int num = changeState;
-		switch (num)
+		switch (changeState)
 		{
 		case 1:
 			anim.SetInteger("Move", 1);

@@ -61,8 +61,8 @@ public class OldLady : BaseObstacle
 		free();
 	}
 
-	public virtual void SetIdleAnimation(int x)
+	public virtual void SetIdleAnimation(int idleState)
 	{
-		((Animator)transform.Find("OldLadyAnimation").GetComponent(typeof(Animator))).SetInteger("idle", x);
+		((Animator)transform.Find("OldLadyAnimation").GetComponent(typeof(Animator))).SetInteger("idle", idleState);
 	}
 }

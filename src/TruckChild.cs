@@ -8,13 +8,13 @@ public class TruckChild : MonoBehaviour {
 	
 	
 	public virtual void OnTriggerEnter (Collider oth){
-	((Lorry)((Lorry) transform.parent.gameObject.GetComponent(typeof(Lorry)))).TriggerEnter(oth);
+	((Lorry) transform.parent.gameObject.GetComponent(typeof(Lorry))).TriggerEnter(oth);
 	}
 	
 	/// <summary>
 	/// The collider is re-enabled on every enable, so a reused truck can trigger again.
 	/// </summary>
 	public virtual void OnEnable (){
-	GetComponent<Collider>().enabled = (bool)(true);
+	GetComponent<Collider>().enabled = true;
 	}
 }
