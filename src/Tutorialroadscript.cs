@@ -239,28 +239,28 @@ public class Tutorialroadscript : MonoBehaviour
 		}
 	}
 
-	public virtual void fillup(object a, object b, object c)
+	public virtual void fillup(object row, object lane, object z)
 	{
 		if(obstacle)
 		{
 			obstacle.transform.parent = transform;
-			obstacle.transform.localPosition = new Vector3(positions[RuntimeServices.UnboxInt32(a),RuntimeServices.UnboxInt32(b)].x, positions[RuntimeServices.UnboxInt32(a),RuntimeServices.UnboxInt32(b)].y, RuntimeServices.UnboxSingle(c));
+			obstacle.transform.localPosition = new Vector3(positions[RuntimeServices.UnboxInt32(row),RuntimeServices.UnboxInt32(lane)].x, positions[RuntimeServices.UnboxInt32(row),RuntimeServices.UnboxInt32(lane)].y, RuntimeServices.UnboxSingle(z));
 			obstacle.SetActive(true);
 			// Marks this grid cell as occupied.
-			fill[RuntimeServices.UnboxInt32(a),RuntimeServices.UnboxInt32(b)] = 1;
+			fill[RuntimeServices.UnboxInt32(row),RuntimeServices.UnboxInt32(lane)] = 1;
 		}
 	}
 
-	public virtual void fillcoin(object a, object b, object c, object d)
+	public virtual void fillcoin(object x, object y, object z, object angle)
 	{
 		coin = oM.getFreeArkCell();
 		if(coin)
 		{
 			coin.transform.parent = transform;
-			coin.transform.localPosition = new Vector3(RuntimeServices.UnboxSingle(a), RuntimeServices.UnboxSingle(b), RuntimeServices.UnboxSingle(c));
+			coin.transform.localPosition = new Vector3(RuntimeServices.UnboxSingle(x), RuntimeServices.UnboxSingle(y), RuntimeServices.UnboxSingle(z));
 			coin.SetActive(true);
 			Vector3 euler = coin.transform.localEulerAngles;
-			euler.y = RuntimeServices.UnboxSingle(d);
+			euler.y = RuntimeServices.UnboxSingle(angle);
 			coin.transform.localEulerAngles = euler;
 		}
 	}

@@ -106,9 +106,9 @@ public class tutorialroadtwo : MonoBehaviour {
 	
 	public virtual void Update (){
 
-		bool t= (bool)(true);
-         dist = ((Vector3)(drone.transform.position - transform.position));
-		dis =(float) (dist.magnitude);
+		bool t= true;
+         dist = drone.transform.position - transform.position;
+		dis = dist.magnitude;
 		speed = roadMan.speed;
 		
 		if (droneScr.isCrashed == false)
@@ -116,7 +116,7 @@ public class tutorialroadtwo : MonoBehaviour {
 		
 		// Moves speed*40 units per second while the drone is not crashed. For example, speed 0.5
 		// at dt 0.02 gives 0.4 units per frame. This stops during the tutorial pause.
-		transform.position = ((Vector3)(new Vector3 (transform.position.x, transform.position.y, transform.position.z - Time.deltaTime * speed*40)));
+		transform.position = new Vector3 (transform.position.x, transform.position.y, transform.position.z - Time.deltaTime * speed*40);
 		
 		}
 		
@@ -190,7 +190,7 @@ public class tutorialroadtwo : MonoBehaviour {
 	}
 	
 	
-	public virtual void fillCoin ( object X, object Y, object Z, object angle){
+	public virtual void fillCoin ( object x, object y, object z, object angle){
 
 	coinx =((obstacleManager) GameObject.Find("ObstaclesManager").GetComponent(typeof(obstacleManager))).getFreeArkCell();
 
@@ -199,11 +199,10 @@ public class tutorialroadtwo : MonoBehaviour {
 	if (coinx)
 	{
 	coinx.transform.parent = transform;
-	coinx.transform.localPosition = ((Vector3)(new Vector3(System.Convert.ToSingle(RuntimeServices.UnboxSingle(X)), System.Convert.ToSingle(RuntimeServices.UnboxSingle(Y)), System.Convert.ToSingle(RuntimeServices.UnboxSingle(Z)))));
-	object objectx = angle;
-	Vector3 vector = ((Vector3) coinx.transform.localEulerAngles);
-	float angleTest = (vector.y = System.Convert.ToSingle(RuntimeServices.UnboxSingle(objectx)));
-	Vector3 vector2 = ((Vector3) (coinx.transform.localEulerAngles = vector));
+	coinx.transform.localPosition = new Vector3(RuntimeServices.UnboxSingle(x), RuntimeServices.UnboxSingle(y), RuntimeServices.UnboxSingle(z));
+	Vector3 euler = coinx.transform.localEulerAngles;
+	euler.y = RuntimeServices.UnboxSingle(angle);
+	coinx.transform.localEulerAngles = euler;
 
 	coinx.SetActive(true);
 	}
