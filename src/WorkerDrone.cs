@@ -90,14 +90,13 @@ public class WorkerDrone : BaseObstacle {
 	
 		// Past z = -170 the drone is behind the player and goes back to the pool.
 		if (!((transform.position.z >= -170))) destroy();
-			if (!((dis >= 300)) && !((bool)droneScr.isCrashed) && !((bool)stationary)) {
+			if (!((dis >= 300)) && !droneScr.isCrashed && !stationary) {
 			 // With direction -1 the step is speed * 40 * dt toward negative z; any other
 			 // direction uses factor -20 times direction, so direction 1 moves at half the rate.
-			 float tempVar = transform.localPosition.z - (Time.deltaTime * speed * ((direction != -1) ? -20 : -40) * direction);  
-			  Vector3 tempVar0 = transform.localPosition; 
-			  tempVar0.z = tempVar; 
-			   Vector3 tempVar1 = tempVar0; 
-			   transform.localPosition = tempVar1;
+			 float newZ = transform.localPosition.z - (Time.deltaTime * speed * ((direction != -1) ? -20 : -40) * direction);
+			  Vector3 localPos = transform.localPosition;
+			  localPos.z = newZ;
+			   transform.localPosition = localPos;
 		}
 
 	}

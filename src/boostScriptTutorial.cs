@@ -53,11 +53,10 @@ public class boostScriptTutorial : MonoBehaviour {
 
 			// Skipped while paused so the pickup does not drift.
 			if (!((Time.timeScale == 0))){
-				        float tempVar = transform.position.y + ty / 300;  
-				  Vector3 tempVar0 = transform.position; 
-				  tempVar0.y = tempVar; 
-				   Vector3 tempVar1 = tempVar0; 
-				   transform.position = tempVar1;
+				        float newY = transform.position.y + ty / 300;
+				  Vector3 pos = transform.position;
+				  pos.y = newY;
+				   transform.position = pos;
 			}
 	   transform.RotateAround(transform.position, Vector3.up, Time.deltaTime * 80);
 	}
