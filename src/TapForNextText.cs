@@ -69,8 +69,8 @@ public class TapForNextText : MonoBehaviour {
 			
 			if(this.gameObject.name == "CubeTapForNextText" && count < totalNoText )
 			{
-				Text text2 = (Text)tutorialDialog.transform.Find("Text").GetComponent(typeof(Text));
-				text2.text = dialogs[0];
+				Text dialogText = (Text)tutorialDialog.transform.Find("Text").GetComponent(typeof(Text));
+				dialogText.text = dialogs[0];
 				// Nearly stops the game while keeping time running, which is why Update scales
 				// deltaTime by 100000.
 				UnityEngine.Time.timeScale = 0.00001f;
@@ -152,8 +152,8 @@ public class TapForNextText : MonoBehaviour {
 		count = count+1;
 		if(count < totalNoText ) {
 			
-			Text text2 =(Text)tutorialDialog.transform.Find("Text").GetComponent(typeof(Text));
-			text2.text = dialogs[count];
+			Text dialogText =(Text)tutorialDialog.transform.Find("Text").GetComponent(typeof(Text));
+			dialogText.text = dialogs[count];
 			if(count == 1 && transform.parent.parent.gameObject.name == "Straight_Road_Tutorial_7")
 			{
 				tutorialPowerUpsImage2.SetActive(true);
@@ -174,8 +174,8 @@ public class TapForNextText : MonoBehaviour {
 		GameScreen gs = GameObject.Find("GameScreen/Panel").GetComponent(typeof(GameScreen)) as GameScreen;
 		gs.pauseButtonActive(true);
 		tutorialPowerUpsImage.SetActive(false);	
-		Text text2 =(Text)tutorialDialog.transform.Find("Text").GetComponent(typeof(Text));
-		text2.text = "Click the ‘Save me’ button to use the Heart.";
+		Text dialogText =(Text)tutorialDialog.transform.Find("Text").GetComponent(typeof(Text));
+		dialogText.text = "Click the ‘Save me’ button to use the Heart.";
 	}
 
 	public void deactivatePowerupsPopUp()
