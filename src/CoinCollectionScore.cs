@@ -10,6 +10,6 @@ public class CoinCollectionScore : MonoBehaviour
 	/// </summary>
 	public virtual void EndCoinAdded()
 	{
-		((Animator)((Component)this).gameObject.GetComponent(typeof(Animator))).SetBool("coinAdded", false);
+		((Animator)gameObject.GetComponent(typeof(Animator))).SetBool("coinAdded", false);
 	}
 }

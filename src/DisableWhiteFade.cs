@@ -12,10 +12,9 @@ public class DisableWhiteFade : MonoBehaviour
 
 	public virtual void OnEnable()
 	{
-		int a = 1;
-		Color color = ((Graphic)(Image)((Component)this).gameObject.GetComponent(typeof(Image))).color;
-		color.a = a;
-		((Graphic)(Image)((Component)this).gameObject.GetComponent(typeof(Image))).color = color;
+		Color color = ((Image)gameObject.GetComponent(typeof(Image))).color;
+		color.a = 1;
+		((Image)gameObject.GetComponent(typeof(Image))).color = color;
 		time = 1;
 	}
 
@@ -24,6 +23,6 @@ public class DisableWhiteFade : MonoBehaviour
 	/// </summary>
 	public virtual void disable()
 	{
-		((Component)this).gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 }

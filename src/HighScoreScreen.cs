@@ -8,7 +8,7 @@ public class HighScoreScreen : MonoBehaviour
 	public virtual void OnEnable()
 	{
 		// Each time this screen is shown, it sends one new-high-score design event with value 1.
-		GameAnalytics.NewDesignEvent("Events:UI Flows:UI_NewHighScore", (float)1);
+		GameAnalytics.NewDesignEvent("Events:UI Flows:UI_NewHighScore", 1f);
 	}
 
 	/// <summary>

@@ -16,7 +16,7 @@ public class distancecountGameScreen : MonoBehaviour{
 	/// Places this element to the left of the sibling Text, so it shifts as the text grows; offset
 	/// sets the gap.
 	/// </summary>
-	public virtual void Update()=> GetComponent<RectTransform>().anchoredPosition = new Vector2(-offset - ((RectTransform)(Component)transform.parent.Find("Text").GetComponent(typeof(RectTransform))).sizeDelta.x, 0);
+	public virtual void Update()=> GetComponent<RectTransform>().anchoredPosition = new Vector2(-offset - ((RectTransform)transform.parent.Find("Text").GetComponent(typeof(RectTransform))).sizeDelta.x, 0);
 
 	public virtual void Main(){
 

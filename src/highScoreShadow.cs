@@ -15,6 +15,6 @@ public class highScoreShadow : MonoBehaviour {
 	// Update is called once per frame
 	public virtual void Update () 
 	{
-		((UnityEngine.UI.Text)( ((Component)transform).GetComponent(typeof(UnityEngine.UI.Text)) )).text = ((UnityEngine.UI.Text)( ((Component)transform.parent).GetComponent(typeof(UnityEngine.UI.Text)) )).text;
+		((UnityEngine.UI.Text)( transform.GetComponent(typeof(UnityEngine.UI.Text)) )).text = ((UnityEngine.UI.Text)( transform.parent.GetComponent(typeof(UnityEngine.UI.Text)) )).text;
 	}
 }

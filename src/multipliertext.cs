@@ -14,7 +14,7 @@ public class  multipliertext : MonoBehaviour
 	
 	public virtual void Update1 () 
 	{
-		((RectTransform)( ((Component)transform).GetComponent(typeof(RectTransform)) )).sizeDelta = new Vector2( 10 + ((RectTransform)( ((Component)transform.Find("Text")).GetComponent(typeof(RectTransform)) )).sizeDelta.x, 30f);
+		((RectTransform)( transform.GetComponent(typeof(RectTransform)) )).sizeDelta = new Vector2( 10 + ((RectTransform)( transform.Find("Text").GetComponent(typeof(RectTransform)) )).sizeDelta.x, 30f);
 		
 		
 	}
