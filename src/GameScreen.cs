@@ -101,10 +101,10 @@ public class GameScreen : MonoBehaviour
 
 	public virtual void Start()
 	{
-		CanvasRect = (RectTransform)((Component)((Component)transform).transform.parent).GetComponent(typeof(RectTransform));
+		CanvasRect = (RectTransform)transform.transform.parent.GetComponent(typeof(RectTransform));
 		UiMan = (UiManager)GameObject.Find("UIManager").GetComponent(typeof(UiManager));
-		gameScreenDist = (Text)((Component)((Component)transform).transform.Find("Distance/Text")).GetComponent(typeof(Text));
-		gameScreenCoin = (Text)((Component)((Component)transform).transform.Find("CoinCount/Text")).GetComponent(typeof(Text));
+		gameScreenDist = (Text)transform.transform.Find("Distance/Text").GetComponent(typeof(Text));
+		gameScreenCoin = (Text)transform.transform.Find("CoinCount/Text").GetComponent(typeof(Text));
 		inGameUI = GameObject.Find("UIManager").GetComponent<InGameUI>();
 		uiManager = GameObject.Find("UIManager").GetComponent<UiManager>();
 	}
@@ -124,7 +124,7 @@ public class GameScreen : MonoBehaviour
 	public virtual void OnEnable()
 	{
 		UiMan = (UiManager)GameObject.Find("UIManager").GetComponent(typeof(UiManager));
-		WorldObject = ((Component)UiMan.drone.transform.Find("Scooter_Mesh")).gameObject;
+		WorldObject = UiMan.drone.transform.Find("Scooter_Mesh").gameObject;
 		powerUpsDialogImage1.SetActive(false);
 		powerUpsDialogImage2.SetActive(false);
 		Skipintro.SetActive(false);
@@ -167,17 +167,17 @@ public class GameScreen : MonoBehaviour
 	{
 		// Compared against isCrashed below; resumed is set only when the drone has crashed and the
 		// save-me panel is not showing.
-		bool flag = true;
+		bool crashed = true;
 		((Animator)UiMan.chasingCop.GetComponent(typeof(Animator))).SetBool("saveme", true);
 		PlayerPrefs.SetInt("tutorial", 0);
 		Skipintro.SetActive(false);
 		// Restores normal speed in case the tutorial pause left timeScale at 0.
-		Time.timeScale = (float)1;
+		Time.timeScale = 1f;
 		tutorialDialogImage.SetActive(false);
 		powerUpsDialogImage1.SetActive(false);
 		powerUpsDialogImage2.SetActive(false);
 		directions.SetActive(false);
-		if (((droneScript)((Component)UiMan.drone.transform.root).gameObject.GetComponent(typeof(droneScript))).isCrashed == flag && !saveme.activeInHierarchy)
+		if (((droneScript)UiMan.drone.transform.root.gameObject.GetComponent(typeof(droneScript))).isCrashed == crashed && !saveme.activeInHierarchy)
 		{
 			UiMan.resumed = true;
 		}
@@ -186,9 +186,9 @@ public class GameScreen : MonoBehaviour
 		Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.Shield].Deactivate();
 	}
 
-	public virtual void pauseButtonActive(bool boo)
+	public virtual void pauseButtonActive(bool active)
 	{
-		pauseButton.SetActive(boo);
+		pauseButton.SetActive(active);
 	}
 
 	public virtual void CloseHelmetPopUp()
@@ -198,7 +198,7 @@ public class GameScreen : MonoBehaviour
 		// is the run resumed and 15 coins taken from the run total.
 		if (Time.timeScale != 1)
 		{
-			Time.timeScale = (float)1;
+			Time.timeScale = 1f;
 			inGameUI.TutorialPause = false;
 			pauseButtonActive(true);
 			Singleton<Metrics>.Instance.OneTimeCoinsCollected = Singleton<Metrics>.Instance.OneTimeCoinsCollected - 15;
@@ -270,7 +270,7 @@ public class GameScreen : MonoBehaviour
 		// taken.
 		if (Time.timeScale != 1)
 		{
-			Time.timeScale = (float)1;
+			Time.timeScale = 1f;
 			inGameUI.TutorialPause = false;
 			pauseButtonActive(true);
 			uiManager.droneScriptInstance.colf.hit = false;
