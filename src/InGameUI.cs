@@ -90,13 +90,13 @@ public class InGameUI : MonoBehaviour
 
 	/// <summary>
 	/// Seeds first-install state when the stored "installed" value is below 3. Writing 3 near the
-	/// end makes this run once. Raising num reseeds existing installs and overwrites their saved
+	/// end makes this run once. Raising installedVersion reseeds existing installs and overwrites their saved
 	/// settings.
 	/// </summary>
 	public virtual void OnEnable()
 	{
-		int num = 3;
-		if (PlayerPrefs.GetInt("installed") < num)
+		int installedVersion = 3;
+		if (PlayerPrefs.GetInt("installed") < installedVersion)
 		{
 			autoRunTutorialFirstInstall = false;
 			GameObject.Find("UIManager").GetComponent<UiManager>().mainScreen.GetComponent<Animator>().SetInteger("MainScreenState", 1);
@@ -145,7 +145,7 @@ public class InGameUI : MonoBehaviour
 			PlayerPrefs.SetInt("tutorial", 1);
 			PlayerPrefs.SetInt("TutorialAutoRun", 1);
 			PlayerPrefs.SetInt("scoreBoardScreen", 0);
-			PlayerPrefs.SetInt("installed", num);
+			PlayerPrefs.SetInt("installed", installedVersion);
 			PlayerPrefs.SetInt("localNotif", 0);
 			PlayerPrefs.SetInt("forceUpdate", 0);
 			PlayerPrefs.SetString("facebookID", "Me");
@@ -221,8 +221,8 @@ public class InGameUI : MonoBehaviour
 			// Any exception from the wallet decrement is swallowed, so the boost still starts.
 			try
 			{
-				Wallet singleton = Core.Singleton<Wallet>.Instance;
-				singleton.HeadStartCount = singleton.HeadStartCount - 1;
+				Wallet wallet = Core.Singleton<Wallet>.Instance;
+				wallet.HeadStartCount = wallet.HeadStartCount - 1;
 			}
 			catch (Exception)
 			{
@@ -313,9 +313,9 @@ public class InGameUI : MonoBehaviour
 		restart.gameObject.SetActive(false);
 		tutorialText.gameObject.SetActive(false);
 		AudioListener.pause = false;
-		if ((UnityEngine.Object)uiManagerInstance != (UnityEngine.Object)null)
+		if (uiManagerInstance != null)
 		{
-			scoot = (droneScript)((Component)uiManagerInstance.drone.transform.root).GetComponent(typeof(droneScript));
+			scoot = (droneScript)uiManagerInstance.drone.transform.root.GetComponent(typeof(droneScript));
 		}
 		TutorialPause = false;
 	}
