@@ -65,17 +65,15 @@ public class MysteryBoxCollectable : BaseObstacle
 			shadow.SetActive(true);
 			if (gameObject.transform.localPosition.y < 10f)
 			{
-				float y = -4.2f;
 				Vector3 localPosition = this.shadow.transform.localPosition;
-				localPosition.y = y;
+				localPosition.y = -4.2f;
 				this.shadow.transform.localPosition = localPosition;
 			}
 			else
 			{
-				float y3 = -9.2f;
-				Vector3 localPosition2 = this.shadow.transform.localPosition;
-				localPosition2.y = y3;
-				this.shadow.transform.localPosition = localPosition2;
+				Vector3 localPosition = this.shadow.transform.localPosition;
+				localPosition.y = -9.2f;
+				this.shadow.transform.localPosition = localPosition;
 			}
 		}
 		// The collected flag stops one box from granting two gifts before free takes effect.

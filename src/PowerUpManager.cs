@@ -129,7 +129,7 @@ public class PowerUpManager : Core.Singleton<PowerUpManager>
 		GameObject pickup = pool.Find(p => !p.activeInHierarchy);
 		if (!(bool)pickup)
 		{
-			pickup = Instantiate(template) as GameObject;
+			pickup = Instantiate(template);
 			pickup.name = template.name + "_" + pool.Count;
 			pickup.SetActive(false);
 			pickup.transform.parent = transform;

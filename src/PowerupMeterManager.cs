@@ -99,15 +99,15 @@ public class PowerupMeterManager : MonoBehaviour
 		if (ID == 2)
 		{
 			helmets = GameObject.FindGameObjectsWithTag("Helmet");
-			foreach (GameObject helmetPart in helmets)
+			foreach (GameObject helmet in helmets)
 			{
-				Transform helmetTransform = helmetPart.transform.Find("Helmet_PinkFlower");
-				helmetTransform.gameObject.SetActive(true);
+				Transform helmetPart = helmet.transform.Find("Helmet_PinkFlower");
+				helmetPart.gameObject.SetActive(true);
 			}
 		}
 		helmets = GameObject.FindGameObjectsWithTag("Hair");
-		foreach (GameObject helmet in helmets)
-			helmet.transform.localScale = new Vector3(0, 0, 0);
+		foreach (GameObject hair in helmets)
+			hair.transform.localScale = new Vector3(0, 0, 0);
 	}
 
 	public virtual void HandleOnDeactivateShield(Core.PowerUp helmetPowerUp)
@@ -142,8 +142,8 @@ public class PowerupMeterManager : MonoBehaviour
 			}
 		}
 		helmets = GameObject.FindGameObjectsWithTag("Hair");
-		foreach (GameObject helmet in helmets)
-			helmet.transform.localScale = new Vector3(1f, 1f, 1f);
+		foreach (GameObject hair in helmets)
+			hair.transform.localScale = new Vector3(1f, 1f, 1f);
 	}
 
 	public virtual void OnEnable()
@@ -157,18 +157,18 @@ public class PowerupMeterManager : MonoBehaviour
 		{
 			if (updatePowerupTimes)
 				updatePowerupTimes = false;
-			handleProgressBar(METER_MAGNET, Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.Magnet].IsActive, (float)Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.Magnet].Duration, Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.Magnet].ElapsedTime);
-			handleProgressBar(METER_SHIELD, Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.Shield].IsActive, (float)Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.Shield].Duration, Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.Shield].ElapsedTime);
+			handleProgressBar(METER_MAGNET, Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.Magnet].IsActive, Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.Magnet].Duration, Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.Magnet].ElapsedTime);
+			handleProgressBar(METER_SHIELD, Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.Shield].IsActive, Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.Shield].Duration, Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.Shield].ElapsedTime);
 			if (Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.SkyDrive].IsActive)
 			{
-				duration = (float)Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.SkyDrive].Duration;
+				duration = Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.SkyDrive].Duration;
 				currTime = Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.SkyDrive].ElapsedTime;
 			}
 			else
 			{
 				if (Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.HeadStart].IsActive)
 				{
-					duration = (float)Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.HeadStart].Duration;
+					duration = Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.HeadStart].Duration;
 					currTime = Singleton<PowerUpManager>.Instance[Singleton<PowerUpManager>.Instance.HeadStart].ElapsedTime;
 				}
 			}
