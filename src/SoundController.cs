@@ -128,7 +128,7 @@ public class SoundController : MonoBehaviour {
 		shootAudio = setupSound(shoot, 1, false, false);
 		swipeAudio = setupSound(swipe, 0.5f, false, false);
 		whipAudio = setupSound(whip, 0.1f, false, false);
-		crash = setupSound (crashLowSpeedSound, 1, false, false);
+		crash = setupSound (crashLowSpeedSound, crashLowVolume, false, false);
 		// Created with no clip and played on awake; its clip has to be assigned elsewhere before
 		// diePlay makes a sound.
 		dieAudio = setupSound(null, 1, false, true);
@@ -155,13 +155,13 @@ public class SoundController : MonoBehaviour {
 	/// Each call adds another AudioSource to this GameObject, so each effect can overlap the others
 	/// independently.
 	/// </summary>
-	private AudioSource setupSound(AudioClip clip, float volume, bool loop, bool poa) {
+	private AudioSource setupSound(AudioClip clip, float volume, bool loop, bool playOnAwake) {
 		
 		AudioSource sound = (AudioSource) gameObject.AddComponent(typeof(AudioSource));
 			
 		sound.loop = loop;
 		sound.volume = volume;
-		sound.playOnAwake = poa;
+		sound.playOnAwake = playOnAwake;
 			
 		if(clip != null) {
 			sound.clip = clip;
@@ -268,74 +268,57 @@ public class SoundController : MonoBehaviour {
 		
 	}
 	public virtual void jumpsound() {
-		SoundController self_ = this;
-		self_.playSound(self_.jumpAudio);
+		playSound(jumpAudio);
 	}
 	public virtual void onClick() {
-		SoundController self_ = this;
-		self_.playSound(self_.clickAudio);
+		playSound(clickAudio);
 	}
 	public virtual void onMagic() {
-		SoundController self_ = this;
-		self_.playSound(self_.magicAudio);
+		playSound(magicAudio);
 	}
 	public virtual void onMagnet() {
-		SoundController self_ = this;
-		self_.playSound(self_.magnetAudio);
+		playSound(magnetAudio);
 	}
 	public virtual void diePlay() {
-		SoundController self_ = this;
-		self_.playSound(self_.dieAudio);
+		playSound(dieAudio);
 	}
 	public virtual void onWhip() {
-		SoundController self_ = this;
-		self_.playSound(self_.whipAudio);
+		playSound(whipAudio);
 	}
 	public virtual void Explod() {
-		SoundController self_ = this;
-		self_.playSound(self_.explodeAudio);
+		playSound(explodeAudio);
 	}
 	public virtual void swipeleft() {
-		SoundController self_ = this;
-		self_.playSound(self_.swipeAudio);
+		playSound(swipeAudio);
 	}
 	public virtual void Rattle() {
-		SoundController self_ = this;
-		self_.playSound(self_.rattleAudio);
+		playSound(rattleAudio);
 	}
 	public virtual void Rocket() {
-		SoundController self_ = this;
-		self_.rstop = false;
-		self_.playSound(self_.rocketAudio);
+		rstop = false;
+		playSound(rocketAudio);
 	}
 	
 	public virtual void rocketpause() {
-		SoundController self_ = this;
-		self_.rocketAudio.Stop();
+		rocketAudio.Stop();
 	}
 	public virtual void Rexplod() {
-		SoundController self_ = this;
-		self_.playSound(self_.rExplodeAudio);
+		playSound(rExplodeAudio);
 	}
 	public virtual void Shoot() {
-		SoundController self_ = this;
-		self_.playSound(self_.shootAudio);
+		playSound(shootAudio);
 	}
 	public virtual void droneStart() {
-		SoundController self_ = this;
-		self_.playSound(self_.droneStartAS);
+		playSound(droneStartAS);
 	}
 	public virtual void headStart() {
-		SoundController self_ = this;
-		self_.playSound(self_.headStartAS);
+		playSound(headStartAS);
 	}
 	public virtual void uiButtonPress() {
-		SoundController self_ = this;
-		self_.playSound(self_.uiButtonPressAS);
+		playSound(uiButtonPressAS);
 	}
 	public virtual void profileDroneSelect() {
-		SoundController self_ = this;
-		self_.playSound(self_.profileSelectPressAS);
+		playSound(profileSelectPressAS);
 	}
 	
 	public virtual void getAudioSettings() {
