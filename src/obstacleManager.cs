@@ -206,57 +206,56 @@ public class obstacleManager : MonoBehaviour
 
 	public virtual void Start()
 	{
-		obstacleManager obj = this;
 		// The holder is created before any pool coroutine starts, because each coroutine parents
 		// its copies under it.
 		poolObjectsHierarchyFolder = new GameObject();
 		poolObjectsHierarchyFolder.name = "Instantiated Objects Pool";
 		// Each pool fills in its own coroutine; the numbers are the starting counts, and
 		// getFreeObjectFromPool grows any pool beyond them on demand.
-		StartCoroutine(obj.createObjectPool(enemyDrone, enemyDronePool, 3));
-		StartCoroutine(obj.createObjectPool(doubleDeckerBus, doubleDeckerBusPool, 3));
-		StartCoroutine(obj.createObjectPool(arkCell, arkCellPool, 30));
-		StartCoroutine(obj.createObjectPool(heart, heartPool, 3));
+		StartCoroutine(createObjectPool(enemyDrone, enemyDronePool, 3));
+		StartCoroutine(createObjectPool(doubleDeckerBus, doubleDeckerBusPool, 3));
+		StartCoroutine(createObjectPool(arkCell, arkCellPool, 30));
+		StartCoroutine(createObjectPool(heart, heartPool, 3));
 		// Pools passed false skip the one-frame template activation and are filled right away in
 		// Start.
-		StartCoroutine(obj.createObjectPool(obstacleContainer, obstacleContainerPool, 3, false));
-		StartCoroutine(obj.createObjectPool(policeOfficer, policeOfficerPool, 3));
-		StartCoroutine(obj.createObjectPool(policeStation, policeStationPool, 2, false));
-		StartCoroutine(obj.createObjectPool(potHole, potHolePool, 3));
-		StartCoroutine(obj.createObjectPool(hospital, hospitalPool, 1, false));
-		StartCoroutine(obj.createObjectPool(car, carPool, 3));
-		StartCoroutine(obj.createObjectPool(indica, indicaPool, 3));
-		StartCoroutine(obj.createObjectPool(suv, suvPool, 2));
-		StartCoroutine(obj.createObjectPool(auto, autoPool, 2));
-		StartCoroutine(obj.createObjectPool(junction, junctionsPool, 1, false));
-		StartCoroutine(obj.createObjectPool(busHorizontal, busHorizontalPool, 1, false));
-		StartCoroutine(obj.createObjectPool(carHorizontal, carHorizontalPool, 1, false));
-		StartCoroutine(obj.createObjectPool(lorryHorizontal, lorryHorizontalPool, 1, false));
-		StartCoroutine(obj.createObjectPool(lorry, lorryVerticalPool, 1, false));
-		StartCoroutine(obj.createObjectPool(lorry_01, lorryVerticalPool_01, 1, false));
-		StartCoroutine(obj.createObjectPool(building_01, building_01Pool, 2, false));
-		StartCoroutine(obj.createObjectPool(shoppingMall, shoppingMallPool, 1, false));
-		StartCoroutine(obj.createObjectPool(fuelStation, fuelStationPool, 1, false));
-		StartCoroutine(obj.createObjectPool(park, parkPool, 1, false));
-		StartCoroutine(obj.createObjectPool(residentialBuilding, residentialBuildingPool, 1, false));
-		StartCoroutine(obj.createObjectPool(shop, shopPool, 2, false));
-		StartCoroutine(obj.createObjectPool(stall_01, stall_01Pool, 2, false));
-		StartCoroutine(obj.createObjectPool(tree1, tree1Pool, 5, false));
-		StartCoroutine(obj.createObjectPool(tree2, tree2Pool, 5, false));
-		StartCoroutine(obj.createObjectPool(tree3, tree3Pool, 5, false));
-		StartCoroutine(obj.createObjectPool(tree4, tree4Pool, 5, false));
-		StartCoroutine(obj.createObjectPool(tree5, tree5Pool, 5, false));
-		StartCoroutine(obj.createObjectPool(tree6, tree6Pool, 5, false));
-		StartCoroutine(obj.createObjectPool(ramp, rampPool, 1, false));
-		StartCoroutine(obj.createObjectPool(barricade, barricadePool, 1));
-		StartCoroutine(obj.createObjectPool(cow, cowPool, 1));
-		StartCoroutine(obj.createObjectPool(dog, dogPool, 1));
-		StartCoroutine(obj.createObjectPool(skyDriveRoadPatch, skyDriveRoadPatchPool, 5));
-		StartCoroutine(obj.createObjectPool(skyDrivePillar, skyDrivePillarPool, 5));
-		StartCoroutine(obj.createObjectPool(skyDriveCurvedRoadPatch, skyDriveCurvedRoadPatchPool, 1));
-		StartCoroutine(obj.createObjectPool(skyDriveCurvedRoadPatchEnd, skyDriveCurvedRoadPatchEndPool, 1));
-		StartCoroutine(obj.createObjectPool(lampPost, lampPostPool, 3, false));
-		StartCoroutine(obj.createObjectPool(transformer, transformerPool, 1));
+		StartCoroutine(createObjectPool(obstacleContainer, obstacleContainerPool, 3, false));
+		StartCoroutine(createObjectPool(policeOfficer, policeOfficerPool, 3));
+		StartCoroutine(createObjectPool(policeStation, policeStationPool, 2, false));
+		StartCoroutine(createObjectPool(potHole, potHolePool, 3));
+		StartCoroutine(createObjectPool(hospital, hospitalPool, 1, false));
+		StartCoroutine(createObjectPool(car, carPool, 3));
+		StartCoroutine(createObjectPool(indica, indicaPool, 3));
+		StartCoroutine(createObjectPool(suv, suvPool, 2));
+		StartCoroutine(createObjectPool(auto, autoPool, 2));
+		StartCoroutine(createObjectPool(junction, junctionsPool, 1, false));
+		StartCoroutine(createObjectPool(busHorizontal, busHorizontalPool, 1, false));
+		StartCoroutine(createObjectPool(carHorizontal, carHorizontalPool, 1, false));
+		StartCoroutine(createObjectPool(lorryHorizontal, lorryHorizontalPool, 1, false));
+		StartCoroutine(createObjectPool(lorry, lorryVerticalPool, 1, false));
+		StartCoroutine(createObjectPool(lorry_01, lorryVerticalPool_01, 1, false));
+		StartCoroutine(createObjectPool(building_01, building_01Pool, 2, false));
+		StartCoroutine(createObjectPool(shoppingMall, shoppingMallPool, 1, false));
+		StartCoroutine(createObjectPool(fuelStation, fuelStationPool, 1, false));
+		StartCoroutine(createObjectPool(park, parkPool, 1, false));
+		StartCoroutine(createObjectPool(residentialBuilding, residentialBuildingPool, 1, false));
+		StartCoroutine(createObjectPool(shop, shopPool, 2, false));
+		StartCoroutine(createObjectPool(stall_01, stall_01Pool, 2, false));
+		StartCoroutine(createObjectPool(tree1, tree1Pool, 5, false));
+		StartCoroutine(createObjectPool(tree2, tree2Pool, 5, false));
+		StartCoroutine(createObjectPool(tree3, tree3Pool, 5, false));
+		StartCoroutine(createObjectPool(tree4, tree4Pool, 5, false));
+		StartCoroutine(createObjectPool(tree5, tree5Pool, 5, false));
+		StartCoroutine(createObjectPool(tree6, tree6Pool, 5, false));
+		StartCoroutine(createObjectPool(ramp, rampPool, 1, false));
+		StartCoroutine(createObjectPool(barricade, barricadePool, 1));
+		StartCoroutine(createObjectPool(cow, cowPool, 1));
+		StartCoroutine(createObjectPool(dog, dogPool, 1));
+		StartCoroutine(createObjectPool(skyDriveRoadPatch, skyDriveRoadPatchPool, 5));
+		StartCoroutine(createObjectPool(skyDrivePillar, skyDrivePillarPool, 5));
+		StartCoroutine(createObjectPool(skyDriveCurvedRoadPatch, skyDriveCurvedRoadPatchPool, 1));
+		StartCoroutine(createObjectPool(skyDriveCurvedRoadPatchEnd, skyDriveCurvedRoadPatchEndPool, 1));
+		StartCoroutine(createObjectPool(lampPost, lampPostPool, 3, false));
+		StartCoroutine(createObjectPool(transformer, transformerPool, 1));
 	}
 
 	public virtual void OnEnable()
