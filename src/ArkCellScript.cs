@@ -32,7 +32,7 @@ public class ArkCellScript : BaseObstacle
 		this.shadow.SetActive(false);
 		this.magnetised = false;
 		this.uiMan = ((UiManager) GameObject.Find("UIManager").GetComponent(typeof(UiManager)));
-		this.drone = this.uiMan.drone.transform.Find( "Scooter_Mesh");
+		this.drone = this.uiMan.drone.transform.Find("Scooter_Mesh");
 		this.soundController = ((SoundController) GameObject.Find("UIManager").GetComponent(typeof(SoundController)));
 		this.collected = false;
 		// Reset on each reuse, so a recycled cell can be collected again.

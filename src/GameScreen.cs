@@ -101,10 +101,10 @@ public class GameScreen : MonoBehaviour
 
 	public virtual void Start()
 	{
-		CanvasRect = (RectTransform)transform.transform.parent.GetComponent(typeof(RectTransform));
+		CanvasRect = (RectTransform)transform.parent.GetComponent(typeof(RectTransform));
 		UiMan = (UiManager)GameObject.Find("UIManager").GetComponent(typeof(UiManager));
-		gameScreenDist = (Text)transform.transform.Find("Distance/Text").GetComponent(typeof(Text));
-		gameScreenCoin = (Text)transform.transform.Find("CoinCount/Text").GetComponent(typeof(Text));
+		gameScreenDist = (Text)transform.Find("Distance/Text").GetComponent(typeof(Text));
+		gameScreenCoin = (Text)transform.Find("CoinCount/Text").GetComponent(typeof(Text));
 		inGameUI = GameObject.Find("UIManager").GetComponent<InGameUI>();
 		uiManager = GameObject.Find("UIManager").GetComponent<UiManager>();
 	}

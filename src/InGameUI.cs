@@ -90,8 +90,8 @@ public class InGameUI : MonoBehaviour
 
 	/// <summary>
 	/// Seeds first-install state when the stored "installed" value is below 3. Writing 3 near the
-	/// end makes this run once. Raising installedVersion reseeds existing installs and overwrites their saved
-	/// settings.
+	/// end makes this run once. Raising installedVersion reseeds existing installs and overwrites
+	/// their saved settings.
 	/// </summary>
 	public virtual void OnEnable()
 	{

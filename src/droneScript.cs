@@ -271,7 +271,7 @@ public class droneScript : MonoBehaviour
 			}
 			// Landing on a tunnel or ramp surface sets lerp once. prevjumptime is set to -1 so
 			// that the next up-swipe passes the jump cooldown at once.
-			if (wh1.collider != null && !lerp && startlerp == true)
+			if (wh1.collider != null && !lerp && startlerp)
 			{
 				lerp = true;
 				prevjumptime = -1f;

@@ -449,7 +449,7 @@ public class gameCam : MonoBehaviour {
 
 
 
-		if(stumble == true)
+		if(stumble)
 
 		{
 
