@@ -1329,167 +1329,167 @@ public class ObstacleContainer : BaseObstacle
 
 	private void PlacePoliceOfficer(string position, float Z)
 	{
-		GameObject gameObject = obstaclePool.getFreePoliceOfficer();
-		if ((bool)gameObject)
+		GameObject policeOfficer = obstaclePool.getFreePoliceOfficer();
+		if ((bool)policeOfficer)
 		{
 			float x = GetPositionFromString(position);
 			float y = 0;
-			gameObject.transform.parent = transform;
-			gameObject.transform.localPosition = new Vector3(x, y, Z);
-			gameObject.SetActive(true);
+			policeOfficer.transform.parent = transform;
+			policeOfficer.transform.localPosition = new Vector3(x, y, Z);
+			policeOfficer.SetActive(true);
 		}
 	}
 
 	private void PlaceSkyDriveCurvedRoadPatch(string position, float Z, int scale)
 	{
-		GameObject gameObject = obstaclePool.getFreeSkyDriveCurvedRoadPatch();
-		if ((bool)gameObject)
+		GameObject patch = obstaclePool.getFreeSkyDriveCurvedRoadPatch();
+		if ((bool)patch)
 		{
 			float x = GetPositionFromString(position);
 			float y = 40;
-			gameObject.transform.parent = transform;
-			gameObject.transform.localPosition = new Vector3(x, y, Z);
-			gameObject.transform.localScale = new Vector3(scale, 1, 1);
-			gameObject.SetActive(true);
+			patch.transform.parent = transform;
+			patch.transform.localPosition = new Vector3(x, y, Z);
+			patch.transform.localScale = new Vector3(scale, 1, 1);
+			patch.SetActive(true);
 		}
 	}
 
 	private void PlaceSkyDriveCurvedRoadPatchEnd(string position, float Z, int scale)
 	{
-		GameObject gameObject = obstaclePool.getFreeSkyDriveCurvedRoadPatchEnd();
-		if ((bool)gameObject)
+		GameObject patch = obstaclePool.getFreeSkyDriveCurvedRoadPatchEnd();
+		if ((bool)patch)
 		{
 			float x = GetPositionFromString(position);
 			float y = 40;
-			gameObject.transform.parent = transform;
-			gameObject.transform.localPosition = new Vector3(x, y, Z);
-			gameObject.transform.localScale = new Vector3(scale, 1, 1);
-			gameObject.SetActive(true);
+			patch.transform.parent = transform;
+			patch.transform.localPosition = new Vector3(x, y, Z);
+			patch.transform.localScale = new Vector3(scale, 1, 1);
+			patch.SetActive(true);
 		}
 	}
 
 	private void PlaceSkyDriveRoadPatch(string position, float Z)
 	{
-		GameObject gameObject = obstaclePool.getFreeSkyDriveRoadPatch();
-		if ((bool)gameObject)
+		GameObject patch = obstaclePool.getFreeSkyDriveRoadPatch();
+		if ((bool)patch)
 		{
 			float x = GetPositionFromString(position);
 			float y = 40;
-			gameObject.transform.parent = transform;
-			gameObject.transform.localPosition = new Vector3(x, y, Z);
-			gameObject.SetActive(true);
+			patch.transform.parent = transform;
+			patch.transform.localPosition = new Vector3(x, y, Z);
+			patch.SetActive(true);
 		}
 	}
 
 	private void PlacePotHole(string position, float Z)
 	{
-		GameObject gameObject = obstaclePool.getFreePotHole();
-		if ((bool)gameObject)
+		GameObject potHole = obstaclePool.getFreePotHole();
+		if ((bool)potHole)
 		{
 			float x = GetPositionFromString(position);
 			float y = 1;
-			gameObject.transform.parent = transform;
-			gameObject.transform.localPosition = new Vector3(x, y, Z);
-			gameObject.SetActive(true);
+			potHole.transform.parent = transform;
+			potHole.transform.localPosition = new Vector3(x, y, Z);
+			potHole.SetActive(true);
 			if (position == "L")
 			{
-				gameObject.transform.localScale = new Vector3(-1, 1, 1);
+				potHole.transform.localScale = new Vector3(-1, 1, 1);
 			}
 			else
 			{
-				gameObject.transform.localScale = new Vector3(1, 1, 1);
+				potHole.transform.localScale = new Vector3(1, 1, 1);
 			}
 		}
 	}
 
 	private void PlaceBusVertical(string row, float Z, bool stationary, int direction, int changeLaneState)
 	{
-		GameObject gameObject = null;
+		GameObject bus = null;
 		// Each vertical "bus" is either an enemy drone or a double-decker, chosen 50/50.
 		int roll = UnityEngine.Random.Range(0, 2);
 		if (roll == 0)
 		{
-			gameObject = obstaclePool.getFreeEnemyDrone();
+			bus = obstaclePool.getFreeEnemyDrone();
 		}
 		else
 		{
-			gameObject = obstaclePool.getFreedoubleDeckerBus();
+			bus = obstaclePool.getFreedoubleDeckerBus();
 		}
-		if ((bool)gameObject)
+		if ((bool)bus)
 		{
 			float z = Z;
 			float x = GetPositionFromString(row);
-			gameObject.transform.parent = transform;
-			gameObject.transform.forward = new Vector3(0, 0, direction);
+			bus.transform.parent = transform;
+			bus.transform.forward = new Vector3(0, 0, direction);
 			// Vehicles that are moving with direction 0 start 140 units further ahead. Stationary
 			// ones or those with a direction stay at Z.
-			gameObject.transform.localPosition = new Vector3(x, 0, (stationary || direction != 0) ? z : (z + 140f));
+			bus.transform.localPosition = new Vector3(x, 0, (stationary || direction != 0) ? z : (z + 140f));
 			prevEnemyDroneZPosition = z + 60f;
-			gameObject.SetActive(true);
-			((WorkerDrone)gameObject.GetComponent(typeof(WorkerDrone))).stationary = stationary;
-			((WorkerDrone)gameObject.GetComponent(typeof(WorkerDrone))).direction = direction;
-			((WorkerDrone)gameObject.GetComponent(typeof(WorkerDrone))).changeLaneState = changeLaneState;
+			bus.SetActive(true);
+			((WorkerDrone)bus.GetComponent(typeof(WorkerDrone))).stationary = stationary;
+			((WorkerDrone)bus.GetComponent(typeof(WorkerDrone))).direction = direction;
+			((WorkerDrone)bus.GetComponent(typeof(WorkerDrone))).changeLaneState = changeLaneState;
 		}
 	}
 
 	private void PlaceBusHorizontal(string row, float Z, bool stationary, int direction)
 	{
-		GameObject gameObject = obstaclePool.getFreeBusHorizontal();
-		if ((bool)gameObject)
+		GameObject bus = obstaclePool.getFreeBusHorizontal();
+		if ((bool)bus)
 		{
 			float z = Z;
 			float x = GetPositionFromString(row);
-			gameObject.transform.parent = transform;
-			gameObject.transform.forward = new Vector3(0, 0, direction);
-			gameObject.transform.localPosition = new Vector3(x, 0, z);
+			bus.transform.parent = transform;
+			bus.transform.forward = new Vector3(0, 0, direction);
+			bus.transform.localPosition = new Vector3(x, 0, z);
 			prevEnemyDroneZPosition = z + 60f;
-			gameObject.SetActive(true);
+			bus.SetActive(true);
 		}
 	}
 
 	private void PlaceCarHorizontal(string row, float Z, bool stationary, int direction)
 	{
-		GameObject gameObject = obstaclePool.getFreeCarHorizontal();
-		if ((bool)gameObject)
+		GameObject car = obstaclePool.getFreeCarHorizontal();
+		if ((bool)car)
 		{
 			float z = Z;
 			float x = GetPositionFromString(row);
-			gameObject.transform.parent = transform;
-			gameObject.transform.forward = new Vector3(0, 0, direction);
-			gameObject.transform.localPosition = new Vector3(x, 0, z);
-			gameObject.SetActive(true);
+			car.transform.parent = transform;
+			car.transform.forward = new Vector3(0, 0, direction);
+			car.transform.localPosition = new Vector3(x, 0, z);
+			car.SetActive(true);
 		}
 	}
 
 	private void PlaceTrafficSignal(string row, float Z)
 	{
-		GameObject gameObject = obstaclePool.getFreeJunction();
-		if ((bool)gameObject)
+		GameObject junction = obstaclePool.getFreeJunction();
+		if ((bool)junction)
 		{
 			float z = Z;
 			float x = GetPositionFromString(row);
-			gameObject.transform.parent = transform;
-			gameObject.transform.localPosition = new Vector3(0, 0, Z);
-			gameObject.SetActive(true);
+			junction.transform.parent = transform;
+			junction.transform.localPosition = new Vector3(0, 0, Z);
+			junction.SetActive(true);
 		}
 	}
 
 	private void PlaceRamp(string row, float Z)
 	{
-		GameObject gameObject = obstaclePool.getFreeRamp();
-		if ((bool)gameObject)
+		GameObject ramp = obstaclePool.getFreeRamp();
+		if ((bool)ramp)
 		{
 			float z = Z;
 			float x = GetPositionFromString(row);
-			gameObject.transform.parent = transform;
-			gameObject.transform.localPosition = new Vector3(0, 0, Z);
-			gameObject.SetActive(true);
+			ramp.transform.parent = transform;
+			ramp.transform.localPosition = new Vector3(0, 0, Z);
+			ramp.SetActive(true);
 		}
 	}
 
 	private void PlaceBarricade(string row, float Z)
 	{
-		GameObject gameObject = obstaclePool.getFreeBarricade();
+		GameObject barricade = obstaclePool.getFreeBarricade();
 		GameObject cow = obstaclePool.getFreeCow();
 		// Random.Range(1, 100) gives 1 to 99. Values above 20 give a barricade (79 of 99), and the
 		// rest give a cow.
@@ -1498,12 +1498,12 @@ public class ObstacleContainer : BaseObstacle
 		float x = GetPositionFromString(row);
 		if (roll > 20)
 		{
-			if ((bool)gameObject)
+			if ((bool)barricade)
 			{
-				gameObject.transform.forward = new Vector3(0, 0, 1);
-				gameObject.transform.parent = transform;
-				gameObject.transform.localPosition = new Vector3(x, 0.3f, Z);
-				gameObject.SetActive(true);
+				barricade.transform.forward = new Vector3(0, 0, 1);
+				barricade.transform.parent = transform;
+				barricade.transform.localPosition = new Vector3(x, 0.3f, Z);
+				barricade.SetActive(true);
 			}
 		}
 		else
@@ -1520,123 +1520,123 @@ public class ObstacleContainer : BaseObstacle
 
 	private void PlacePillarElements(float Z)
 	{
-		GameObject gameObject = obstaclePool.getFreeSkyDrivePillar();
-		if ((bool)gameObject)
+		GameObject pillar = obstaclePool.getFreeSkyDrivePillar();
+		if ((bool)pillar)
 		{
 			float z = Z;
 			float x = GetPositionFromString("M");
-			gameObject.transform.parent = transform;
-			gameObject.transform.localPosition = new Vector3(0, 0, Z);
-			gameObject.SetActive(true);
+			pillar.transform.parent = transform;
+			pillar.transform.localPosition = new Vector3(0, 0, Z);
+			pillar.SetActive(true);
 		}
 	}
 
 	private void PlaceCar(string row, float Z, bool stationary, int direction, int changeLaneState)
 	{
 		int levelParity = 0;
-		GameObject gameObject = null;
+		GameObject car = null;
 		// Even level indexes use the auto and odd ones the car.
 		levelParity = Core.Singleton<LevelManager>.Instance.CurrentLevelIndex % 2;
 		if (levelParity == 0)
 		{
-			gameObject = obstaclePool.getFreeAuto();
+			car = obstaclePool.getFreeAuto();
 		}
 		else
 		{
-			gameObject = obstaclePool.getFreeCar();
+			car = obstaclePool.getFreeCar();
 		}
-		if ((bool)gameObject)
+		if ((bool)car)
 		{
 			float z = Z;
 			float x = GetPositionFromString(row);
-			gameObject.transform.parent = transform;
-			gameObject.transform.forward = new Vector3(0, 0, -1);
-			gameObject.transform.localPosition = new Vector3(x, 0, (stationary || direction != 0) ? z : (z + 140f));
+			car.transform.parent = transform;
+			car.transform.forward = new Vector3(0, 0, -1);
+			car.transform.localPosition = new Vector3(x, 0, (stationary || direction != 0) ? z : (z + 140f));
 			// The final forward comes from direction. The earlier -1 only matters until this line.
-			gameObject.transform.forward = new Vector3(0, 0, direction);
-			gameObject.SetActive(true);
-			((WorkerDrone)gameObject.GetComponent(typeof(WorkerDrone))).stationary = stationary;
-			((WorkerDrone)gameObject.GetComponent(typeof(WorkerDrone))).direction = direction;
-			((WorkerDrone)gameObject.GetComponent(typeof(WorkerDrone))).changeLaneState = changeLaneState;
+			car.transform.forward = new Vector3(0, 0, direction);
+			car.SetActive(true);
+			((WorkerDrone)car.GetComponent(typeof(WorkerDrone))).stationary = stationary;
+			((WorkerDrone)car.GetComponent(typeof(WorkerDrone))).direction = direction;
+			((WorkerDrone)car.GetComponent(typeof(WorkerDrone))).changeLaneState = changeLaneState;
 		}
 	}
 
 	private void PlaceIndica(string row, float Z, bool stationary, int direction, int changeLaneState)
 	{
-		GameObject gameObject = null;
-		gameObject = obstaclePool.getFreeIndica();
-		if ((bool)gameObject)
+		GameObject car = null;
+		car = obstaclePool.getFreeIndica();
+		if ((bool)car)
 		{
 			float z = Z;
 			float x = GetPositionFromString(row);
-			gameObject.transform.parent = transform;
-			gameObject.transform.forward = new Vector3(0, 0, -1);
-			gameObject.transform.localPosition = new Vector3(x, 0, (stationary || direction != 0) ? z : (z + 140f));
-			gameObject.transform.forward = new Vector3(0, 0, direction);
-			gameObject.SetActive(true);
-			((WorkerDrone)gameObject.GetComponent(typeof(WorkerDrone))).stationary = stationary;
-			((WorkerDrone)gameObject.GetComponent(typeof(WorkerDrone))).direction = direction;
-			((WorkerDrone)gameObject.GetComponent(typeof(WorkerDrone))).changeLaneState = changeLaneState;
+			car.transform.parent = transform;
+			car.transform.forward = new Vector3(0, 0, -1);
+			car.transform.localPosition = new Vector3(x, 0, (stationary || direction != 0) ? z : (z + 140f));
+			car.transform.forward = new Vector3(0, 0, direction);
+			car.SetActive(true);
+			((WorkerDrone)car.GetComponent(typeof(WorkerDrone))).stationary = stationary;
+			((WorkerDrone)car.GetComponent(typeof(WorkerDrone))).direction = direction;
+			((WorkerDrone)car.GetComponent(typeof(WorkerDrone))).changeLaneState = changeLaneState;
 		}
 	}
 
 	private void PlaceSuv(string row, float Z, bool stationary, int direction, int changeLaneState)
 	{
-		int num = 0;
-		GameObject gameObject = null;
-		num = Core.Singleton<LevelManager>.Instance.CurrentLevelIndex % 2;
-		gameObject = obstaclePool.getFreeSuv();
-		if ((bool)gameObject)
+		int levelParity = 0;
+		GameObject suv = null;
+		levelParity = Core.Singleton<LevelManager>.Instance.CurrentLevelIndex % 2;
+		suv = obstaclePool.getFreeSuv();
+		if ((bool)suv)
 		{
 			float z = Z;
 			float x = GetPositionFromString(row);
-			gameObject.transform.parent = transform;
-			gameObject.transform.forward = new Vector3(0, 0, -1);
-			gameObject.transform.localPosition = new Vector3(x, 0, (stationary || direction != 0) ? z : (z + 140f));
-			gameObject.transform.forward = new Vector3(0, 0, direction);
-			gameObject.SetActive(true);
-			((WorkerDrone)gameObject.GetComponent(typeof(WorkerDrone))).stationary = stationary;
-			((WorkerDrone)gameObject.GetComponent(typeof(WorkerDrone))).direction = direction;
-			((WorkerDrone)gameObject.GetComponent(typeof(WorkerDrone))).changeLaneState = changeLaneState;
+			suv.transform.parent = transform;
+			suv.transform.forward = new Vector3(0, 0, -1);
+			suv.transform.localPosition = new Vector3(x, 0, (stationary || direction != 0) ? z : (z + 140f));
+			suv.transform.forward = new Vector3(0, 0, direction);
+			suv.SetActive(true);
+			((WorkerDrone)suv.GetComponent(typeof(WorkerDrone))).stationary = stationary;
+			((WorkerDrone)suv.GetComponent(typeof(WorkerDrone))).direction = direction;
+			((WorkerDrone)suv.GetComponent(typeof(WorkerDrone))).changeLaneState = changeLaneState;
 		}
 	}
 
 	private void PlaceLorryHorizontal(string row, float Z, bool stationary, int direction, bool trailer, bool goods)
 	{
-		GameObject gameObject = obstaclePool.getFreeLorryHorizontal();
-		if ((bool)gameObject)
+		GameObject lorry = obstaclePool.getFreeLorryHorizontal();
+		if ((bool)lorry)
 		{
 			float z = Z;
 			float x = GetPositionFromString(row);
-			gameObject.transform.parent = transform;
-			gameObject.transform.forward = new Vector3(0, 0, direction);
-			gameObject.transform.localPosition = new Vector3(x, 0, z);
-			gameObject.SetActive(true);
-			((TruckHorizontal)gameObject.GetComponent(typeof(TruckHorizontal))).EnableTrailer(trailer);
-			((TruckHorizontal)gameObject.GetComponent(typeof(TruckHorizontal))).EnableGoods(goods);
+			lorry.transform.parent = transform;
+			lorry.transform.forward = new Vector3(0, 0, direction);
+			lorry.transform.localPosition = new Vector3(x, 0, z);
+			lorry.SetActive(true);
+			((TruckHorizontal)lorry.GetComponent(typeof(TruckHorizontal))).EnableTrailer(trailer);
+			((TruckHorizontal)lorry.GetComponent(typeof(TruckHorizontal))).EnableGoods(goods);
 		}
 	}
 
 	private void PlaceLorryVertical(string row, float Z, bool stationary, int direction, int changeLaneState, bool trailer, bool goods)
 	{
-		GameObject gameObject = null;
+		GameObject lorry = null;
 		lorryRandom = UnityEngine.Random.Range(0, 2);
 		// Either lorry model, 50/50.
-		gameObject = ((lorryRandom != 0) ? obstaclePool.getFreeLorryVertical() : obstaclePool.getFreeLorryVertical_01());
-		if ((bool)gameObject)
+		lorry = ((lorryRandom != 0) ? obstaclePool.getFreeLorryVertical() : obstaclePool.getFreeLorryVertical_01());
+		if ((bool)lorry)
 		{
 			float z = Z;
 			float x = GetPositionFromString(row);
-			gameObject.transform.parent = transform;
-			gameObject.transform.forward = new Vector3(0, 0, direction);
-			gameObject.transform.localPosition = new Vector3(x, 0, (stationary || direction != 0) ? z : (z + 140f));
+			lorry.transform.parent = transform;
+			lorry.transform.forward = new Vector3(0, 0, direction);
+			lorry.transform.localPosition = new Vector3(x, 0, (stationary || direction != 0) ? z : (z + 140f));
 			prevEnemyDroneZPosition = z + 60f;
-			gameObject.SetActive(true);
-			((Lorry)gameObject.GetComponent(typeof(Lorry))).EnableTrailer(trailer);
-			((Lorry)gameObject.GetComponent(typeof(Lorry))).EnableGoods(goods);
-			((Lorry)gameObject.GetComponent(typeof(Lorry))).stationary = stationary;
-			((Lorry)gameObject.GetComponent(typeof(Lorry))).direction = direction;
-			((Lorry)gameObject.GetComponent(typeof(Lorry))).changeLaneState = changeLaneState;
+			lorry.SetActive(true);
+			((Lorry)lorry.GetComponent(typeof(Lorry))).EnableTrailer(trailer);
+			((Lorry)lorry.GetComponent(typeof(Lorry))).EnableGoods(goods);
+			((Lorry)lorry.GetComponent(typeof(Lorry))).stationary = stationary;
+			((Lorry)lorry.GetComponent(typeof(Lorry))).direction = direction;
+			((Lorry)lorry.GetComponent(typeof(Lorry))).changeLaneState = changeLaneState;
 		}
 	}
 
@@ -1984,29 +1984,29 @@ public class ObstacleContainer : BaseObstacle
 
 	private void InstantiateJunction(float Z)
 	{
-		GameObject gameObject = obstaclePool.getFreeJunction();
+		GameObject junction = obstaclePool.getFreeJunction();
 		Z += 50f;
-		gameObject.transform.parent = transform;
-		gameObject.transform.localPosition = new Vector3(0, 0, Z);
-		gameObject.SetActive(true);
+		junction.transform.parent = transform;
+		junction.transform.localPosition = new Vector3(0, 0, Z);
+		junction.SetActive(true);
 	}
 
 	private void instantiateEnemyDrone(int row, int col, float Z, bool forceAtZ)
 	{
-		GameObject gameObject = obstaclePool.getFreeEnemyDrone();
-		if ((bool)gameObject)
+		GameObject enemyDrone = obstaclePool.getFreeEnemyDrone();
+		if ((bool)enemyDrone)
 		{
 			float z = Z;
 			if (!forceAtZ)
 			{
 				z = Z + 150f;
 			}
-			gameObject.transform.parent = transform;
-			gameObject.transform.forward = new Vector3(0, 0, -1);
-			gameObject.transform.localPosition = new Vector3(positions[row, col].x, positions[row, col].y, z);
+			enemyDrone.transform.parent = transform;
+			enemyDrone.transform.forward = new Vector3(0, 0, -1);
+			enemyDrone.transform.localPosition = new Vector3(positions[row, col].x, positions[row, col].y, z);
 			prevEnemyDroneColumn = col;
 			prevEnemyDroneZPosition = z + 60f;
-			gameObject.SetActive(true);
+			enemyDrone.SetActive(true);
 		}
 	}
 
@@ -2014,7 +2014,7 @@ public class ObstacleContainer : BaseObstacle
 	{
 		if (levelPowerUpCount > 0)
 		{
-			GameObject gameObject;
+			GameObject powerUp;
 			// A power-up is placed only once drawMarker has passed the power-up marker. Otherwise
 			// the slot is left empty and the count is kept.
 			if (drawMarker.transform.localPosition.z <= drawMarkerPo.transform.localPosition.z)
@@ -2026,16 +2026,16 @@ public class ObstacleContainer : BaseObstacle
 			Vector3 markerPosition = drawMarkerPo.transform.localPosition;
 			markerPosition.z = newZ;
 			drawMarkerPo.transform.localPosition = markerPosition;
-			gameObject = Core.Singleton<PowerUpManager>.Instance.GetPowerUp();
+			powerUp = Core.Singleton<PowerUpManager>.Instance.GetPowerUp();
 			// A power-up that is already active elsewhere is not moved, though the count and
 			// marker were already advanced.
-			if ((bool)gameObject && !gameObject.activeInHierarchy)
+			if ((bool)powerUp && !powerUp.activeInHierarchy)
 			{
 				float x = GetPositionFromString(position);
 				float y = 6;
-				gameObject.transform.parent = transform;
-				gameObject.transform.localPosition = new Vector3(x, y, Z);
-				gameObject.SetActive(true);
+				powerUp.transform.parent = transform;
+				powerUp.transform.localPosition = new Vector3(x, y, Z);
+				powerUp.SetActive(true);
 			}
 		}
 	}
@@ -2165,15 +2165,15 @@ public class ObstacleContainer : BaseObstacle
 
 	private void instantiateArkCell(float x, float y, float z, float angle)
 	{
-		GameObject gameObject = obstaclePool.getFreeArkCell();
-		if ((bool)gameObject)
+		GameObject arkCell = obstaclePool.getFreeArkCell();
+		if ((bool)arkCell)
 		{
-			gameObject.transform.parent = transform;
-			gameObject.transform.localPosition = new Vector3(x, y, z);
-			Vector3 localEulerAngles = gameObject.transform.localEulerAngles;
+			arkCell.transform.parent = transform;
+			arkCell.transform.localPosition = new Vector3(x, y, z);
+			Vector3 localEulerAngles = arkCell.transform.localEulerAngles;
 			localEulerAngles.y = angle;
-			gameObject.transform.localEulerAngles = localEulerAngles;
-			gameObject.SetActive(true);
+			arkCell.transform.localEulerAngles = localEulerAngles;
+			arkCell.SetActive(true);
 		}
 	}
 
